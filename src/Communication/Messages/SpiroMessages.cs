@@ -1,0 +1,322 @@
+using CytaDor.Communication.Messages.SpirocomMessages;
+using CytaDor.Communication.Protocols;
+using CytaDor.Devices;
+using CytaDor.Utilities.Communication;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using static CytaDor.Communication.Protocols.SpirocomProtocol;
+
+namespace CytaDor.Communication.Messages
+{
+    //Contains everything we know about Spirocom Messages
+    //Decode Incomming Messages
+    //Encode Outgoing
+    public static class SpiroMessages
+    {
+        /// <summary>
+        /// The broadcast address is four zero bytes.
+        /// </summary>
+        public static EUIObject BroadCastEUI { get { return SpiroMessages.broadCastEUI; } }
+        private static EUIObject broadCastEUI = new EUIObject(new byte[]{ 0, 0, 0, 0 });
+
+        //Message to device
+        public static byte [] GetStringMessage(SpircomMessageID id)        
+        {
+            if (!COMMANDS.ContainsKey(id))
+            {
+                throw new Exception("Spirocom messageID is not defined in command struct");
+            }
+
+            // Commands are ASCII text framed like any other Spirocom message, so the text must fit
+            // within 32 bytes.
+            return SpircomFormatter.FormatForSpirocomDongle(System.Text.Encoding.ASCII.GetBytes(COMMANDS[id].Message));
+        }
+
+        public static byte[] GetStringMessage(SpircomMessageID id, string value)
+        {
+            if (!COMMANDS.ContainsKey(id))
+            {
+                throw new Exception("Spirocom messageID is not defined in command struct");
+            }
+
+            // Value is appended after a single space; the combined text is also limited to 32
+            // bytes.
+            return SpircomFormatter.FormatForSpirocomDongle(System.Text.Encoding.ASCII.GetBytes(COMMANDS[id].Message + " " + value));
+        }
+
+
+        /// <summary>
+        /// True only when every byte is 0x06; an empty list also returns true.
+        /// </summary>
+        public static bool IsFwOrVoiceUpdateAckUsingStringProtocol(List<byte> message)
+        {
+            foreach (byte b in message)
+            {
+                if (b != (byte)0x06)
+                {
+                    return false;
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Checks bytes 10-19 only; the list must hold at least 20 bytes or an index exception is
+        /// thrown.
+        /// </summary>
+        public static bool IsCmdAckUsingStringProtocol(List<byte> message)
+        {
+            for(int i = 10; i < 20; i++)
+            {
+                if(message[i] != (byte)0x06)
+                {
+                    return false;
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Checks up to 23 bytes from offset 11, the configuration payload area; a shorter list
+        /// checks fewer bytes.
+        /// </summary>
+        public static bool IsDataAckUsingStringProtocol(List<byte> message)
+        {
+            foreach(byte b in message.Skip(11).Take(23).ToArray())
+            {
+                if(b != (byte)0x06)
+                {
+                    return false;
+                }
+            }
+
+            return true;
+        }
+
+        public static List<RadioTxMessage> CreateMsgListFromUploadPackage(Communication.DeviceUpdate.UpdatePackage updatePackage, SpirocomDongle dong)
+        {
+            List<RadioTxMessage> msgList = new List<RadioTxMessage>();
+
+            foreach (byte[] packet in updatePackage.Packets)
+            {
+                // Packets are sent as given, unframed, which is why RawMessage is true.
+                RadioTxMessage msgToAdd = new RadioTxMessage(dong, packet);
+                msgToAdd.RawMessage = true;
+                msgList.Add(msgToAdd);
+            }
+
+            return msgList;
+
+        }
+
+        public static RadioTxMessage CreateSpiroRadioTxMessage(SpiroUnit unit, List<byte> cmdList, byte data)
+        {
+            List<byte> fullList = new List<byte>();
+
+            fullList.AddRange(cmdList);
+            fullList.Add(data);
+
+            return new RadioTxMessage(unit, fullList.ToArray());
+        }
+
+        public static RadioTxMessage CreateSpiroRadioTxMessage(SpiroUnit unit, List<byte> cmdList, byte[] data)
+        {
+            List<byte> fullList = new List<byte>();
+
+            fullList.AddRange(cmdList);
+            fullList.AddRange(data);
+
+            return new RadioTxMessage(unit, fullList.ToArray());
+        }
+
+        public static RadioTxMessage CreateSpiroRadioTxMessage(SpiroUnit unit, byte[] cmdArray)
+        {
+            return new RadioTxMessage(unit, cmdArray) { RawMessage = false };
+        }
+
+        public static List<byte> CreateSpiroCommand(params byte[] commands)
+        {
+            List<byte> cmdList = new List<byte>();
+
+            foreach (byte cmd in commands)
+            {
+                cmdList.Add(cmd);
+            }
+
+            return cmdList;
+        }
+
+        // Decoding
+        public static RxSpirocomMessage TranslateBufferToSpirocomMessage(List<byte> buffer, Dongle dongel)
+        {
+            RxSpirocomMessage spircomMsg = null;
+
+            if (IsConfigurationMessage(buffer))
+            {          
+                spircomMsg = CreateSpirocomConfigurationMessage(buffer, dongel);
+            }
+            else if (IsSoftwareUpdateMessage(buffer))
+            {
+                spircomMsg = CreateSpirocomUpdateMessage(buffer, dongel);
+            }
+            else if (IsVoiceUpdateMessage(buffer))
+            {
+                spircomMsg = CreateSpirocomUpdateMessage(buffer, dongel);
+            }
+            return spircomMsg;
+        }
+
+        /// <summary>
+        /// Reply frame layout: marker, EUI, ack/nak byte, 0xFF, command, then one payload byte; it
+        /// is padded with 0xFF to 34 bytes and followed by a big-endian CRC to give 36.
+        /// </summary>
+        public static List<byte> CreateSpirocomProtocolReply(byte[] eui, byte ackNak, byte[] command, byte payload)
+        {
+            List<byte> spirocomMessage = new List<byte>();
+            byte PAYLOAD_FILL_VALUE = ackNak;
+
+            spirocomMessage.Add(0xff);
+            spirocomMessage.Add(0xee);
+            spirocomMessage.AddRange(eui);
+            spirocomMessage.Add(ackNak);
+            spirocomMessage.Add(0xff);
+            spirocomMessage.AddRange(command);
+            spirocomMessage.Add(payload);
+            // With a payload present, padding is always 0xFF.
+            PAYLOAD_FILL_VALUE = 0xff;
+
+            while (spirocomMessage.Count < 34)
+            {
+                spirocomMessage.Add(PAYLOAD_FILL_VALUE);
+            }
+
+            ushort crc16 = Crc16.CreateCRC16(spirocomMessage.ToArray(), 33800);
+
+            spirocomMessage.Add((byte)(crc16 >> 8));
+            spirocomMessage.Add((byte)(0xff & crc16));
+
+            return spirocomMessage;
+        }
+
+        public static List<byte> CreateSpirocomProtocolReply(byte[] eui, byte ackNak, byte[] command, byte[] payload)
+        {
+            List<byte> spirocomMessage = new List<byte>();
+            byte PAYLOAD_FILL_VALUE = ackNak;
+
+            spirocomMessage.Add(0xff);
+            spirocomMessage.Add(0xee);
+            spirocomMessage.AddRange(eui);
+            spirocomMessage.Add(ackNak);
+            spirocomMessage.Add(0xff);
+            spirocomMessage.AddRange(command);
+
+            // With no payload, padding repeats the ack/nak byte instead of 0xFF.
+            if (payload != null) 
+            {     
+                spirocomMessage.AddRange(payload);
+                PAYLOAD_FILL_VALUE = 0xff;
+            }
+
+            while (spirocomMessage.Count < 34)
+            {
+                spirocomMessage.Add(PAYLOAD_FILL_VALUE);
+            }
+
+            ushort crc16 = Crc16.CreateCRC16(spirocomMessage.ToArray(), 33800);
+
+            spirocomMessage.Add((byte)(crc16 >> 8));
+            spirocomMessage.Add((byte)(0xff & crc16));
+
+            return spirocomMessage;
+        }
+
+
+        /// <summary>
+        /// Update reply starts with 0x06, has no 0xFF 0xEE marker, and is padded with 0x06 to 34
+        /// bytes before the CRC.
+        /// </summary>
+        public static List<byte> CreateSpirocomProtocolUpdateReply(byte[] eui, byte mode, byte status, byte[] sequenceNumber)
+        {
+            List<byte> msg = new List<byte>();
+
+            msg.Add(0x06);
+            msg.Add(mode);
+            msg.AddRange(sequenceNumber);
+            msg.Add(status);
+            msg.AddRange(eui);
+
+            while (msg.Count < 34)
+            {
+                msg.Add(0x06);
+            }
+
+            ushort crc16 = Crc16.CreateCRC16(msg.ToArray(), 33800);
+            msg.Add((byte)(crc16 >> 8));
+            msg.Add((byte)(0xff & crc16));
+
+            return msg;
+        }
+
+        private static bool IsConfigurationMessage(List<byte> buffer)
+        {
+            // Byte 6 is the ack/nak slot, matching the layout built by
+            // CreateSpirocomProtocolReply.
+            return (buffer[0] == 0xff && buffer[1] == 0xee && (buffer[6] == 0x06 || buffer[6] == 0x15));
+        }
+
+        private static RxConfigurationMessage CreateSpirocomConfigurationMessage(List<byte> buffer, Dongle dongel)
+        {
+            EUIObject _eui = new EUIObject(buffer.Skip(2).Take(4).ToArray());
+            List<byte> _command = buffer.Skip(8).Take(3).ToList();
+            List<byte> _payload = buffer.Skip(11).Take(23).ToList();
+            // Reads bytes 34-35; the CRC value is stored high byte first.
+            ushort _crc16 = NorbelorBitConverter.ToUInt16(buffer.Skip(34).Take(2).ToArray());
+
+            return new RxConfigurationMessage(buffer, dongel)
+            {
+                Command = _command,
+                Payload = _payload, 
+                IsAck = buffer[6] == 0x06,
+                IsNack = buffer[6] == 0x15,
+                Eui = _eui,
+                Crc = _crc16,
+            };
+        }
+
+        private static bool IsSoftwareUpdateMessage(List<byte> buffer)
+        {
+            return ((buffer[0] == 0x06 && buffer[1]==0x02));
+        }
+
+        private static bool IsVoiceUpdateMessage(List<byte> buffer)
+        {
+            return ((buffer[0] == 0x06 && buffer[1] == 0x01));
+        }
+
+        private static RxUpdateMessage CreateSpirocomUpdateMessage(List<byte> buffer, Dongle dongel)
+        {
+            // Sequence number is big-endian: bytes 0x01, 0x02 give 258.
+            ushort _updateSequenceNumber = (ushort)((buffer[2]<<8) + buffer[3]);
+            byte _state = buffer[4];
+            EUIObject _eui = new EUIObject(buffer.Skip(5).Take(4).ToArray());
+            List<byte> _payload = buffer.Skip(9).Take(25).ToList();
+            ushort _crc16 = NorbelorBitConverter.ToUInt16(buffer.Skip(34).Take(2).ToArray());
+
+            RxUpdateMessage updateMessage = new RxUpdateMessage(buffer, dongel)
+            {
+                IsSoftwareUpdateMessage = (buffer[1] == 0x02),
+                IsVoiceUpdateMessage = (buffer[1] == 0x01),
+                UpdateSequenceNumber = _updateSequenceNumber,
+                SoftwareUpdateState = _state,
+                Eui = _eui,
+                Payload = _payload,
+                Crc = _crc16,
+            };
+            return updateMessage;
+        }
+    }
+}

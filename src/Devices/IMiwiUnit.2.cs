@@ -1,0 +1,26 @@
+using CytaDor.Communication.Messages;
+using System.ComponentModel.DataAnnotations;
+
+namespace CytaDor.Devices
+{
+    public delegate void MiwiDeviceEvent(IMiwiUnit miwiUnit);
+
+    /// <summary>
+    /// Enum used to identify the unit type of a MiwiUnit
+    /// </summary>
+    public enum MiwiDeviceTypes
+    {
+        Undefined = 0,
+        SpiroCom = 1,
+        InCom = 2
+    }
+
+    /// <summary>
+    /// Protocol type used by MIWI unit
+    /// </summary>
+    public enum MiwiUnitProtocolType
+    {
+        ByteProtocol,
+        StringProtocol
+    }
+}

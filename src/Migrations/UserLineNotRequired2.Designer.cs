@@ -1,0 +1,39 @@
+namespace CytaDor.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+
+    [GeneratedCode("EntityFramework.Migrations", "6.0.2-21211")]
+    public sealed partial class UserLineNotRequired2 : IMigrationMetadata
+    {
+        #region Fields (1)
+
+        private readonly ResourceManager Resources = new ResourceManager(typeof(UserLineNotRequired2));
+
+        #endregion Fields
+
+        #region Properties (3)
+
+        string IMigrationMetadata.Id
+        {
+            get { return "201705151609069_UserLineNotRequired2"; }
+        }
+
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+
+        string IMigrationMetadata.Target
+        {
+            get
+            {
+                return Resources.GetString("Target");
+            }
+        }
+
+        #endregion Properties
+    }
+}
