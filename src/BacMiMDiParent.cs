@@ -143,29 +143,29 @@ namespace CytaDor
             refreshDongleToolStripMenuItem.Visible = true;
             miWiDeviceListToolStripMenuItem.Visible = true;
             aboutToolStripMenuItem.Visible = true;
-            if (BacMiMDIParent.LogInHandler.CurrentUserHasAuthority(LogInHandler.Authorities.Update))
+            if (LogInHandler.CurrentUserHasAuthority(LogInHandler.Authorities.Update))
             {
                 multiSwUploadToolStripMenuItem.Visible = true;
             }
-            if (BacMiMDIParent.LogInHandler.CurrentUserHasAuthority(LogInHandler.Authorities.ProductionTest))
+            if (LogInHandler.CurrentUserHasAuthority(LogInHandler.Authorities.ProductionTest))
             {
                 productionTestToolstrip.Visible = true;
             }
-            if (BacMiMDIParent.LogInHandler.CurrentUserHasAuthority(LogInHandler.Authorities.FactoryServices))
+            if (LogInHandler.CurrentUserHasAuthority(LogInHandler.Authorities.FactoryServices))
             {
                 generateMacFileToolStripMenuItem.Visible = true;
                 generateUpdateFileToolStripMenuItem.Visible = true;
             }
-            if (BacMiMDIParent.LogInHandler.CurrentUserHasAuthority(LogInHandler.Authorities.HandleUsers))
+            if (LogInHandler.CurrentUserHasAuthority(LogInHandler.Authorities.HandleUsers))
             {
                 handleUsersToolStripMenuItem.Visible = true;
             }
-             if (BacMiMDIParent.LogInHandler.CurrentUserHasAuthority(LogInHandler.Authorities.Log))
+             if (LogInHandler.CurrentUserHasAuthority(LogInHandler.Authorities.Log))
             {
                 logToolStripMenuItem.Visible = true;
             }
             // Developer rights unlock the hex-file tool and the mock-device debug menu.
-            if (BacMiMDIParent.LogInHandler.CurrentUserHasAuthority(LogInHandler.Authorities.Developer))
+            if (LogInHandler.CurrentUserHasAuthority(LogInHandler.Authorities.Developer))
             {
                 generateValidHexFileToolStripMenuItem.Visible = true;
                 debugMenu.Visible = true;

@@ -203,7 +203,7 @@ namespace CytaDor
         /// LineAI indexes the enumerated analog channel list and must be below its length. The
         /// tuple holds pass/fail, the mean voltage and the ten raw samples.
         /// </summary>
-        public Tuple<bool, double, List<double>> GetSoundVoltage(double compVoltage, int LineAI)
+        public Tuple<bool, double, List<double>> GetSoundVoltage(double compVoltage, uint LineAI)
         {
             bool retVal = false;
             const int sample = 10;
@@ -265,7 +265,7 @@ namespace CytaDor
         /// Checks for a signal swing rather than a level: it counts samples above compVoltage and
         /// samples below 0.5 V.
         /// </summary>
-        public Tuple<bool, int, int> GetSoundVoltageS7(double compVoltage, int LineAI)
+        public Tuple<bool, int, int> GetSoundVoltageS7(double compVoltage, uint LineAI)
         {
             bool retVal = false;
             const int sample = 50;
@@ -373,7 +373,7 @@ namespace CytaDor
             return 9999;
         }
 
-        public double GetLedVoltage(int AILine)
+        public double GetLedVoltage(uint AILine)
         {
             DaqProtector.WaitOne();
             try

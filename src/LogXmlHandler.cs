@@ -17,6 +17,7 @@ using CytaDor.Forms;
 using CytaDor.Utilities;
 using NLog;
 using Action = CytaDor.DataBase.Action;
+using Device = CytaDor.DataBase.Device;
 
 namespace CytaDor
 {

@@ -13,9 +13,6 @@ using System.Windows.Forms;
 
 namespace CytaDor
 {
-    public delegate void SelectDeviceEventHandler(Object sender, Device device);
-    public delegate void DeviceCheckedChangedEventHandler(object sender, List<MiWiFriend> checkedDevices);
-    public delegate void UpdateSpirocom1aFwEventHandler();
     public class MiWiDeviceListForm : Form
     {
         private const int TVIF_STATE = 0x8;

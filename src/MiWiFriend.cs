@@ -10,6 +10,8 @@ using System.ComponentModel;
 using System.Threading;
 using CytaDor.Communication.Messages;
 using CytaDor.Utilities;
+using Message = CytaDor.Communication.Messages.Message;
+using DeviceProperties = CytaDor.Devices.DeviceProperties;
 
 namespace CytaDor
 {

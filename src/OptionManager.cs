@@ -377,7 +377,7 @@ namespace CytaDor
         public static string GetMDIParentString(string stringName)
         {
             CultureInfo culture = GetLanguage();
-            ResourceManager rm = new ResourceManager("CytaDor.language.BacMiMDIParentString.BacMiMDIParentStrings", Assembly.GetExecutingAssembly());
+            ResourceManager rm = new ResourceManager("CytaDor.Language.BacMiMDIParentString.BacMiMDIParentStrings", Assembly.GetExecutingAssembly());
             return LookupString(rm, culture, stringName);
         }
 

@@ -11,7 +11,6 @@ namespace CytaDor
     using CytaDor.Language.BacLanguage;
     using CytaDor.Language.BacLanguage.StorageObjects;
     using CytaDor.Utilities;
-    using Microsoft.Runtime.CompilerServices;
     using NLog;
     using System;
     using System.Collections.Generic;

@@ -8,7 +8,6 @@ using System.Threading;
 using System.Windows.Forms;
 using CytaDor;
 using CytaDor.Devices;
-using CytaDor.Gui;
 using CytaDor.Properties;
 using CytaDor.ProductionTests;
 using CytaDor.ProductionTests.Tests;
@@ -456,7 +455,7 @@ namespace CytaDor
                         test.ConnectedTextbox.BackColor = failedColor;
                         test.ConnectedTextbox.Text = "Test Canceled";
                     }
-                    else if (res == TestResult.Error)
+                    else if (res == TestResult.TEST_ERROR)
                     {
                         test.ConnectedTextbox.BackColor = failedColor;
                         test.ConnectedTextbox.Text = "Error while performing test";

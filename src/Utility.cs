@@ -76,6 +76,25 @@ namespace CytaDor
         }
 
         /// <summary>
+        /// Defines the SIF mask bits of SCROLLINFO.fMask (Win32 values).
+        /// </summary>
+        [Flags]
+        public enum SIF
+        {
+            SIF_RANGE = 0x1,
+            SIF_PAGE = 0x2,
+            SIF_TRACKPOS = 0x10
+        }
+
+        /// <summary>
+        /// Defines the scroll bar passed as nBar to GetScrollInfo (Win32 values).
+        /// </summary>
+        public enum ScrollBarDirection
+        {
+            SB_VERT = 1
+        }
+
+        /// <summary>
         /// The GetScrollInfo.
         /// </summary>
         /// <param name="hwnd">The hwnd<see cref="IntPtr"/>.</param>
@@ -120,7 +139,7 @@ namespace CytaDor
         /// </summary>
         /// <param name="b">The b<see cref="byte[]"/>.</param>
         /// <returns>The <see cref="ushort"/>.</returns>
-        public static ushort ByteArrayToUshort(byte[] b)
+        public static ushort ByteArrayToUshort(this byte[] b)
         {
             ushort temp;
             // Big-endian: {0x12,0x34} gives 0x1234, and the array needs at least 2 bytes.
@@ -133,7 +152,7 @@ namespace CytaDor
         /// </summary>
         /// <param name="u">The u<see cref="ushort"/>.</param>
         /// <returns>The <see cref="byte[]"/>.</returns>
-        public static byte[] UshortToByteArray(ushort u)
+        public static byte[] UshortToByteArray(this ushort u)
         {
             byte[] array = new byte[2] { 0, 0 };
             // The high byte comes first, so 0x1234 gives {0x12,0x34}, the reverse of

@@ -397,10 +397,12 @@ namespace CytaDor
         }
     }
     /// <summary>
-    /// Single-bit masks. No value uses bit 0x08.
+    /// Single-bit masks. Output1Off sets no bit.
     /// </summary>
     struct DigitalIoBits
     {
+        static public uint Output1Off = 0x00000000;
+        static public uint Output1On = 0x00000008;
         static public uint Telemetry_RX = 0x00000001;
         static public uint BacklightButton = 0x00000002;
         static public uint PanicButton = 0x00000004;

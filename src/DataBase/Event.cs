@@ -21,7 +21,7 @@ namespace CytaDor.DataBase
         [StringLength(4000)]
         public string Unit { get; set; }
         public Nullable<int> Type { get; set; }
-        [Column(TypeName = "numeric")]
+        [Column(TypeName = "decimal")]
         public decimal? Value { get; set; }
         [StringLength(4000)]
         public string Data { get; set; }

@@ -14,7 +14,6 @@ using CytaDor.Language;
 using CytaDor.Language.BacLanguage;
 using CytaDor.Language.BacLanguage.StorageObjects;
 using CytaDor.Utilities;
-using LanguageResources = CytaDor.Properties.LanguageResources;
 using Translation = CytaDor.Language.BacLanguage.StorageObjects.Translation;
 using MessageBoxButtons = System.Windows.Forms.MessageBoxButtons;
 using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;

@@ -7,7 +7,6 @@ using CytaDor.Communication.Messages.SpirocomMessages;
 using CytaDor.Forms;
 using CytaDor.Devices.DeviceProperties;
 using CytaDor.Utilities;
-using CytaDor.Configuration;
 
 namespace CytaDor.Devices
 {

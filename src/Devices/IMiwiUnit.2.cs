@@ -3,8 +3,6 @@ using System.ComponentModel.DataAnnotations;
 
 namespace CytaDor.Devices
 {
-    public delegate void MiwiDeviceEvent(IMiwiUnit miwiUnit);
-
     /// <summary>
     /// Enum used to identify the unit type of a MiwiUnit
     /// </summary>

@@ -7,6 +7,7 @@ using CytaDor.Communication.Messages;
 using CytaDor.Communication.Messages.SpirocomMessages;
 using CytaDor.Communication.MessageListSender;
 using CytaDor.Devices.DeviceProperties;
+using Message = CytaDor.Communication.Messages.Message;
 
 
 namespace CytaDor.Devices

@@ -7,7 +7,6 @@ using CytaDor.Communication;
 using CytaDor.Communication.MessageListSender;
 using CytaDor.Communication.Messages;
 using CytaDor.Communication.Messages.SpirocomMessages;
-using CytaDor.Communication.SpiroCommunication;
 using CytaDor.Devices.DeviceProperties;
 using CytaDor.Utilities;
 

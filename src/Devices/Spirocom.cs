@@ -205,7 +205,7 @@ namespace CytaDor.Devices
 
             //Not using the BluetoothEnabled setting here to validate whether the messages are valid or not as we will be forcing to try all the messages in the list no matter what
             //as the non supported messages of the list will be ignored at the reception level    
-            var deviceMessageSender = new MessageListSender.SpiroMessageListDataSender(this, messages, null, null, null);
+            var deviceMessageSender = new Communication.MessageListSender.SpiroMessageListDataSender(this, messages, null, null, null);
             deviceMessageSender.MsgListSendFail += GetDeviceInfoFail;
             deviceMessageSender.MsgListSendSuccess += GetDeviceInfoSendSuccess;
             deviceMessageSender.StartTransmission();

@@ -7,11 +7,10 @@ using CytaDor.Communication.MessageListSender;
 using CytaDor.Devices.DeviceProperties;
 using CytaDor.Communication.Protocols;
 using CytaDor.Utilities;
+using SpirocomMessages = CytaDor.Communication.Messages.SpirocomMessages;
 
 namespace CytaDor.Devices
 {
-    public delegate void SpiroDongleEvent(object sender, NorbelorMessage spiroMessage);
-
     public class SpirocomDongle : Dongle
     {
         protected enum SpiroDongleEvents

@@ -15,6 +15,7 @@ using CytaDor.Language.BacLanguage;
 using CytaDor.Language.BacLanguage.StorageObjects;
 using CytaDor.Utilities;
 using NLog;
+using Message = CytaDor.Communication.Messages.Message;
 
 namespace CytaDor.Forms
 {

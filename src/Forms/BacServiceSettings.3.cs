@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using CytaDor.Devices;
 using CytaDor.Devices.DeviceProperties;
 using CytaDor.Utilities;
+using Math = System.Math;
 
 namespace CytaDor.Forms
 {

@@ -10,7 +10,8 @@ using CytaDor.Devices;
 using CytaDor.Devices.DeviceProperties;
 using CytaDor.Forms;
 using CytaDor.Utilities;
-using CytaDor.Globalization;
+using Message = CytaDor.Communication.Messages.Message;
+using Math = System.Math;
 
 namespace CytaDor.Forms
 {

@@ -1,11 +1,9 @@
 using CytaDor.Communication;
 using CytaDor.Communication.Messages;
 using CytaDor.Communication.MessageListSender;
-using CytaDor.Communication.ReceivedMessages;
 using CytaDor.Devices;
 using CytaDor.Forms;
 using CytaDor.Utilities;
-using CytaDor.Utilities.Mvvm;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -13,6 +11,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using NLog;
+using Message = CytaDor.Communication.Messages.Message;
 
 namespace CytaDor.Forms
 {

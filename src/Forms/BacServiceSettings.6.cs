@@ -1,7 +1,6 @@
 using System.Management;
 using System.Windows.Forms;
 using CytaDor.Communication;
-using CytaDor.Communication.Objects;
 using CytaDor.Utilities;
 using NLog;
 

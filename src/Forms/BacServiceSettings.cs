@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using CytaDor.Devices;
-using CytaDor.Devices.BacDeviceConfiguration;
 using CytaDor.Properties;
 using CytaDor.Utilities;
 using CytaDor.Devices.DeviceProperties;
-using CytaDor.English;
-using CytaDor.Configuration;
-using CytaDor.Language_Management;
 using System.Threading;
 using Microsoft.CSharp.RuntimeBinder;
 

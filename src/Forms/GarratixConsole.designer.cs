@@ -1,9 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using CytaDor.Analysis;
 using CytaDor.Communication.Messages;
-using CytaDor.Communication.Objects;
 using CytaDor.Devices;
 using CytaDor.Utilities;
 

@@ -11,6 +11,7 @@ using CytaDor.Communication.Messages;
 using CytaDor.Utilities;
 using System.Threading;
 using NLog;
+using Message = CytaDor.Communication.Messages.Message;
 
 namespace CytaDor.Forms
 {

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using System.Xml;
 using CytaDor.Communication.MessageListSender;
 using CytaDor.Communication.Messages;
-using CytaDor.Communication.Protocols.SpirocomProtocol;
+using static CytaDor.Communication.Protocols.SpirocomProtocol;
 using CytaDor.Devices;
 using CytaDor.Devices.DeviceProperties;
 using CytaDor.Utilities;

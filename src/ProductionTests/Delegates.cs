@@ -28,6 +28,9 @@ namespace CytaDor.ProductionTests
     /// Runs the measurement; the token lets the test be cancelled.
     /// </summary>
     public delegate TestResult MeassureTestDelegate(ITest test, CancellationToken token);
+    /// <summary>
+    /// Runs before or after a step on a pool thread; returning false aborts the test as an error.
+    /// </summary>
     public delegate bool PostTestDelegate(ITest test, ProductionTestInfo info, CancellationToken cancelToken);
     /// <summary>
     /// Returns whether the received bytes confirm the test.

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Message = CytaDor.Communication.Messages.Message;
 
 namespace CytaDor.ProductionTests
 {

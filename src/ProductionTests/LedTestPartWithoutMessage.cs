@@ -6,8 +6,6 @@ using System;
 
 namespace CytaDor.ProductionTests
 {
-
-    public delegate bool LetTestPartDelegate();
     /// <summary>
     /// LED step with no operator prompt; success depends only on the acknowledgement and the
     /// optional check.

@@ -9,11 +9,6 @@ using CytaDor.Utilities;
 
 namespace CytaDor.ProductionTests
 {
-    /// <summary>
-    /// Measurement body that receives the test itself, giving it access to the fixture and text
-    /// box.
-    /// </summary>
-    public delegate TestResult MeassureTestDelegate(ITest test, CancellationToken cancelToken);
     abstract class MeassurementTest : ITest
     {
         List<ProductionTestInfo> messages;
@@ -21,7 +16,7 @@ namespace CytaDor.ProductionTests
 
         public MeassureTestDelegate TestFunction { get; set; }
 
-        public MeassurementTest(IMiwiUnit unit, RichTextBox TextBoxToConnect, DentLEDTester.DAQController testFixtureDaqController)
+        public MeassurementTest(IMiwiUnit unit, RichTextBox TextBoxToConnect, DAQController testFixtureDaqController)
         {
             testDevice = unit;
             messages = new List<ProductionTestInfo>();

@@ -1,8 +1,6 @@
 using CytaDor.Communication.Messages;
-using CytaDor.Communication.MessageSender;
 using CytaDor.Communication.MessageListSender;
 using CytaDor.Devices;
-using CytaDor.Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,14 +3,6 @@ using System.Threading;
 
 namespace CytaDor.ProductionTests
 {
-    /// <summary>
-    /// Checks the reply of a step; returning false marks the step failed.
-    /// </summary>
-    public delegate bool ConfirmTestDelegate(ITest t, List<byte> result);
-    /// <summary>
-    /// Runs before or after a step on a pool thread; returning false aborts the test as an error.
-    /// </summary>
-    public delegate bool PostTestDelegate(ITest t, object staticObject, CancellationToken cancelToken);
     public class ProductionTestInfo
     {
         public byte TestId { get; set; }

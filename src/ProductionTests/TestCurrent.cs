@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Threading;
 using System;
-using DentLEDTester;
 using CytaDor.Utilities;
 using CytaDor.ProductionTests.TestLog;
 

@@ -9,7 +9,6 @@ using CytaDor.Utilities;
 using System.Collections.ObjectModel;
 using System.Linq;
 using CytaDor.ProductionTests.TestLog;
-using DentLEDTester;
 
 namespace CytaDor.ProductionTests
 {

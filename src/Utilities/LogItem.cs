@@ -1,5 +1,3 @@
-using CytaDor.Extensions;
-
 namespace CytaDor.Utilities
 {
     /// <summary>

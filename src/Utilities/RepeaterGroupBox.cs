@@ -1,6 +1,4 @@
-using CytaDor.Commands.Repeaters;
 using CytaDor.Devices;
-using CytaDor.Modules.Settings;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Message = CytaDor.Communication.Messages.Message;
 
 namespace CytaDor.Communication.DeviceUpdate
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using Ionic.Zip;
-using CytaDor.Communication.Devices;
 using CytaDor.Devices;
 using CytaDor.Forms;
 using CytaDor.Communication.Messages;

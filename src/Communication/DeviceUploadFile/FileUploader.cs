@@ -1,11 +1,9 @@
 using CytaDor.Communication.MessageListSender;
 using CytaDor.Communication.Protocols;
 using CytaDor.Devices;
-using CytaDor.UI.Resources;
 using CytaDor.Utilities;
 using CytaDor.Utilities.Communication;
 using NLog;
-using OptionManagement;
 
 namespace CytaDor.Communication.DeviceUploadFile
 {

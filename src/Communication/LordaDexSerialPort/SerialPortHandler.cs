@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using CytaDor.Communication.Messages;
 using CytaDor.Devices;
-using CytaDor.Gui;
 using System.Management;
 using CytaDor.Utilities;
 using CytaDor.Utilities.Communication;

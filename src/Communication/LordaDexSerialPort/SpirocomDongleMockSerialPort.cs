@@ -1,7 +1,5 @@
 using CytaDor.Communication.Messages;
 using CytaDor.Communication.Protocols;
-using CytaDor.Communication.SerialPort;
-using CytaDor.Communication.SerialPort.LordaDex;
 using CytaDor.Devices;
 using CytaDor.Utilities.Communication;
 using System.Collections.Generic;

@@ -12,6 +12,7 @@ using System.Timers;
 using CytaDor.Devices;
 using System.Security.Cryptography;
 using System.Security.Policy;
+using Message = CytaDor.Communication.Messages.Message;
 
 namespace CytaDor.Communication.MessageListSender
 {
@@ -263,7 +264,7 @@ namespace CytaDor.Communication.MessageListSender
                     {
                         if (RxMessage.Payload[4] == (byte)MiWiProtocol.BacIModeReply.RESEND)
                         {
-                            resendFailCounter = resendFailCounter + 1;
+                            resendFailCounter = (byte)(resendFailCounter + 1);
 
                             //Set request packet number as counter
                             ushort RequestedPacketNum = (ushort)((RxMessage.Payload[6] << 8) | RxMessage.Payload[5]);

@@ -26,7 +26,7 @@ namespace CytaDor.Communication.MessageListSender
         /// <param name="failureText"></param>
         /// <param name="successText"></param>
         /// <param name="paramNotSupported"></param>
-        public NorbelorListDataSender(Device targetDevice, List<Message> messagesList, string failureText, string successText, string paramNotSupported)
+        public NorbelorListDataSender(Device targetDevice, List<Message> messagesList, string failureText, string successText, string paramNotSupported = null)
             : base(targetDevice, messagesList, failureText, successText, paramNotSupported) 
         {
             // Error replies are resent up to the base retry limit instead of ending the list at

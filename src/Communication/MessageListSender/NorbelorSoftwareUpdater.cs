@@ -12,6 +12,7 @@ using System.Timers;
 using CytaDor.Utilities.Communication;
 using CytaDor.Utilities;
 using CytaDor.Devices;
+using Message = CytaDor.Communication.Messages.Message;
 
 namespace CytaDor.Communication.MessageListSender
 {

@@ -19,7 +19,7 @@ namespace CytaDor.Communication.MessageListSender
         private bool _validNakOccured;
 
         //Constructor
-        public SpiroMessageListDataSender(Device recipient, List<Message> messageList, string failureText, string successText, string paramNotSupported) :
+        public SpiroMessageListDataSender(Device recipient, List<Message> messageList, string failureText = null, string successText = null, string paramNotSupported = null) :
             base(recipient, messageList, failureText, successText, paramNotSupported)
         {
             _validNakOccured = false;

@@ -123,7 +123,7 @@ namespace CytaDor.Communication.Messages
             return new RadioTxMessage(unit, fullList.ToArray());
         }
 
-        public static RadioTxMessage CreateSpiroRadioTxMessage(SpiroUnit unit, List<byte> cmdList, byte[] data)
+        public static RadioTxMessage CreateSpiroRadioTxMessage(SpiroUnit unit, List<byte> cmdList, params byte[] data)
         {
             List<byte> fullList = new List<byte>();
 

@@ -1,7 +1,6 @@
 using CytaDor.Communication;
 using CytaDor.Communication.Messages;
 using CytaDor.Devices;
-using CytaDor.Devices.CommunicationProtocols;
 using CytaDor.Devices.DeviceProperties;
 using CytaDor.Utilities;
 using NLog;
@@ -10,6 +9,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Message = CytaDor.Communication.Messages.Message;
+using Math = System.Math;
 
 namespace CytaDor.Forms.OptionsFormTabs
 {

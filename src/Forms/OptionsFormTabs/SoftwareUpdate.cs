@@ -12,7 +12,6 @@ using CytaDor.Devices;
 using CytaDor.Utilities;
 using Microsoft.Win32;
 using NLog;
-using CytaDor.Utilities.LogMessages;
 using Action = System.Action;
 
 namespace CytaDor.Forms.OptionsFormTabs {

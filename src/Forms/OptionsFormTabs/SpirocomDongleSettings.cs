@@ -1,8 +1,6 @@
 using CytaDor.Communication;
-using CytaDor.Communication.LocalDataLogging;
 using CytaDor.Communication.Messages;
 using CytaDor.Communication.MessageListSender;
-using CytaDor.Communication.MessageProcesser;
 using CytaDor.Communication.Protocols;
 using CytaDor.Devices;
 using CytaDor.Devices.DeviceProperties;
@@ -14,6 +12,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Message = CytaDor.Communication.Messages.Message;
 
 namespace CytaDor.Forms.OptionsFormTabs
 {

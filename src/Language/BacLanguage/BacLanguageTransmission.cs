@@ -8,10 +8,8 @@ using System.Threading;
 using CytaDor.Communication;
 using CytaDor.Communication.Messages;
 using CytaDor.Communication.MessageListSender;
-using CytaDor.Communication.MessageHandling;
 using CytaDor.Devices;
 using CytaDor.Language.BacLanguage.StorageObjects;
-using CytaDor.Communication.Battery;
 
 namespace CytaDor.Language.BacLanguage
 {

@@ -52,7 +52,7 @@ namespace CytaDor.ProductionTests.Tests
             try {
                 // The fixture lines are set to the value about to be sent, with display power
                 // forced off, before the unit gets the command.
-                var returnValid = TestFixtureDaqController.WriteDigitalIO((DigitalIoBits)info.OptionalData[0] | DigitalIoBits.ExternalDisplayPowerOff);
+                var returnValid = TestFixtureDaqController.WriteDigitalIO(info.OptionalData[0] | DigitalIoBits.ExternalDisplayPowerOff);
                 if (!returnValid)
                 {
                     LordaDexMessageBox.Show("Telemetri Daq out failed: LordaDex failed to send ExternalDisplayPowerOff message to testfixture", false);

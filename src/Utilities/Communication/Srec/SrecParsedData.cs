@@ -1,5 +1,4 @@
 using System.Globalization;
-using CytaDor.Utilities.CrcCalculator;
 
 namespace CytaDor.Utilities.Communication.Srec
 {
