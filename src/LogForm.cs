@@ -220,7 +220,17 @@ namespace CytaDor
             {
                 return;
             }
-            List<LogEvent> events = LogXmlHandler.GetEventsFromDatabase(device.SerialNr, kind.Value);
+            List<LogEvent> events;
+            try
+            {
+                events = LogXmlHandler.GetEventsFromDatabase(device.SerialNr, kind.Value);
+            }
+            catch (Exception ex)
+            {
+                logger.Error(ex);
+                LordaDexMessageBox.Show(ex.Message, false);
+                return;
+            }
             foreach (LogEvent logEvent in events.OrderByDescending(l => l.EventTime))
             {
                 eventsListView.Items.Add(new ListViewItem(new[]
@@ -257,10 +267,23 @@ namespace CytaDor
             DateTime last30 = DateTime.Now.AddDays(-30);
 
             List<DateTime> operations = operationComboBox.Items.Cast<ListItem<Action>>().Select(a => a.Value.StartDateTime).ToList();
-            List<DateTime> fullTests = LogXmlHandler.GetEventsFromDatabase(device.SerialNr, FullTestEvent).Select(l => l.EventTime).ToList();
-            List<DateTime> shortTests = LogXmlHandler.GetEventsFromDatabase(device.SerialNr, ShortTestEvent).Select(l => l.EventTime).ToList();
-            List<LogEvent> failures = LogXmlHandler.GetTeststatsFromDatabase(device.SerialNr, FullTestEvent)
-                .Where(l => l.EventTime >= start && l.EventTime < end).OrderByDescending(l => l.EventTime).ToList();
+            List<DateTime> fullTests;
+            List<DateTime> shortTests;
+            List<LogEvent> failures;
+            try
+            {
+                fullTests = LogXmlHandler.GetEventsFromDatabase(device.SerialNr, FullTestEvent).Select(l => l.EventTime).ToList();
+                shortTests = LogXmlHandler.GetEventsFromDatabase(device.SerialNr, ShortTestEvent).Select(l => l.EventTime).ToList();
+                // The failures are read from the full-test results (event 27), one per failed test.
+                failures = LogXmlHandler.GetTeststatsFromDatabase(device.SerialNr, FullTestEvent)
+                    .Where(l => l.EventTime >= start && l.EventTime < end).OrderByDescending(l => l.EventTime).ToList();
+            }
+            catch (Exception ex)
+            {
+                logger.Error(ex);
+                LordaDexMessageBox.Show(ex.Message, false);
+                return;
+            }
 
             addStatistic("NrOfOperations", operations.Count(t => t >= start && t < end).ToString());
             addStatistic("NrOfOperationsLast7", operations.Count(t => t >= last7).ToString());

@@ -112,6 +112,88 @@ namespace CytaDor.Communication.Protocols
         /// </summary>
         public const byte Busy = 0xEE;
 
+        /// <summary>
+        /// Reply types as the list senders read them: Ack and Unsupported let the list go on,
+        /// Error is resent.
+        /// </summary>
+        public const byte MessageTypeAckID = Ack;
+        public const byte MessageTypeErrorID = Error;
+        public const byte MessageTypeUnsupportedID = Unsupported;
+
+        /// <summary>
+        /// Reply types as Ecb reads them: DATA carries the value, NACK means not supported.
+        /// </summary>
+        public enum MessageType
+        {
+            DATA = Ack,
+            NACK = Unsupported,
+        }
+
+        /// <summary>
+        /// Reply types as NLight reads them, the same bytes as MessageType.
+        /// </summary>
+        public enum NorbelorMessageType
+        {
+            RESPONSE = Ack,
+            RESPONSE_NOT_SUPPORTED = Unsupported,
+        }
+
+        /// <summary>
+        /// Third byte of a get or set command, which the reply echoes.
+        /// </summary>
+        public enum NorbelorCommandType
+        {
+            GET = NorbelorProtocol.GET,
+            SET = NorbelorProtocol.SET,
+        }
+
+        /// <summary>
+        /// Third command byte of a reply as Ecb reads it: the echoed GET carries the value, the
+        /// echoed SET only tells whether the setting is supported (as NLight reads SET replies).
+        /// </summary>
+        public enum CommandPropertyID
+        {
+            CPROP_Value = GET,
+            CPROP_Details = SET,
+        }
+
+        /// <summary>
+        /// Reply types of the software update. TIMEOUT is the Busy answer to a verify-done query
+        /// while the device is still verifying (NorbelorFileUploadSender reads it as 238).
+        /// </summary>
+        public static class RadioProtocolMessageType
+        {
+            public const byte ACK = Ack;
+            public const byte TIMEOUT = Busy;
+            public const byte DIAGNOSTICS_REPLY = 0x07;
+        }
+
+        /// <summary>
+        /// First payload byte of a DIAGNOSTICS_REPLY.
+        /// </summary>
+        public enum DiagnosticsTypes
+        {
+            SOFTWARE_UPDATE_DIAG = SoftwareUpdate,
+        }
+
+        /// <summary>
+        /// Message types the mock ports read and answer with: requests are NormalPackage, answers
+        /// use the reply types above.
+        /// </summary>
+        public static class MessageTypes
+        {
+            public const byte SERVICE_MODE_REQUEST = NormalPackage;
+            public const byte SERVICE_MODE_RESPONSE = Ack;
+            public const byte ANSWER = Ack;
+            public const byte DATA = Ack;
+            public const byte UNKNOWN_COMMAND = Unsupported;
+            public const byte ERROR = Error;
+            /// <summary>
+            /// Busy, so the upload sender asks again until verification is done.
+            /// </summary>
+            public const byte UPDATE_ERROR = Busy;
+        }
+
 
 
         /// <summary>
