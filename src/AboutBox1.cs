@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace CytaDor
 {
     /// <summary>
-    /// Help › About: shows the program's name, version and copyright as given by the assembly
+    /// Help > About: shows the program's name, version and copyright as given by the assembly
     /// attributes.
     /// </summary>
     public partial class AboutBox1 : Form

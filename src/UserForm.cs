@@ -8,7 +8,7 @@ using CytaDor.Utilities.Login;
 namespace CytaDor
 {
     /// <summary>
-    /// Tools › handle users: lists the accounts of the user store and adds or removes them.
+    /// Tools > handle users: lists the accounts of the user store and adds or removes them.
     /// Every change is saved at once through LogInHandler.userContext.
     /// </summary>
     public partial class UserForm : Form

@@ -349,7 +349,7 @@ namespace CytaDor.Devices
 
         public Ecb(ISerialport serialport) : base(serialport)
         {
-            this.DeviceType = (byte)Enums.DeviceType.Ecb;
+            this.DeviceType = EDeviceType.Ecb;
             this.m_name = OptionManager.GetOptionFormString("Ecb");
             _devicePropertySupported = new Dictionary<EcbProperties, EcbProperty>();
             _unsuportedPropertiesList = new List<string>();
@@ -604,13 +604,13 @@ namespace CytaDor.Devices
                 case "TapStr":
                     switch (TapStr)
                     {
-                        case (byte)TapType.ETAP: //ETAP
+                        case NorbelorProtocolForEcb.TapStrETAP: //ETAP
                             value = "ETAP";
                             break;
-                        case (byte)TapType.TAP:
+                        case NorbelorProtocolForEcb.TapStrTAP:
                             value = "TAP";
                             break;
-                        case (byte)TapType.TRP: //TRP
+                        case NorbelorProtocolForEcb.TapStrTRP: //TRP
                             value = "TRP";
                             break;
                     }
@@ -624,13 +624,13 @@ namespace CytaDor.Devices
                 case "FiftyPercWDEcoAck":
                     switch (FiftyPercWDEcoAck)
                     {
-                        case (byte)FiftyPercWDEcoAckType.OFF:
+                        case NorbelorProtocolForEcb.FiftyPercWDEcoAckOff:
                             value = OptionManager.GetOptionFormString("Off");
                             break;
-                        case (byte)FiftyPercWDEcoAckType.ON:
+                        case NorbelorProtocolForEcb.FiftyPercWDEcoAckOn:
                             value = OptionManager.GetOptionFormString("On");
                             break;
-                        case (byte)FiftyPercWDEcoAckType.AUTO:
+                        case NorbelorProtocolForEcb.FiftyPercWDEcoAckAuto:
                             value = OptionManager.GetOptionFormString("Auto");
                             break;
                         default:
@@ -689,10 +689,10 @@ namespace CytaDor.Devices
             {
                 switch (message.Command[0])
                 {
-                    case (byte)NorbelorProtocol.NorbelorDeviceFunction.NorbelorCategory_SI:
+                    case NorbelorProtocol.Info:
                         switch (message.Command[1])
                         {
-                            case (byte)NorbelorProtocol.HandshakeCommandID.MaximumMessageSize:
+                            case NorbelorProtocol.MaximumMessageSize:
                                 if (message.Command[2] == (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value)
                                 {
                                     switch (message.MessageType)
@@ -705,22 +705,22 @@ namespace CytaDor.Devices
                                                 // the default size, so later messages are never
                                                 // sized from an out-of-range value.
                                                 NorbelorMessageSize = NorbelorBitConverter.ToUInt16(message.Payload.ToArray());
-                                                if (NorbelorMessageSize > (uint)Communication.CommunicationConstants.NorbelorProtocolMaximumSize || NorbelorMessageSize < (uint)Communication.CommunicationConstants.NorbelorProtocolDefaultSize)
+                                                if (NorbelorMessageSize > (uint)NorbelorProtocol.MaximumProtocolMessageSize || NorbelorMessageSize < (uint)NorbelorProtocol.DefaultMessageSize)
                                                 {
                                                     logger.Error("MaximumMessageSize is not between default and MaximumProtocol size:" + NorbelorMessageSize.ToString());
-                                                    NorbelorMessageSize = (uint)Communication.CommunicationConstants.NorbelorProtocolDefaultSize;
+                                                    NorbelorMessageSize = (uint)NorbelorProtocol.DefaultMessageSize;
                                                 }
                                             }
                                             else
                                             {
                                                 logger.Error("Received empty MaximumMessageSize");
-                                                NorbelorMessageSize = (uint)Communication.CommunicationConstants.NorbelorProtocolDefaultSize;
+                                                NorbelorMessageSize = (uint)NorbelorProtocol.DefaultMessageSize;
                                             }
                                             break;
                                     }
                                 }
                                 break;
-                            case (byte)NorbelorProtocol.SystemInformationCommandID.SerialNumber:
+                            case NorbelorProtocol.SerialNumber:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -758,7 +758,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocol.SystemInformationCommandID.SoftwareVersion:
+                            case NorbelorProtocol.SoftwareVersion:
                                 if (message.Command[2] == (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value)
                                 {
                                     switch (message.MessageType)
@@ -802,7 +802,7 @@ namespace CytaDor.Devices
                                     }
                                 }
                                 break;
-                            case (byte)NorbelorProtocol.SystemInformationCommandID.HardwareRevision:
+                            case NorbelorProtocol.HardwareVersion:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -857,7 +857,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocol.SystemInformationCommandID.DeviceName:
+                            case NorbelorProtocol.DeviceName:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -898,10 +898,10 @@ namespace CytaDor.Devices
                                 break;
                         }
                         break;
-                    case (byte)NorbelorProtocolForEcb.EcbCommandGroupID.GROUP_BASIC_ECB_SETTING:
+                    case NorbelorProtocol.Settings:
                         switch (message.Command[1])
                         {
-                            case (byte)NorbelorProtocolForEcb.EcbCommandID.TAP_STATIC:
+                            case NorbelorProtocolForEcb.TapStatic:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -937,7 +937,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocolForEcb.EcbCommandID.CYLINDER_VOLUME:
+                            case NorbelorProtocolForEcb.CylinderVolume:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -982,7 +982,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocolForEcb.EcbCommandID.CONSUMPTION_LTR_MIN:
+                            case NorbelorProtocolForEcb.ConsumptionLtrMin:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -1026,7 +1026,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocolForEcb.EcbCommandID.SAFETY_MARGIN:
+                            case NorbelorProtocolForEcb.SafetyMargin:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -1075,7 +1075,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocolForEcb.EcbCommandID.LOW_CYLINDER:
+                            case NorbelorProtocolForEcb.LowCylinder:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -1121,7 +1121,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocolForEcb.EcbCommandID.LOW_PRESSURE:
+                            case NorbelorProtocolForEcb.LowPressure:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -1167,7 +1167,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocolForEcb.EcbCommandID.TAP_PRESSURE:
+                            case NorbelorProtocolForEcb.TapPressure:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -1213,7 +1213,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocolForEcb.EcbCommandID.TAP_STR:
+                            case NorbelorProtocolForEcb.TapStr:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -1249,7 +1249,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocolForEcb.EcbCommandID.UTC:
+                            case NorbelorProtocolForEcb.Utc:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -1298,7 +1298,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocolForEcb.EcbCommandID.ECO_ACK:
+                            case NorbelorProtocolForEcb.EcoAckFFWdraw:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -1333,7 +1333,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocolForEcb.EcbCommandID.FIFTEEN_PERC_WD_ECO_ACK:
+                            case NorbelorProtocolForEcb.FiftyPercWDEcoAck:
 
                                 switch (message.Command[2])
                                 {
@@ -1371,7 +1371,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocolForEcb.EcbCommandID.RAPID_DEPLOYMENT:
+                            case NorbelorProtocolForEcb.RapidDeployment:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -1405,7 +1405,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocolForEcb.EcbCommandID.RAPID_DEPLOYMENT_STRING:
+                            case NorbelorProtocolForEcb.RapidDeploymentString:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -1444,7 +1444,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocolForEcb.EcbCommandID.REENTRY_LOW_CYLINDER:
+                            case NorbelorProtocolForEcb.ReEntryLowCylinder:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:
@@ -1490,7 +1490,7 @@ namespace CytaDor.Devices
                                         break;
                                 }
                                 break;
-                            case (byte)NorbelorProtocolForEcb.EcbCommandID.ALERT_ENABLED:
+                            case NorbelorProtocolForEcb.AlertEnabled:
                                 switch (message.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.CommandPropertyID.CPROP_Value:

@@ -413,10 +413,10 @@ namespace CytaDor.Devices
                 // response type. Combinations not matched here are ignored without any message.
                 switch (msg.Command[0])
                 {
-                    case (byte)NorbelorProtocol.NorbelorReadCommand.READ_INFORMATION:
+                    case NorbelorProtocol.Info:
                         switch (msg.Command[1])
                         {
-                            case (byte) NorbelorProtocol.NorbelorReadInformationCommand.READ_SERIALNUMBER:
+                            case NorbelorProtocol.SerialNumber:
                                 switch (msg.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.NorbelorCommandType.GET:
@@ -452,7 +452,7 @@ namespace CytaDor.Devices
                                 }
                                 break;
 
-                            case (byte)NorbelorProtocol.NorbelorReadInformationCommand.READ_DEVICE_NAME:
+                            case NorbelorProtocol.DeviceName:
                                 switch (msg.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.NorbelorCommandType.GET:
@@ -486,7 +486,7 @@ namespace CytaDor.Devices
                                 }
                                 break;
 
-                            case (byte)NorbelorProtocol.NorbelorReadInformationCommand.READ_VERSION:
+                            case NorbelorProtocol.SoftwareVersion:
                                 switch (msg.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.NorbelorCommandType.GET:
@@ -533,7 +533,7 @@ namespace CytaDor.Devices
                                 }
                                 break;
 
-                            case (byte)NorbelorProtocol.NorbelorReadInformationCommand.READ_DEVICE_TYPE:
+                            case NorbelorProtocol.DeviceType:
                                 switch (msg.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.NorbelorCommandType.GET:
@@ -567,7 +567,7 @@ namespace CytaDor.Devices
                                 }
                                 break;
 
-                            case (byte)NorbelorProtocol.NorbelorReadInformationCommand.READ_HARDWARE_VERSION:
+                            case NorbelorProtocol.HardwareVersion:
                                 switch (msg.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.NorbelorCommandType.GET:
@@ -623,7 +623,7 @@ namespace CytaDor.Devices
                             // This subcommand comes from the communication command set but is
                             // matched inside the READ_INFORMATION group. Only GET responses are
                             // handled for it.
-                            case (byte)NorbelorProtocol.NorbelorReadCommunicationCommand.READ_MAX_RECEIVE_MESSAGE_SIZE:
+                            case NorbelorProtocol.MaximumMessageSize:
                                 switch (msg.Command[2])
                                 {
                                     case (byte)NorbelorProtocol.NorbelorCommandType.GET:

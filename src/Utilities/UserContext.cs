@@ -10,7 +10,7 @@ namespace CytaDor.Utilities.Login
 {
     /// <summary>
     /// The program's own user store: an XML file "users.xml" in the log database folder, of the
-    /// shape &lt;Users&gt;&lt;User name="…" salt="…" password="…" authority="…" /&gt;&lt;/Users&gt;.
+    /// shape &lt;Users&gt;&lt;User name="..." salt="..." password="..." authority="..." /&gt;&lt;/Users&gt;.
     /// The password attribute holds the Base64 SHA-256 hash of the user's salt bytes followed by
     /// the UTF-8 password; authority is the decimal LogInHandler.Authorities mask. When the file
     /// is absent it is created from the "users" resource. User elements without a name are kept

@@ -4,6 +4,7 @@ using CytaDor.Devices;
 using CytaDor.Utilities.Communication;
 using System.Collections.Generic;
 using System.Linq;
+using MessageTypes = CytaDor.Communication.Protocols.NorbelorProtocol.MessageTypes;
 
 namespace CytaDor.Communication.LordaDexSerialPort
 {

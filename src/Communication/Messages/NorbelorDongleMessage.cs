@@ -78,5 +78,16 @@ namespace CytaDor.Communication.Messages
         {
 
         }
+
+        /// <summary>
+        /// Reply types of the dongle: the NorbelorProtocol Ack, Unsupported and Error bytes, which
+        /// NorbelorListDataSender reads too.
+        /// </summary>
+        public new static class MessageTypes
+        {
+            public const byte Ack = Protocols.NorbelorProtocol.Ack;
+            public const byte Nack = Protocols.NorbelorProtocol.Unsupported;
+            public const byte Error = Protocols.NorbelorProtocol.Error;
+        }
     }
 }

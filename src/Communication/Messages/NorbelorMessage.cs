@@ -269,6 +269,107 @@ namespace CytaDor.Communication.Messages
 
             return isValideMessage;
         }
+
+        /// <summary>
+        /// Message type bytes. Every request the helpers build is a Configuration message; the
+        /// replies use the NorbelorProtocol Ack, Unsupported and Error bytes that the list senders
+        /// read.
+        /// </summary>
+        public static class MessageTypes
+        {
+            public const byte Configuration = Protocols.NorbelorProtocol.NormalPackage;
+            public const byte Request = Configuration;
+            public const byte EnterBootLoader = 0x01;
+            public const byte UpdateProgram = 0x02;
+            public const byte Exit = 0x03;
+            public const byte SuccessfullReply = Protocols.NorbelorProtocol.Ack;
+            public const byte ErrorDeviceNotSupported = Protocols.NorbelorProtocol.Unsupported;
+            public const byte ErrorMessageNotTranslated = Protocols.NorbelorProtocol.Error;
+        }
+
+        /// <summary>
+        /// First command byte (group) of the commands Ecb sends.
+        /// </summary>
+        public enum CommandType
+        {
+            Device = Protocols.NorbelorProtocol.Info,
+            Hud = Protocols.NorbelorProtocol.Settings,
+            System = Protocols.NorbelorProtocol.SoftwareUpdate,
+            CloseDevice = Protocols.NorbelorProtocol.PowerOptions,
+        }
+
+        /// <summary>
+        /// Third command byte: read (GET) or write (SET).
+        /// </summary>
+        public enum RW
+        {
+            Read = Protocols.NorbelorProtocol.GET,
+            Write = Protocols.NorbelorProtocol.SET,
+        }
+
+        /// <summary>
+        /// Second command byte of a Device command.
+        /// </summary>
+        public enum DeviceCommand
+        {
+            DeviceSerialnumber = Protocols.NorbelorProtocol.SerialNumber,
+            DeviceSoftwareversion = Protocols.NorbelorProtocol.SoftwareVersion,
+            DeviceHWRevision = Protocols.NorbelorProtocol.HardwareVersion,
+            DeviceName = Protocols.NorbelorProtocol.DeviceName,
+            DeviceMessageSize = Protocols.NorbelorProtocol.MaximumMessageSize,
+        }
+
+        /// <summary>
+        /// Second command byte of a Hud command: the setting keys of NorbelorProtocolForEcb.
+        /// Onoffsetting is the tap static (on/off) setting.
+        /// </summary>
+        public enum HudCommand
+        {
+            Onoffsetting = Protocols.NorbelorProtocolForEcb.TapStatic,
+            CylinderVolume = Protocols.NorbelorProtocolForEcb.CylinderVolume,
+            Safetymargin = Protocols.NorbelorProtocolForEcb.SafetyMargin,
+            LowestAllowedCylinder = Protocols.NorbelorProtocolForEcb.LowCylinder,
+            LowestAllowedPressure = Protocols.NorbelorProtocolForEcb.LowPressure,
+            ConsumptionLtrMin = Protocols.NorbelorProtocolForEcb.ConsumptionLtrMin,
+            TapPressureSensitivity = Protocols.NorbelorProtocolForEcb.TapPressure,
+            FiftyPercEcoAck = Protocols.NorbelorProtocolForEcb.FiftyPercWDEcoAck,
+            TapStr = Protocols.NorbelorProtocolForEcb.TapStr,
+            UTC = Protocols.NorbelorProtocolForEcb.Utc,
+            EcoAck = Protocols.NorbelorProtocolForEcb.EcoAckFFWdraw,
+            RapidDeployment = Protocols.NorbelorProtocolForEcb.RapidDeployment,
+            RapidDeploymentString = Protocols.NorbelorProtocolForEcb.RapidDeploymentString,
+            ReEntryLowCylinder = Protocols.NorbelorProtocolForEcb.ReEntryLowCylinder,
+            EnableAlerts = Protocols.NorbelorProtocolForEcb.AlertEnabled,
+        }
+
+        /// <summary>
+        /// Second command byte of a System (software update) command. Status is the software
+        /// packet, whose reply echoes the package counter.
+        /// </summary>
+        public enum SystemCommand
+        {
+            Status = Protocols.NorbelorProtocol.SoftwarePacket,
+            SoftwareVerify = Protocols.NorbelorProtocol.SoftwareVerify,
+        }
+
+        /// <summary>
+        /// Third command byte of SoftwareVerify: Erase starts the verification, Verify asks for
+        /// its result.
+        /// </summary>
+        public enum SoftwareVerify
+        {
+            Erase = Protocols.NorbelorProtocol.SoftwareVerifyStart,
+            Verify = Protocols.NorbelorProtocol.SoftwareVerifyDone,
+        }
+
+        /// <summary>
+        /// Second command byte of a CloseDevice (power options) command.
+        /// </summary>
+        public enum CloseDevice
+        {
+            Reset = Protocols.NorbelorProtocol.Reboot,
+            Shutdown = Protocols.NorbelorProtocol.TurnOff,
+        }
     }
 
     public static class NorbelorDongleMessageHelper

@@ -21,6 +21,132 @@ namespace CytaDor.Communication.Messages
         public static EUIObject BroadCastEUI { get { return SpiroMessages.broadCastEUI; } }
         private static EUIObject broadCastEUI = new EUIObject(new byte[]{ 0, 0, 0, 0 });
 
+        /// <summary>
+        /// First command byte of a Spirocom byte-protocol frame (frame byte 8): the setting group.
+        /// These are the SpirocomProtocol groups the settings forms write to, so a Spirocom reads
+        /// leader group at 05.0A and volume control at 01.03, where SpirocomSettings writes them.
+        /// </summary>
+        public enum CommandSubgroup : byte
+        {
+            SoftwareConfigurationMessage = SpirocomProtocol.Info,
+            RadioSetting = SpirocomProtocol.AudioSettings,
+            MmuControl = SpirocomProtocol.Options,
+        }
+
+        /// <summary>
+        /// Third command byte, echoed in the reply. Request (0x01, SpirocomProtocol.GET) asks for a
+        /// value and its reply carries it; Get (0x00, SpirocomProtocol.SET) is the echo in the
+        /// reply to a write, which carries no value.
+        /// </summary>
+        public enum GetSetCommand : byte
+        {
+            Get = SpirocomProtocol.SET,
+            Request = SpirocomProtocol.GET,
+        }
+
+        /// <summary>
+        /// Keys in CommandSubgroup.SoftwareConfigurationMessage. The source gives no key for
+        /// VpuPower, VpuAmp and CapsenseBasedOnOff; they take the next keys after the info keys
+        /// 0x00-0x08.
+        /// </summary>
+        public enum SwConfigMsg : byte
+        {
+            SerialNumber = SpirocomProtocol.SerialNumber,
+            SwVersion = SpirocomProtocol.SwRevision,
+            DeviceName = SpirocomProtocol.DeviceName,
+            VpuPower = 0x09,
+            VpuAmp = 0x0A,
+            CapsenseBasedOnOff = 0x0B,
+        }
+
+        /// <summary>
+        /// Keys in CommandSubgroup.RadioSetting. The source gives no key for RadioType and
+        /// ProtocolInformation; they take the next keys after VolumeControl.
+        /// </summary>
+        public enum RadioSettingSetting : byte
+        {
+            TeamTalkInformation = SpirocomProtocol.TeamTalk,
+            VolumeControl = SpirocomProtocol.VolumeControl,
+            RadioType = 0x04,
+            ProtocolInformation = 0x05,
+        }
+
+        /// <summary>
+        /// Keys in CommandSubgroup.MmuControl (the options group). startOTA is the key MockInCom
+        /// reads in the update group (ChuckTheProtocol.MmuControl), where 0x00 is the firmware
+        /// update UpdateSpirocom starts with 02.00.00; it shares 0x00 with LockedGroup of the
+        /// other group. The source gives no key for HwRevision and DeviceType; they take keys
+        /// the options group does not use.
+        /// </summary>
+        public enum MMUCommands : byte
+        {
+            LockedGroup = SpirocomProtocol.LockedGroup,
+            MicMuteStatus = SpirocomProtocol.MuteMic,
+            CountrySelection = SpirocomProtocol.CountrySelection,
+            HwRevision = 0x05,
+            DeviceType = 0x06,
+            LeaderGroup = SpirocomProtocol.LeaderGroup,
+            TurnOffTime = SpirocomProtocol.TurnOffTime,
+            startOTA = SpirocomProtocol.FwUpdate,
+        }
+
+        /// <summary>
+        /// The frame bytes MockInCom answers: the group at byte 8 as InCom and the settings forms
+        /// send it, and the ack/nack byte (byte 6) of its reply.
+        /// </summary>
+        public enum ChuckTheProtocol : byte
+        {
+            SwProtocolConfiguration = SpirocomProtocol.Info,
+            MmuControl = SpirocomProtocol.Update,
+            BluetoothSetting = SpirocomProtocol.Save,
+            RadioSetting = SpirocomProtocol.PowerOptions,
+            SetMuteMicSetting = SpirocomProtocol.Options,
+            Reply = SpirocomProtocol.AckByte,
+            NoResponse = SpirocomProtocol.NackByte,
+        }
+
+        /// <summary>
+        /// Keys MockInCom answers in ChuckTheProtocol.SwProtocolConfiguration: serial number
+        /// (the mock's EUI), software version and device name.
+        /// </summary>
+        public enum SoftwareProtocolConfiguration : byte
+        {
+            SetPacketError = SpirocomProtocol.SerialNumber,
+            UpdateMode = SpirocomProtocol.SwRevision,
+            SetDeviceName = SpirocomProtocol.DeviceName,
+        }
+
+        public enum SetPacketError : byte
+        {
+            SetMockEUI = SpirocomProtocol.SET,
+            GetMockEUI = SpirocomProtocol.GET,
+        }
+
+        public enum SetDeviceName : byte
+        {
+            Set = SpirocomProtocol.SET,
+            Request = SpirocomProtocol.GET,
+        }
+
+        public enum SetRequestSetting : byte
+        {
+            Set = SpirocomProtocol.SET,
+            Request = SpirocomProtocol.GET,
+        }
+
+        /// <summary>
+        /// 0x00 is both Save WithRestart and PowerOptions Reboot.
+        /// </summary>
+        public enum SetCommandSubCommand : byte
+        {
+            SetCommand = SpirocomProtocol.WithRestart,
+        }
+
+        public enum UpdateMode : byte
+        {
+            RequestTxREC = SpirocomProtocol.GET,
+        }
+
         //Message to device
         public static byte [] GetStringMessage(SpircomMessageID id)        
         {

@@ -96,13 +96,13 @@ namespace CytaDor.Forms.OptionsFormTabs
             this._EcbSettingFormPropertyDictionary = new Dictionary<EcbProperties, EcbSettingsFormProperty>();
 
             // Assign the values associated with the TapStatic Radiobuttons
-            grpTapStatic.AssignValueToRadioButton("rbtnTapStatic", (byte)TapStaticProperties.TAP_STATIC);
-            grpTapStatic.AssignValueToRadioButton("rbtnTapDynamic", (byte)TapStaticProperties.TAP_DYNAMIC);
+            grpTapStatic.AssignValueToRadioButton("rbtnTapStatic", NorbelorProtocolForEcb.StaticTap);
+            grpTapStatic.AssignValueToRadioButton("rbtnTapDynamic", NorbelorProtocolForEcb.DynamicTap);
 
             // Assign the values associated with the TapStr Radiobuttons
-            grpTapStr.AssignValueToRadioButton("rbtnTapStrETAP", (byte)TapStrProperties.TAP_VALUE_IS_ETAP);
-            grpTapStr.AssignValueToRadioButton("rbtnTapStrTAP", (byte)TapStrProperties.TAP_VALUE_IS_TAP);
-            grpTapStr.AssignValueToRadioButton("rbtnTapStrTRP", (byte)TapStrProperties.TAP_VALUE_IS_TRP);
+            grpTapStr.AssignValueToRadioButton("rbtnTapStrETAP", NorbelorProtocolForEcb.TapStrETAP);
+            grpTapStr.AssignValueToRadioButton("rbtnTapStrTAP", NorbelorProtocolForEcb.TapStrTAP);
+            grpTapStr.AssignValueToRadioButton("rbtnTapStrTRP", NorbelorProtocolForEcb.TapStrTRP);
 
             // Assign the values to the comboboxes
             this.cmbCylinderVolume.DataSource = new BindingSource(Ecb.cylinderVolumes, null);
@@ -118,17 +118,17 @@ namespace CytaDor.Forms.OptionsFormTabs
             this.cmbConsupmtionLtrMin.SelectedIndex = -1;
 
             // Assign values to the EcoAck radiobuttons
-            grpEcoAck.AssignValueToRadioButton("rbtnEcoAckEnabled", (Byte)EcbEcoAckValue.ENABLED);
-            grpEcoAck.AssignValueToRadioButton("rbtnEcoAckDisabled", (Byte)EcbEcoAckValue.DISABLED);
+            grpEcoAck.AssignValueToRadioButton("rbtnEcoAckEnabled", NorbelorProtocol.ENABLED);
+            grpEcoAck.AssignValueToRadioButton("rbtnEcoAckDisabled", NorbelorProtocol.DISABLED);
 
             // Assign values to the 50WD EcoAck radiobuttons
-            grp50WDEcoAck.AssignValueToRadioButton("rbtn50WDEcoAckEnabled", (Byte)EcbFiftyPercWDEcoAckValue.ENABLED);
-            grp50WDEcoAck.AssignValueToRadioButton("rbtn50WDEcoAckDisabled", (Byte)EcbFiftyPercWDEcoAckValue.DISABLED);
-            grp50WDEcoAck.AssignValueToRadioButton("rbtn50WDEcoAckAuto", (Byte)EcbFiftyPercWDEcoAckValue.AUTO);
+            grp50WDEcoAck.AssignValueToRadioButton("rbtn50WDEcoAckEnabled", NorbelorProtocolForEcb.FiftyPercWDEcoAckOn);
+            grp50WDEcoAck.AssignValueToRadioButton("rbtn50WDEcoAckDisabled", NorbelorProtocolForEcb.FiftyPercWDEcoAckOff);
+            grp50WDEcoAck.AssignValueToRadioButton("rbtn50WDEcoAckAuto", NorbelorProtocolForEcb.FiftyPercWDEcoAckAuto);
 
             // RapidDeployment
-            grpRapidDeployment.AssignValueToRadioButton("rbtnRapidDeploymentEnabled", (Byte)EcbRapidDeploymentValue.ENABLED);
-            grpRapidDeployment.AssignValueToRadioButton("rbtnRapidDeploymentDisabled", (Byte)EcbRapidDeploymentValue.DISABLED);
+            grpRapidDeployment.AssignValueToRadioButton("rbtnRapidDeploymentEnabled", NorbelorProtocol.ENABLED);
+            grpRapidDeployment.AssignValueToRadioButton("rbtnRapidDeploymentDisabled", NorbelorProtocol.DISABLED);
 
             this.CreateEcbSettingsPropertyDictionary();
             // The table must be filled before this runs. Recursion into nested group boxes wires
