@@ -88,6 +88,16 @@ namespace CytaDor
     #endregion
 
     /// <summary>
+    /// Device.DeviceType values, as OptionsForm.ShowRelatedTabs tells them apart. The radio
+    /// transceiver reports a BAC (the sensor unit, formerly SCU) as 1.
+    /// </summary>
+    public static class EDeviceType
+    {
+        public const byte BAC = 1;
+        public const byte Ecb = 5;
+    }
+
+    /// <summary>
     /// Constants for the different display strings to be printed on ZPLIII-labels.
     /// </summary>
     public static class DisplayOrder

@@ -44,6 +44,15 @@ namespace CytaDor
         public event PropertyChangedEventHandler PropertyChanged;
     }
 
+    /// <summary>
+    /// The source gives no MCU flash size; S8_S9 is the 64 KB space above
+    /// S7_S8_S9_McuFlashStart, which fits the ushort McuFlashSize.
+    /// </summary>
+    public static class McuFlashSizes
+    {
+        public const int S8_S9 = 0xF400;
+    }
+
     [DataContract(Name = "SpecialXDeviceConfigParamCollection", IsReference = true)]
     public class SpecialXDeviceConfigParamCollection : DataTable<SpecialXDeviceConfigParam>
     {

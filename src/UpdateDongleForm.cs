@@ -538,10 +538,10 @@ namespace CytaDor
             // allocation file.
             if (msg.Count > 1)
             {
-                switch ((ISTranseiverMessageTypesOut)msg[0])
+                switch (msg[0])
                 {
                         
-                    case ISTranseiverMessageTypesOut.UPDATE_EUI:
+                    case Communication.Protocols.FromDongleMessaes.DONGLE_MAC_ADDRESS_SET:
                         {
                             if (lblMacOk.InvokeRequired)
                             {

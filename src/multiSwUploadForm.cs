@@ -216,7 +216,7 @@ namespace CytaDor
             var objs = this.Controls.OfType<Forms.GuiElements.SwUploadObject>();
             foreach (var obj in objs)
             {
-                if (obj.MiWiDevice.DeviceType == (byte)Common.DeviceTypes.SCU
+                if (obj.MiWiDevice.DeviceType == EDeviceType.BAC
                     && obj.MiWiDevice.SwVersion >= new Version(1, 6, 18))
                 {
                     this.openFileForm.Filter = "Lordadex package files|*.inm|BSF files|*.bsf";

@@ -47,7 +47,7 @@ namespace CytaDor.Devices {
         private const byte LanguagePayload = 12;
         private const byte AlternativeTextRequest = 4;
 
-        private static class SettingCode {
+        internal static class SettingCode {
             public const byte SerialNumber = 0;
             public const byte PassSensitivity = 1;
             public const byte TurnBackLevel = 3;
@@ -704,7 +704,7 @@ namespace CytaDor.Devices {
         public Bac(EUIObject eui, Dongle dong, SynchronizationContext context = null) :base(eui, dong) {
             DDUSoftwareVersion = new Version();
             ConfigurationRead = false;
-            DeviceType = (byte)Devices.DeviceType.BAC;
+            DeviceType = EDeviceType.BAC;
             _devicePropertySupported = new Dictionary<BacProperties, BacProperty>();
             CreateBacPropertyDictionary();
             this.context = context ?? new SynchronizationContext();

@@ -14,6 +14,17 @@ namespace CytaDor.Devices
     }
 
     /// <summary>
+    /// Device.DeviceType bytes of the Spirocom dongle and the units it creates; OptionsForm
+    /// shows the Spirocom, InCom and dongle tabs for these numbers.
+    /// </summary>
+    public static class CarWashType
+    {
+        public const byte Spirocom = 6;
+        public const byte InCom = 7;
+        public const byte SpirocomDongle = 8;
+    }
+
+    /// <summary>
     /// Protocol type used by MIWI unit
     /// </summary>
     public enum MiwiUnitProtocolType

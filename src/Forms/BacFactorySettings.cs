@@ -166,12 +166,12 @@ namespace CytaDor.Forms
             grpMaxPressure.AssignValueToRadioButton("rbtn2216Psi", Utility.ConvertPsiToBar(2216f));
             grpMaxPressure.AssignValueToRadioButton("rbtn4500Psi", Utility.ConvertPsiToBar(4500f));
 
-            // The hardware-type buttons carry the byte value of BacHardwareType, which is sent
+            // The hardware-type buttons carry the BAC_HW_ID byte, which is sent
             // unchanged in GenerateConfigurationMessages.
-            grpHardwareType.AssignValueToRadioButton("rbtnBacV5", (byte) BacHardwareType.BacV5);
-            grpHardwareType.AssignValueToRadioButton("rbtnS7", (byte) BacHardwareType.S7);
-            grpHardwareType.AssignValueToRadioButton("rbtnS8", (byte) BacHardwareType.S8);
-            grpHardwareType.AssignValueToRadioButton("rbtnS9", (byte) BacHardwareType.S9);
+            grpHardwareType.AssignValueToRadioButton("rbtnBacV5", BAC_HW_ID.BAC_V5);
+            grpHardwareType.AssignValueToRadioButton("rbtnS7", BAC_HW_ID.S7);
+            grpHardwareType.AssignValueToRadioButton("rbtnS8", BAC_HW_ID.S8);
+            grpHardwareType.AssignValueToRadioButton("rbtnS9", BAC_HW_ID.S9);
 
             // The dictionary must exist before any device is selected, because the SelectedDevice
             // setter iterates it.

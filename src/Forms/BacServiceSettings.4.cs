@@ -11,6 +11,7 @@ using CytaDor.Devices.DeviceProperties;
 using CytaDor.Forms;
 using CytaDor.Utilities;
 using Message = CytaDor.Communication.Messages.Message;
+using BacTypes = CytaDor.BAC_HW_ID;
 using Math = System.Math;
 
 namespace CytaDor.Forms

@@ -1145,8 +1145,8 @@ namespace CytaDor.Forms
         private void BindSpirocomData()
         {
             this.BindInComData();
-            this.grpLeaderGroup.DataBind(this.SelectedSpiroDevice, nameof(SpiroUnit.LeaderGroupSetting), DataSourceUpdateMode.OnPropertyChanged);
-            this.grpVolumeControl.DataBind(this.SelectedSpiroDevice, nameof(SpiroUnit.VolumeControlSetting), DataSourceUpdateMode.OnPropertyChanged);
+            this.grpLeaderGroup.DataBind(this.SelectedSpiroDevice, nameof(Spirocom.LeaderGroupSetting), DataSourceUpdateMode.OnPropertyChanged);
+            this.grpVolumeControl.DataBind(this.SelectedSpiroDevice, nameof(Spirocom.VolumeControlSetting), DataSourceUpdateMode.OnPropertyChanged);
         }
         private void BindInComData()
         {

@@ -63,7 +63,7 @@ namespace CytaDor.Utilities
                 {
                     switch (_selected[i])
                     {
-                        case (byte)LordaDex.DisplayValues.Rpm.Rpm:
+                        case (byte)DisplayOrder.PRINT_PRESSURE:
                             foreach (var grp in Controls)
                             {
                                 if (grp is GroupBox && (grp as GroupBox).Name.Contains("Value"))
@@ -84,7 +84,7 @@ namespace CytaDor.Utilities
                             setAFalse[0] = true;
                             break;
 
-                        case (byte)LordaDex.DisplayValues.Rpm.Press:
+                        case (byte)DisplayOrder.PRINT_PRESSURE_BAR_GRAPH:
                             foreach (var grp in Controls)
                             {
                                 if (grp is GroupBox && (grp as GroupBox).Name.Contains("press"))
@@ -103,7 +103,7 @@ namespace CytaDor.Utilities
                             setAFalse[3] = true;
                             break;
 
-                        case (byte)LordaDex.DisplayValues.Rpm.RemainTime:
+                        case (byte)DisplayOrder.PRINT_REMAINING_TIME:
                             foreach (var grp in Controls)
                             {
                                 if (grp is GroupBox && (grp as GroupBox).Name.Contains("Time"))
@@ -122,7 +122,7 @@ namespace CytaDor.Utilities
                             setAFalse[1] = true;
                             break;
 
-                        case (byte)LordaDex.DisplayValues.Rpm.Temperature:
+                        case (byte)DisplayOrder.PRINT_TEMP:
                             foreach (var grp in Controls)
                             {
                                 if (grp is GroupBox && (grp as GroupBox).Name.Contains("temp"))
@@ -141,7 +141,7 @@ namespace CytaDor.Utilities
                             setAFalse[2] = true;
                             break;
 
-                        case (byte)LordaDex.DisplayValues.Rpm.TAP:
+                        case (byte)DisplayOrder.PRINT_TAP_PRESSURE:
                             foreach (var grp in Controls)
                             {
                                 if (grp is GroupBox && (grp as GroupBox).Name.Contains("TAP"))
@@ -174,19 +174,19 @@ namespace CytaDor.Utilities
                         // follow the same numbering.
                         switch (i + 1)
                         {
-                            case (int)LordaDex.DisplayValues.Rpm.Rpm:
+                            case (int)DisplayOrder.PRINT_PRESSURE:
                                 searchFor = "Value";
                                 break;
-                            case (int)LordaDex.DisplayValues.Rpm.Press:
+                            case (int)DisplayOrder.PRINT_PRESSURE_BAR_GRAPH:
                                 searchFor = "press";
                                 break;
-                            case (int)LordaDex.DisplayValues.Rpm.RemainTime:
+                            case (int)DisplayOrder.PRINT_REMAINING_TIME:
                                 searchFor = "Time";
                                 break;
-                            case (int)LordaDex.DisplayValues.Rpm.Temperature:
+                            case (int)DisplayOrder.PRINT_TEMP:
                                 searchFor = "temp";
                                 break;
-                            case (int)LordaDex.DisplayValues.Rpm.TAP:
+                            case (int)DisplayOrder.PRINT_TAP_PRESSURE:
                                 searchFor = "TAP";
                                 break;
                             default:
@@ -254,23 +254,23 @@ namespace CytaDor.Utilities
                                 int value = int.Parse(result) - 1;
                                 if ((grp as GroupBox).Name.Contains("Value"))
                                 {
-                                    _selected[value] = (byte)LordaDex.DisplayValues.Rpm.Rpm;
+                                    _selected[value] = (byte)DisplayOrder.PRINT_PRESSURE;
                                 }
                                 else if ((grp as GroupBox).Name.Contains("press"))
                                 {
-                                    _selected[value] = (byte)LordaDex.DisplayValues.Rpm.Press;
+                                    _selected[value] = (byte)DisplayOrder.PRINT_PRESSURE_BAR_GRAPH;
                                 }
                                 else if ((grp as GroupBox).Name.Contains("Time"))
                                 {
-                                    _selected[value] = (byte)LordaDex.DisplayValues.Rpm.RemainTime;
+                                    _selected[value] = (byte)DisplayOrder.PRINT_REMAINING_TIME;
                                 }
                                 else if ((grp as GroupBox).Name.Contains("temp"))
                                 {
-                                    _selected[value] = (byte)LordaDex.DisplayValues.Rpm.Temperature;
+                                    _selected[value] = (byte)DisplayOrder.PRINT_TEMP;
                                 }
                                 else if ((grp as GroupBox).Name.Contains("TAP"))
                                 {
-                                    _selected[value] = (byte)LordaDex.DisplayValues.Rpm.TAP;
+                                    _selected[value] = (byte)DisplayOrder.PRINT_TAP_PRESSURE;
                                 }
                             }
                         }

@@ -35,7 +35,7 @@ namespace CytaDor.Communication.DeviceUpdate
         /// <returns></returns>
         public async Task<bool> CanUpdate()
         {
-            if (_unit.DeviceType == TxDeviceTypes.Sensor)
+            if (_unit.DeviceType == EDeviceType.BAC)
             {
                 return await GetLogSizeAndProcced(_unit);
             }

@@ -201,7 +201,7 @@ namespace CytaDor.Communication.MessageListSender
                     logger.Trace("UploadFileState.Configuration");
                     // Here the ACK is recognised only by the second command byte, not by the whole
                     // command as in the other states.
-                    if (RxMessage.MessageType == NorbelorProtocol.MessageTypeAckID && RxMessage.Command.ToArray()[1] == (byte)NorbelorProtocol.MessageTypeID.ACK)
+                    if (RxMessage.MessageType == NorbelorProtocol.MessageTypeAckID && RxMessage.Command.ToArray()[1] == NorbelorProtocol.UploadInfo)
                     {
                         // there are two potential following messages; UPLOAD_FILE_INFO and UPLOAD_FILE_DATA_TRANSFER_START
                         // this means we need to inspect what we sent previously, to determine what to do next.
@@ -209,10 +209,10 @@ namespace CytaDor.Communication.MessageListSender
                         // Looks ahead at PacketSendCounter plus one, so the list has to continue
                         // after each info message with another info or a data-transfer-start
                         // message.
-                        if (sentMessage?.Command[1] == (byte) NorbelorProtocol.NorbelorCommandID.UPLOAD_FILE_INFO)
+                        if (sentMessage?.Command[1] == NorbelorProtocol.UploadInfo)
                         {
                             SendNextMessage();
-                        } else if (sentMessage?.Command[1] == (byte) NorbelorProtocol.NorbelorCommandID.UPLOAD_FILE_DATA_TRANSFER_START)
+                        } else if (sentMessage?.Command[1] == NorbelorProtocol.UploadFileStartDataTransfer)
                         {
                             // Gives the device the longer start timeout; SendNextMessage also
                             // reschedules the timer, so the timeout that takes effect is the one
@@ -266,11 +266,11 @@ namespace CytaDor.Communication.MessageListSender
                         // there are two potential following messages; UPLOAD_FILE_PACKAGE and UPLOAD_FILE_END
                         // this means we need to inspect what we sent previously, to determine what to do next.
 
-                        if (sentMessage?.Command[1] == (byte) NorbelorProtocol.NorbelorCommandID.UPLOAD_FILE_PACKAGE)
+                        if (sentMessage?.Command[1] == NorbelorProtocol.UploadDataPackage)
                         {
                             SendNextMessage();
                         }
-                        else if (sentMessage?.Command[1] == (byte) NorbelorProtocol.NorbelorCommandID.UPLOAD_FILE_END)
+                        else if (sentMessage?.Command[1] == NorbelorProtocol.UploadFileEnd)
                         {
                             _currentState = UploadFileState.Ending;
                             SendNextMessage();

@@ -216,7 +216,7 @@ namespace CytaDor.Communication.MessageListSender
                         var nextMessage = messagesToSend[PacketSendCounter + 1] as NorbelorMessage;
                         // Null-conditional, so a next message that is not a NorbelorMessage falls
                         // through to the protocol error.
-                        if ( nextMessage?.Command[1] == (int)NorbelorProtocol.AckTypes.CONFIG_DATA)
+                        if ( nextMessage?.Command[1] == NorbelorProtocol.ConfigData)
                         {
                             SendNextMessage();
                         }
@@ -261,11 +261,11 @@ namespace CytaDor.Communication.MessageListSender
                     if (RxMessage.MessageType == NorbelorProtocol.RadioProtocolMessageType.ACK && SoftwareUpdatePayloadCounter(RxMessage) == SoftwareUpdatePayloadCounter(messagesToSend[PacketSendCounter] as NorbelorMessage))
                     {
                         var nextMessage = messagesToSend[PacketSendCounter + 1] as NorbelorMessage;
-                        if (nextMessage?.Command[1] == (int)NorbelorProtocol.AckTypes.SW_PACKET)
+                        if (nextMessage?.Command[1] == NorbelorProtocol.SoftwarePacket)
                         {
                             SendNextMessage();
                         }
-                        else if( nextMessage?.Command[1] == (int)NorbelorProtocol.AckTypes.SW_UPDATE_END)
+                        else if( nextMessage?.Command[1] == NorbelorProtocol.SoftwareUpdateEnd)
                         {
                             _currentState = SoftwareUpdateState.Ending;
                             SendNextMessage();

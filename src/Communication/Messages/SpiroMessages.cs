@@ -445,4 +445,56 @@ namespace CytaDor.Communication.Messages
             return updateMessage;
         }
     }
+
+    /// <summary>
+    /// The three command bytes of a configuration reply as SpiroUnit reads them: group, key, and
+    /// the echoed read/write byte. The numbers are the SpirocomProtocol ones that InCom sends.
+    /// </summary>
+    public static class SpirocomConstants
+    {
+        public const byte SETTINGS_COMMON = SpirocomProtocol.Info;
+        public const byte SETTINGS_USER = SpirocomProtocol.AudioSettings;
+        public const byte SETTINGS_BLUETOOTH = SpirocomProtocol.Options;
+
+        /// <summary>
+        /// Echo of a write: the reply only tells whether the unit has the setting.
+        /// </summary>
+        public const byte GET = (byte)SpiroMessages.GetSetCommand.Get;
+        /// <summary>
+        /// Echo of a read request (SpirocomProtocol.GET): the reply carries the value.
+        /// </summary>
+        public const byte SET = (byte)SpiroMessages.GetSetCommand.Request;
+
+        // SETTINGS_COMMON keys
+        public const byte SERIAL_NUMBER = SpirocomProtocol.SerialNumber;
+        public const byte SW_VERSION = SpirocomProtocol.SwRevision;
+        public const byte HW_REVISION = SpirocomProtocol.HwRevision;
+        public const byte DEVICE_TYPE = SpirocomProtocol.DeviceType;
+        public const byte CONNECTION_TYPE = SpirocomProtocol.ConnectionType;
+        public const byte BLUETOOTH_FW_VERSION = SpirocomProtocol.BluetoothFwVersion;
+        public const byte DEVICE_NAME = SpirocomProtocol.DeviceName;
+        public const byte SW_PROTOCOL = SpirocomProtocol.SwProtcolVersion;
+        /// <summary>
+        /// The broadcast device id, which tells Spirocom BT, legacy Spirocom and InCom apart.
+        /// </summary>
+        public const byte DEVICE_TYPE_IN_COM = SpirocomProtocol.BroadcastDeviceId;
+
+        // SETTINGS_USER keys
+        public const byte VPU_SETTING = SpirocomProtocol.Vpu;
+        public const byte VPU_AMP_SETTING = SpirocomProtocol.VpuAmplification;
+        public const byte TEAM_TALK = SpirocomProtocol.TeamTalk;
+
+        // SETTINGS_BLUETOOTH keys
+        public const byte LOCKED_GROUP = SpirocomProtocol.LockedGroup;
+        public const byte MUTE_MIC = SpirocomProtocol.MuteMic;
+        public const byte RADIO_TYPE = SpirocomProtocol.RadioType;
+        public const byte BLUETOOTH_TYPE = SpirocomProtocol.BluetoothType;
+        public const byte COUNTRY_SELECTION = SpirocomProtocol.CountrySelection;
+        public const byte TURN_OFF_TIME = SpirocomProtocol.TurnOffTime;
+
+        /// <summary>
+        /// Whole command, written like the reboot 04.00.00 that SpirocomSettings sends.
+        /// </summary>
+        public static readonly byte[] TURN_OFF = { SpirocomProtocol.PowerOptions, SpirocomProtocol.TurnOff, SpirocomProtocol.SET };
+    }
 }

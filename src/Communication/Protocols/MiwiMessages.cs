@@ -24,4 +24,51 @@ namespace CytaDor.Communication.Protocols
         public const byte SYNC_CLOCK = (byte)17;
         public const byte SYNC_RESULT = (byte)18;
     }
+
+    /// <summary>
+    /// Bytes of a relayed line transaction reply, as BacMessageListDataSender reads them. DATA_SEND
+    /// (0x72), IModeReply (0x25) and DATA (0x38, the settings payload type) are the values its
+    /// comments show; the others are not in the source and are only distinct.
+    /// </summary>
+    internal static class LineTransactionProtocol
+    {
+        public const byte DATA_SEND = 0x72;
+        public const byte IModeReply = 0x25;
+        public const byte DATA = 0x38;
+        public const byte ASK_WING = 0xF0;
+        public const byte IModeEnable = 0xF1;
+        public const byte RESEND = 0xF2;
+        public const byte IModeEnableReply = 0xF3;
+        public const byte IModeNotSupported = 0xF4;
+        public const byte LOW_BATT = 0xF5;
+        public const byte LOW_BATT_REG = 0xF6;
+    }
+
+    /// <summary>
+    /// I-mode bytes of a BAC reply. The statuses are the IModeDiag (0x05) and IModeOpMode Off
+    /// (0x09) bytes shown in BacMessageListDataSender; the replies are only distinct.
+    /// </summary>
+    internal static class MiWiProtocol
+    {
+        public enum BacIModeStatus
+        {
+            LowBattery = 0x05,
+            Off = 0x09,
+        }
+
+        public enum BacIModeReply
+        {
+            RESEND = 0xF8,
+            EndList = 0xF9,
+        }
+    }
+
+    /// <summary>
+    /// Relay bytes of a reply passed on over the air. Not in the source; only distinct.
+    /// </summary>
+    internal static class AirspaceProtocol
+    {
+        public const byte RELAY_RF3_SECOND_BYTE = 0xFA;
+        public const byte MANUFACTURER_PREFACE = 0xFB;
+    }
 }

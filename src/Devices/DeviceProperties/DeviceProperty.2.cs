@@ -1,4 +1,5 @@
 using System.Linq;
+using CytaDor.Communication.Protocols;
 
 namespace CytaDor.Devices.DeviceProperties
 {
@@ -31,6 +32,83 @@ namespace CytaDor.Devices.DeviceProperties
         TurnOffTime,
         LeaderGroup,
         VolumeControl
+    }
+
+    /// <summary>
+    /// Values of the VPU, VPU amplification and team talk settings. The three sets overlap in
+    /// value; each is only compared with its own setting.
+    /// </summary>
+    public enum SpirocomTransmitConstants : byte
+    {
+        VPU_OFF = SpirocomProtocol.VpuOff,
+        VPU_TOGGLE = SpirocomProtocol.VpuToggle,
+        VPU_XOR = SpirocomProtocol.VpuXorTeamtalk,
+        VPU_ON = SpirocomProtocol.VpuOn,
+        VPU_AMP_LOW = SpirocomProtocol.VpuAmplificationLow,
+        VPU_AMP_MID = SpirocomProtocol.VpuAmplificationMid,
+        VPU_AMP_HIGH = SpirocomProtocol.VpuAmplificationHigh,
+        TEAM_TALK_ON = SpirocomProtocol.TeamTalkEnabled,
+        TEAM_TALK_OFF = SpirocomProtocol.TeamTalkDisabled
+    }
+
+    public enum SpirocomLockedGroupSetting : byte
+    {
+        Off = SpirocomProtocol.LockedGroupOff,
+        On = SpirocomProtocol.LockedGroupOn
+    }
+
+    /// <summary>
+    /// Mute is shown as "Disabled" and UnMute as "Enabled".
+    /// </summary>
+    public enum SpirocomMuteMicSetting : byte
+    {
+        Mute = SpirocomProtocol.MuteMicDisable,
+        UnMute = SpirocomProtocol.MuteMicEnable
+    }
+
+    public enum SpirocomBluetoothTypes : byte
+    {
+        Internal = SpirocomProtocol.BluetoothTypeInternal,
+        DedicatePrymeBlue = SpirocomProtocol.BluetoothTypePrymeBlueBt583
+    }
+
+    public enum SpirocomCountrySelection : byte
+    {
+        US = SpirocomProtocol.CountryUS,
+        Europe = SpirocomProtocol.CountryEU
+    }
+
+    public enum SpirocomTurnOffTime : byte
+    {
+        Off5min = SpirocomProtocol.TurnOffTime05,
+        Off15min = SpirocomProtocol.TurnOffTime15,
+        Off30min = SpirocomProtocol.TurnOffTime30
+    }
+
+    /// <summary>
+    /// An unset single-byte setting reads 0xFF, as MockInCom's mute mic does until it is set.
+    /// </summary>
+    public enum SpirocomUninitializedStatus : byte
+    {
+        UninitializedSingleParameter = 0xFF
+    }
+
+    /// <summary>
+    /// Radio types, numbered as in SpiroUnit.SpirocomRadioTypes and SpirocomProtocol.
+    /// </summary>
+    public enum SpirocomRadioTypes : byte
+    {
+        Apx6000 = SpirocomProtocol.RadioMotorolaApx6000,
+        Stp9000 = SpirocomProtocol.RadioSepuraStp9000,
+        Viking = SpirocomProtocol.RadioViking6000,
+        Sc20 = SpirocomProtocol.RadioSepuraSc20,
+        DedicatePrymeBlue = SpirocomProtocol.RadioPrymeBlue,
+        Sc21 = SpirocomProtocol.RadioSepuraSc21,
+        Stp8x = SpirocomProtocol.RadioSepuraStp8x,
+        Vp5000 = SpirocomProtocol.RadioVikingVp5000,
+        Icom40xx = SpirocomProtocol.RadioIcom40xx,
+        Harris = SpirocomProtocol.RadioHarrisXl200,
+        MotoTRBO = SpirocomProtocol.RadioMotoTrbo
     }
 
     /// <summary>
@@ -159,6 +237,73 @@ namespace CytaDor.Devices.DeviceProperties
     }
 
     /// <summary>
+    /// Setting ids the service settings send to a BAC, under older names; the values are the
+    /// BAC's setting codes (Bac.SettingCode).
+    /// </summary>
+    public enum Parameters : byte
+    {
+        DeviceIdentity = Bac.SettingCode.SerialNumber,
+        TurnBackLevel = Bac.SettingCode.TurnBackLevel,
+        LowAirWarningLevel = Bac.SettingCode.LowAirWarningLevel,
+        DisplayOrderArray = Bac.SettingCode.DisplayOrder,
+        DeviceName = Bac.SettingCode.Name,
+        DynamicTurnBackLevel = Bac.SettingCode.DynamicTurnBackLevel,
+        EvacAlarmEnabled = Bac.SettingCode.EvacAlarm,
+        TallyEnabled = Bac.SettingCode.TallyEnabled,
+        PassEnabled = Bac.SettingCode.PassEnabled,
+        TempertureAlarmEnabled = Bac.SettingCode.TemperatureAlarmEnabled,
+        TempUnit = Bac.SettingCode.TemperatureUnit,
+        LowAirWarningMuteEnabled = Bac.SettingCode.LowAirWarningMuteEnabled,
+        DisplayRemainingTime = Bac.SettingCode.RemainingTimeToLowAirWarning,
+        LowAirWarning = Bac.SettingCode.LowAirWarning,
+        ShortTestEnabled = Bac.SettingCode.ShortSelfTest,
+        FullTestEnabled = Bac.SettingCode.FullSelfTest,
+        ShowTestOk = Bac.SettingCode.ShowTestOk,
+        TempertureAlarmLevel = Bac.SettingCode.TemperatureAlarmLevel,
+        PlaySoundOnTurnback = Bac.SettingCode.PlaySoundOnTurnback,
+        EnableReducedVolume = Bac.SettingCode.LowVolumeMode,
+        DateFormat = Bac.SettingCode.USDateFormat,
+        CylinderNotFullLevel = Bac.SettingCode.CylinderNotFullLevel,
+        EtapRefEnabled = Bac.SettingCode.EtapRefEnabled,
+        Etap50WDEnabled = Bac.SettingCode.Etap50WD,
+        MaxNumberOfTapRefs = Bac.SettingCode.MaxEtapRefNumber,
+        CylinderNotFullPreEntry = Bac.SettingCode.CylinderNotFullPreEntry,
+        EtapRefAck = Bac.SettingCode.EtapRefAck,
+        MagnetConnectionEnabled = Bac.SettingCode.MagnetConnection,
+        SetTimeFromBacWhenMagnetPlacedInHUD = Bac.SettingCode.SetTimeFromBac,
+        LowAirWarningVolume = Bac.SettingCode.LowAirWarningVolume,
+        WashmodeEnabled = Bac.SettingCode.WashMode,
+        DoubleClick = Bac.SettingCode.DoubleClickEnabled,
+        Telemetry = Bac.SettingCode.TelemetryNFPA,
+        Logo = Bac.SettingCode.Logo,
+        LowAirWarningTextEnabled = Bac.SettingCode.LowAirWarningTextEnabled
+    }
+
+    /// <summary>
+    /// Setting ids the factory settings send to a BAC (Bac.SettingCode). Save is setting 24, the
+    /// one BacServiceSettings sends as 18, 56, 7, 24.
+    /// </summary>
+    public enum SettingTypes : byte
+    {
+        SerialNumber = Bac.SettingCode.SerialNumber,
+        PassSensitivity = Bac.SettingCode.PassSensitivity,
+        MaxPressure = Bac.SettingCode.MaxPressure,
+        CalibrationValues = Bac.SettingCode.Calibration,
+        PressureUnit = Bac.SettingCode.PressureUnit,
+        Save = 24,
+        HardwareType = Bac.SettingCode.HardwareProfile
+    }
+
+    /// <summary>
+    /// Tally and PASS on/off bytes; the BAC reports PASS off as 0.
+    /// </summary>
+    public enum DisabledHex : byte
+    {
+        Disabled = 0x00,
+        Enabled = 0x01
+    }
+
+    /// <summary>
     /// The status of the property
     /// </summary>
     public enum DevicePropertyStatus
@@ -174,6 +319,10 @@ namespace CytaDor.Devices.DeviceProperties
         /// <summary>
         /// The property is supported by the device
         /// </summary>
-        Supported
+        Supported,
+        /// <summary>
+        /// The device answered with an error
+        /// </summary>
+        Error
     }
 }

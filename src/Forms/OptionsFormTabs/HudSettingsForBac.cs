@@ -906,7 +906,7 @@ namespace CytaDor.Forms.OptionsFormTabs
             {
                 // Only GarraTix hardware may edit the line grid or turn-back display. Other
                 // hardware is forced to defaults with turn-back off, and both controls are locked.
-                if (SelectedBac.HardwareType != Bac.HardwareTypes.GarraTix)
+                if (SelectedBac.HardwareType != BAC_HW_ID.GarraTix)
                 {
                     if (!defaultHudSettingsCheckBox.Checked)
                     {
