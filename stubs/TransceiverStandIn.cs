@@ -18,7 +18,8 @@
 //   43 01 C6               (turn off)       the unit is off for 3 s, then switches on and announces itself again
 //   45 01 / 45 05 / 45 06  (log size, next, previous packet)  from the log in the file; 45 02 clears it
 //   anything else          the file's answer (nothing without one)
-// Nothing is stored on disk; every unit starts with zeroed settings, EUI 00…01 (BAC) / 00…02 (HUD).
+// Nothing is stored on disk; every unit starts with zeroed settings; the EUIs (as the program shows them) are
+// 0000000000000000 (dongle), 0000000000000001 (BAC), 0000000000000002 (HUD).
 // The file: named by the environment variable CYTADOR_TRANSCEIVER_FILE, read again on every use, so a test can
 // change it while the program runs. One "key=value" per line; blank lines and lines starting with '#' are
 // skipped; <unit> is bac or hud; bytes are hex, separated by spaces or not.
@@ -58,6 +59,7 @@ namespace Stubs
         public const string PortName = "STANDIN-TRX";
         private const string PnpDeviceId = @"USB\VID_04D8&PID_000A\STANDIN";
 
+        private static readonly object InstanceLock = new object();
         private static TransceiverStandIn _instance;
 
         private readonly object _lock = new object();
@@ -70,8 +72,8 @@ namespace Stubs
         {
             _units = new[]
             {
-                new Unit(this, "bac", 1, new byte[] { 0, 0, 0, 0, 0, 0, 0, 1 }, "2.4.0 S8"),
-                new Unit(this, "hud", 4, new byte[] { 0, 0, 0, 0, 0, 0, 0, 2 }, "1.1.7.0 HUD"),
+                new Unit(this, "bac", 1, new byte[] { 1, 0, 0, 0, 0, 0, 0, 0 }, "2.4.0 S8"),
+                new Unit(this, "hud", 4, new byte[] { 2, 0, 0, 0, 0, 0, 0, 0 }, "1.1.7.0 HUD"),
             };
             Thread worker = new Thread(Run);
             worker.IsBackground = true;
@@ -91,7 +93,7 @@ namespace Stubs
         /// </summary>
         public static void SwitchOn()
         {
-            lock (typeof(TransceiverStandIn))
+            lock (InstanceLock)
             {
                 if (_instance != null)
                 { return; }
@@ -272,7 +274,7 @@ namespace Stubs
             }
 
             /// <summary>
-            /// Waits for a frame; returns as many whole frames as fit, 0 once the port is closed.
+            /// Waits for a frame and returns it (a frame is at most 255 bytes); 0 once the port is closed.
             /// </summary>
             public override int Read(byte[] buffer, int offset, int count)
             {
@@ -280,15 +282,11 @@ namespace Stubs
                 {
                     while (_frames.Count == 0 && !_ended)
                     { Monitor.Wait(_frames); }
-                    int length = 0;
-                    while (_frames.Count > 0 && !_ended && (length == 0 || length + _frames.Peek().Length <= count))
-                    {
-                        byte[] frame = _frames.Dequeue();
-                        int part = Math.Min(frame.Length, count - length);
-                        Array.Copy(frame, 0, buffer, offset + length, part);
-                        length += part;
-                    }
-                    return length;
+                    if (_ended)
+                    { return 0; }
+                    byte[] frame = _frames.Dequeue();
+                    Array.Copy(frame, 0, buffer, offset, frame.Length);
+                    return frame.Length;
                 }
             }
 
@@ -328,7 +326,7 @@ namespace Stubs
     {
         private const byte Command = 0x12;
         private const byte Answer = 0x40;
-        private const int LogPacketSize = 238;
+        private const int MaxData = 238;
         private const int FlashChunk = 64;
         private const int FlashSize = 0x7F * 4096;
 
@@ -415,7 +413,7 @@ namespace Stubs
 
         private void SendWhoAreYou()
         {
-            string[] version = (File("version") ?? _defaultVersion).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] version = (FileValues("version").LastOrDefault() ?? _defaultVersion).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             byte[] text = Encoding.ASCII.GetBytes("SW " + version[0] + "HW " + (version.Length > 1 ? version[1] : ""));
             SendPacket(new byte[] { Command, 65, 1, 1, _deviceType }.Concat(text).ToArray());
         }
@@ -502,7 +500,7 @@ namespace Stubs
                 {
                     int from = BitConverter.ToInt32(command, 3);
                     int to = Math.Min(BitConverter.ToInt32(command, 7), FlashSize);
-                    int count = Math.Max(0, Math.Min(to - from, 200));
+                    int count = Math.Max(0, Math.Min(to - from, MaxData));
                     answer.Add((byte)count);
                     answer.AddRange(Enumerable.Repeat((byte)0xFF, count));
                 }
@@ -574,8 +572,8 @@ namespace Stubs
                 _strings[command[3] | (command[4] << 8)] = command.Skip(5).ToArray();
             }
             byte[] count = ReadSetting(59, new byte[] { 0x38, 0x06, 59 });
-            int next = Enumerable.Range(0, count.Length > 0 ? count[0] : 0).FirstOrDefault(id => !_strings.ContainsKey(id)) ;
-            if (count.Length == 0 || next >= count[0] || _strings.ContainsKey(next))
+            int next = Enumerable.Range(0, count.Length > 0 ? count[0] : 0).Where(id => !_strings.ContainsKey(id)).DefaultIfEmpty(-1).First();
+            if (next < 0)
             { return new byte[] { 0x38, 0x0C, 0x02 }; }
             return new byte[] { 0x38, 0x0C, operation == 0x05 ? (byte)0x05 : (byte)0x01, (byte)next, (byte)(next >> 8) };
         }
@@ -590,7 +588,7 @@ namespace Stubs
             switch (operation)
             {
                 case 0x01:
-                    string text = string.Join("\n", File("log", true));
+                    string text = string.Join("\n", FileValues("log"));
                     _logPackets = text == _clearedLog ? new List<byte[]>() : LogPackets();
                     _logPacketId = 0;
                     answer.AddRange(BitConverter.GetBytes(_logPackets.Sum(p => p.Length)));
@@ -598,7 +596,7 @@ namespace Stubs
                     answer.Add(5);
                     break;
                 case 0x02:
-                    _clearedLog = string.Join("\n", File("log", true));
+                    _clearedLog = string.Join("\n", FileValues("log"));
                     break;
                 default:
                     _logPacketId = operation == 0x05 ? _logPacketId + 1 : Math.Max(1, _logPacketId - 1);
@@ -614,23 +612,18 @@ namespace Stubs
         private List<byte[]> LogPackets()
         {
             var packets = new List<byte[]>();
-            foreach (byte[] line in File("log", true).Select(TransceiverStandIn.ParseHex).Where(b => b != null))
+            foreach (byte[] line in FileValues("log").Select(TransceiverStandIn.ParseHex).Where(b => b != null))
             {
-                for (int i = 0; i < line.Length; i += LogPacketSize)
-                { packets.Add(line.Skip(i).Take(LogPacketSize).ToArray()); }
+                for (int i = 0; i < line.Length; i += MaxData)
+                { packets.Add(line.Skip(i).Take(MaxData).ToArray()); }
             }
             return packets;
         }
 
         /// <summary>
-        /// The value of this unit's key in the file (the last one), or null.
+        /// The values of this unit's key in the file, in order.
         /// </summary>
-        private string File(string key)
-        {
-            return File(key, true).LastOrDefault();
-        }
-
-        private IEnumerable<string> File(string key, bool all)
+        private List<string> FileValues(string key)
         {
             return TransceiverStandIn.ReadFile().Where(l => l.Key == _name + "/" + key).Select(l => l.Value).ToList();
         }

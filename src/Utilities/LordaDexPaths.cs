@@ -17,9 +17,9 @@ namespace CytaDor.Utilities
                 }
                 else
                 {
-                    // Otherwise the path before "\bin" in the working directory is used. If "\bin"
-                    // is missing, end is -1 and Substring throws.
-                    int end = Directory.GetCurrentDirectory().IndexOf(@"\bin");
+                    // Otherwise the path before "\bin" (or "/bin") in the working directory is used.
+                    // If it is missing, end is -1 and Substring throws.
+                    int end = Directory.GetCurrentDirectory().IndexOf(Path.DirectorySeparatorChar + "bin");
                     string startPath = Directory.GetCurrentDirectory().Substring(0,end);
                     string extraPath = "Resources";
                     retVal = Path.Combine(startPath, extraPath); 
