@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace CytaDor.Tests
+{
+    /// <summary>
+    /// What every test shares: a fresh data folder for the log database, the user store and the logs, and a
+    /// WinForms thread to run forms on.
+    /// </summary>
+    internal static class TestEnvironment
+    {
+        public static readonly string DataFolder;
+
+        static TestEnvironment()
+        {
+            DataFolder = Path.Combine(Path.GetTempPath(), "cytador-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(DataFolder);
+            GarraTixSettings.Default.LogDatabasePath = DataFolder;
+
+            // The program finds its Resources folder from the working directory, cut before "bin", as when it
+            // runs from its build folder.
+            string programBin = Path.Combine(SourceFolder(), "..", "..", "src", "bin");
+            Directory.CreateDirectory(programBin);
+            Directory.SetCurrentDirectory(programBin);
+        }
+
+        private static string SourceFolder([CallerFilePath] string path = "")
+        {
+            return Path.GetDirectoryName(path);
+        }
+
+        /// <summary>Makes a new empty folder under the data folder.</summary>
+        public static string NewFolder(string name)
+        {
+            string path = Path.Combine(DataFolder, name + "-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Directory.CreateDirectory(path);
+            return path;
+        }
+
+        /// <summary>
+        /// Runs <paramref name="drive"/> on a new UI thread with a message loop, then ends the loop; rethrows
+        /// what the thread or the forms threw.
+        /// </summary>
+        public static void OnUiThread(Action drive, int timeoutMs = 60000)
+        {
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                Application.ThreadException += (s, e) => failure = failure ?? e.Exception;
+                var timer = new System.Windows.Forms.Timer { Interval = 1 };
+                timer.Tick += (s, e) =>
+                {
+                    timer.Stop();
+                    try { drive(); }
+                    catch (Exception ex) { failure = ex; }
+                    Application.ExitThread();
+                };
+                timer.Start();
+                Application.Run();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            if (!thread.Join(timeoutMs))
+                throw new TimeoutException("the UI thread did not finish");
+            if (failure != null)
+                throw new Exception("failed on the UI thread", failure);
+        }
+
+        /// <summary>Lets the message loop run for a while (on the UI thread).</summary>
+        public static void Pump(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>Waits (pumping messages) until the condition holds or the time is up.</summary>
+        public static bool WaitFor(Func<bool> condition, int timeoutMs = 10000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return true;
+        }
+    }
+}
