@@ -134,6 +134,7 @@ namespace Stubs
 
         internal void Send(params byte[] frame)
         {
+            Console.Error.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " OUT " + BitConverter.ToString(frame) + (_pipe == null ? " (no pipe)" : ""));
             _pipe?.Add(frame);
         }
 
@@ -166,6 +167,7 @@ namespace Stubs
 
         private void Handle(byte[] frame)
         {
+            Console.Error.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " IN  " + BitConverter.ToString(frame));
             switch (frame[0])
             {
                 case 85: // 'U': the dongle's EUI
