@@ -500,6 +500,9 @@ namespace CytaDor
         /// </summary>
         private void ShowRelatedTabs()
         {
+            // Focus leaves the tab pages first: Mono moves focus from a removed page back onto the
+            // emptied tab control, whose SelectedTab then throws.
+            this.ActiveControl = this.optionTabControl;
             this.optionTabControl.TabPages.Clear();
             if (LogInHandler.UserLogedIn())
             {

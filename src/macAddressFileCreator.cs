@@ -65,7 +65,7 @@ namespace CytaDor
             // The first address handed out is START + 1, so END must lie above START.
             if (startHex == null || endHex == null || end <= start)
             {
-                LordaDexMessageBox.Show(OptionManager.GetApplicationMessageString("MacNotValid"), false);
+                LordaDexMessageBox.Show(OptionManager.GetOptionFormString("EnterValidString"), false);
                 return;
             }
             if (fileNameTextBox.Text == "")

@@ -4,19 +4,25 @@
 // library; a test may call TransceiverStandIn.SwitchOn() instead). The serial-port list (System.Management
 // stand-in) then also shows the port "STANDIN-TRX" as USB\VID_04D8&PID_000A\STANDIN, and opening that port
 // (RJCP.IO.Ports stand-in) connects to this dongle instead of a tty.
-// The dongle answers its EUI ('U') and version ('V') requests, sets its EUI (0x54), acks each radio message
-// (type 4) and passes it to the unit with that EUI. Each unit announces itself (CAN_WE_MATE, then WHO_ARE_YOU
-// with "SW <version>HW <hardware>") until the program has answered, then sends a one-byte keep-alive packet
-// every 4 s. A unit answers every command 0x12 <c1> <c2> <c3> … with 0x12 0x40 <c1> <c2> <c3> followed by:
+// The dongle answers its EUI ('U', frame 18) and version ('V', frame 22) requests, sets its EUI (0x54, frame 19),
+// acks each radio message (frame 04 02) and passes it to the unit with that EUI; frame 10 02 for anything else.
+// Each unit announces itself from 3 s after the port opens, every 2 s (CAN_WE_MATE, then WHO_ARE_YOU with
+// "SW <version>HW <hardware>") until the program has answered, then sends a keep-alive packet (payload 06) every
+// 4 s. It answers a command 0x12 <c1> <c2> <c3> … with 0x12 0x40 <c1> <c2> <c3> followed by:
 //   38 07 <code> <value>   (write setting)  nothing; the value is kept
-//   38 06 <code>           (read setting)   the value last written, else the file's answer, else zeros
-//   38 08 <s m h dow d mo y> (set clock)    nothing; setting 36 (the clock) then reads y mo d dow h m s, running
+//   38 06 <code>           (read setting)   the value last written, else the file's answer, else zeros; the user
+//                          data (code 39) reads back as <setting 67> <user 16> <team 16> <id> <4 repeaters> <get-only>
+//   38 08 <s m h dow d mo y> (set clock)    nothing; setting 36 then reads the running clock as y mo d dow h m s
 //   38 03 <8 bytes>        (set EUI)        nothing; the unit takes the new EUI when it is next switched on
-//   38 0B 08 / 38 0B 01 <from> <to>  (external flash) the chunk size 64 / the byte count and the bytes (erased, FF)
-//   38 0C …                (language)       the unit asks for its strings 0 … n-1 (n = setting 59), then ends
+//   38 0B 08 / 38 0B 01 <from> <to>  (external flash) the chunk size 64 / the byte count and the bytes (erased: FF)
+//   38 0C 00 <name> / 03 <id> <text> / 05  (language) the name becomes settings 47 and 57; the unit then asks for
+//                          its strings 0 … n-1 (n = setting 59) with 38 0C 01 <id> (05 <id> after 05) and ends
+//                          with 38 0C 02; 38 0C 04 <id> answers the string received for that id
 //   38 09 02 …             (end of a display update) also, 1 s later, the message 12 38 09 07
 //   43 01 C6               (turn off)       the unit is off for 3 s, then switches on and announces itself again
-//   45 01 / 45 05 / 45 06  (log size, next, previous packet)  from the log in the file; 45 02 clears it
+//   45 01 / 45 05 / 45 06  (log size / next / previous packet) 45 01 <size, 4 bytes> 00 05, 45 05 <packet number
+//                          from 1> <byte count> <bytes> (count 0 at the end), from the log in the file; 45 02
+//                          clears the log (until the file's log changes)
 //   anything else          the file's answer (nothing without one)
 // Nothing is stored on disk; every unit starts with zeroed settings; the EUIs (as the program shows them) are
 // 0000000000000000 (dongle), 0000000000000001 (BAC), 0000000000000002 (HUD).
@@ -81,6 +87,9 @@ namespace Stubs
             worker.Start();
         }
 
+        /// <summary>
+        /// Runs when the program first uses this library.
+        /// </summary>
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void SwitchOnIfSet()
         {
@@ -134,7 +143,6 @@ namespace Stubs
 
         internal void Send(params byte[] frame)
         {
-            Console.Error.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " OUT " + BitConverter.ToString(frame) + (_pipe == null ? " (no pipe)" : ""));
             _pipe?.Add(frame);
         }
 
@@ -167,7 +175,6 @@ namespace Stubs
 
         private void Handle(byte[] frame)
         {
-            Console.Error.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " IN  " + BitConverter.ToString(frame));
             switch (frame[0])
             {
                 case 85: // 'U': the dongle's EUI
@@ -199,7 +206,9 @@ namespace Stubs
 
         private Unit FindUnit(byte[] frame, int euiIndex)
         {
-            return frame.Length < euiIndex + 8 ? null : _units.FirstOrDefault(u => u.Eui.SequenceEqual(frame.Skip(euiIndex).Take(8)));
+            return frame.Length < euiIndex + 8
+                ? null
+                : _units.FirstOrDefault(u => u.Eui.SequenceEqual(frame.Skip(euiIndex).Take(8)));
         }
 
         /// <summary>
@@ -350,7 +359,7 @@ namespace Stubs
         private readonly Dictionary<byte, byte[]> _settings = new Dictionary<byte, byte[]>();
         private readonly Dictionary<int, byte[]> _strings = new Dictionary<int, byte[]>();
         private State _state = State.Unmated;
-        private DateTime _due = DateTime.MinValue;
+        private DateTime _due = DateTime.MaxValue;
         private DateTime? _displayDoneDue;
         private byte _sequence;
         private byte[] _newEui;
@@ -370,17 +379,20 @@ namespace Stubs
 
         public byte[] Eui { get; private set; }
 
+        /// <summary>
+        /// The unit starts looking for a dongle again; it first announces itself 3 s later.
+        /// </summary>
         public void Unmate()
         {
             if (_state != State.Off)
             {
                 _state = State.Unmated;
-                _due = DateTime.MinValue;
+                _due = DateTime.UtcNow.AddSeconds(3);
             }
         }
 
         /// <summary>
-        /// Announces an unmated unit each second, keeps a mated one alive every 4 s, switches an off unit on.
+        /// Announces an unmated unit every 2 s, keeps a mated one alive every 4 s, switches an off unit on.
         /// </summary>
         public void Tick()
         {
@@ -410,12 +422,13 @@ namespace Stubs
                     SendPacket(0x06);
                     break;
             }
-            _due = now.AddMilliseconds(_state == State.Mated ? 4000 : 1000);
+            _due = now.AddMilliseconds(_state == State.Mated ? 4000 : 2000);
         }
 
         private void SendWhoAreYou()
         {
-            string[] version = (FileValues("version").LastOrDefault() ?? _defaultVersion).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] version = (FileValues("version").LastOrDefault() ?? _defaultVersion)
+                .Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             byte[] text = Encoding.ASCII.GetBytes("SW " + version[0] + "HW " + (version.Length > 1 ? version[1] : ""));
             SendPacket(new byte[] { Command, 65, 1, 1, _deviceType }.Concat(text).ToArray());
         }
@@ -447,7 +460,7 @@ namespace Stubs
                 {
                     _state = State.Mated;
                 }
-                _due = DateTime.UtcNow.AddMilliseconds(_state == State.Mated ? 4000 : 1000);
+                _due = DateTime.UtcNow.AddMilliseconds(_state == State.Mated ? 4000 : 2000);
                 return;
             }
             _state = State.Mated;
@@ -462,7 +475,8 @@ namespace Stubs
         }
 
         /// <summary>
-        /// The answer: the command's first three bytes, then what it asks for.
+        /// The answer: the command's first three bytes, then what it asks for (the log and language
+        /// answers are laid out as the top of this file says).
         /// </summary>
         private byte[] Execute(byte[] command)
         {
@@ -533,7 +547,8 @@ namespace Stubs
             if (code == 36 && _clockOffset != null)
             {
                 DateTime now = DateTime.Now + _clockOffset.Value;
-                return new[] { (byte)(now.Year - 2000), (byte)now.Month, (byte)now.Day, (byte)now.DayOfWeek, (byte)now.Hour, (byte)now.Minute, (byte)now.Second };
+                return new[] { (byte)(now.Year - 2000), (byte)now.Month, (byte)now.Day, (byte)now.DayOfWeek,
+                               (byte)now.Hour, (byte)now.Minute, (byte)now.Second };
             }
             if (_settings.TryGetValue(code, out value))
             {
@@ -574,7 +589,8 @@ namespace Stubs
                 _strings[command[3] | (command[4] << 8)] = command.Skip(5).ToArray();
             }
             byte[] count = ReadSetting(59, new byte[] { 0x38, 0x06, 59 });
-            int next = Enumerable.Range(0, count.Length > 0 ? count[0] : 0).Where(id => !_strings.ContainsKey(id)).DefaultIfEmpty(-1).First();
+            int next = Enumerable.Range(0, count.Length > 0 ? count[0] : 0).Where(id => !_strings.ContainsKey(id))
+                .DefaultIfEmpty(-1).First();
             if (next < 0)
             { return new byte[] { 0x38, 0x0C, 0x02 }; }
             return new byte[] { 0x38, 0x0C, operation == 0x05 ? (byte)0x05 : (byte)0x01, (byte)next, (byte)(next >> 8) };
@@ -643,7 +659,8 @@ namespace Stubs
                 { continue; }
                 byte[] key = TransceiverStandIn.ParseHex(line.Key.Substring(_name.Length + 1));
                 byte[] value = TransceiverStandIn.ParseHex(line.Value);
-                if (key != null && value != null && key.Length > 0 && key.Length >= bestLength && command.Take(key.Length).SequenceEqual(key))
+                if (key != null && value != null && key.Length > 0 && key.Length >= bestLength
+                    && command.Take(key.Length).SequenceEqual(key))
                 {
                     best = value;
                     bestLength = key.Length;

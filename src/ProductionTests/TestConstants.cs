@@ -4,8 +4,8 @@ namespace CytaDor.ProductionTests
 {
     /// <summary>
     /// Test ids sent to the unit as 0x12, 0x43, 0x01, id; the unit echoes the id in its reply.
-    /// They are the production test messages of GeneralMessageValues. The source names none for
-    /// the light sensor, so it takes 0xDC, which no other test message uses.
+    /// They are the production test messages of GeneralMessageValues; the light sensor is the
+    /// light-to-digital converter of LightToDigitalTest.
     /// </summary>
     enum TestCommand : byte
     {
@@ -17,7 +17,7 @@ namespace CytaDor.ProductionTests
         PROD_TEST_SOUND_OUT = GeneralMessageValues.SOUND_TEST_MSG,
         PROD_TEST_GET_ADSU = GeneralMessageValues.ADSU_TEST_MSG,
         PROD_TEST_RUN_RTC = GeneralMessageValues.RTC_TEST_MSG,
-        PROD_TEST_CALIBRATE_LIGHT_SENSOR = 0xDC,
+        PROD_TEST_CALIBRATE_LIGHT_SENSOR = GeneralMessageValues.LIGHT_TO_DIGITAL_TEST_MESSAGE,
         PROD_TEST_READ_DIGITAL = GeneralMessageValues.TELEMETRY_LINETEST_DAQ_IN_MSG,
         PROD_TEST_WRITE_DIGITIAL = GeneralMessageValues.TELEMETRY_LINETEST_DAQ_OUT_MSG,
         PROD_TEST_GET_BATTERY_VOLTAGE = GeneralMessageValues.GET_BATT_VOLTAGE

@@ -57,6 +57,33 @@ namespace CytaDor.Utilities
         public event PropertyChangedEventHandler PropertyChanged; // INotifyPropertyChanged inmplementation
 
         /// <summary>
+        /// Mono's Binding follows a data source only through "&lt;Property&gt;Changed" events, not
+        /// INotifyPropertyChanged, so the bound value is read again when the source reports it.
+        /// </summary>
+        private INotifyPropertyChanged _boundSource;
+
+        protected LordaDexGroupBox()
+        {
+            DataBindings.CollectionChanged += (s, e) =>
+            {
+                if (_boundSource != null) _boundSource.PropertyChanged -= BoundSource_PropertyChanged;
+                _boundSource = DataBindings.Count > 0 ? DataBindings[0].DataSource as INotifyPropertyChanged : null;
+                if (_boundSource != null) _boundSource.PropertyChanged += BoundSource_PropertyChanged;
+            };
+        }
+
+        private void BoundSource_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            foreach (Binding binding in DataBindings)
+            {
+                if (binding.BindingMemberInfo.BindingField == e.PropertyName)
+                {
+                    Invoker.Gui(this, binding.ReadValue);
+                }
+            }
+        }
+
+        /// <summary>
         /// The name passed must match the bound property name, such as "SelectedValue", or
         /// OnPropertyChanged bindings will not write back.
         /// </summary>

@@ -27,12 +27,13 @@ namespace CytaDor.Communication.Protocols
 
     /// <summary>
     /// Bytes of a relayed line transaction reply, as BacMessageListDataSender reads them. DATA_SEND
-    /// (0x72), IModeReply (0x25) and DATA (0x38, the settings payload type) are the values its
-    /// comments show; the others are not in the source and are only distinct.
+    /// is the ACK byte a unit's reply carries after the 0x12 relay byte (12 40 ..., as
+    /// BacLogDataSender reads it), IModeReply (0x25) and DATA (0x38, the settings payload type) are
+    /// the values its comments show; the others are not in the source and are only distinct.
     /// </summary>
     internal static class LineTransactionProtocol
     {
-        public const byte DATA_SEND = 0x72;
+        public const byte DATA_SEND = GeneralMessageValues.ACK;
         public const byte IModeReply = 0x25;
         public const byte DATA = 0x38;
         public const byte ASK_WING = 0xF0;
@@ -64,11 +65,12 @@ namespace CytaDor.Communication.Protocols
     }
 
     /// <summary>
-    /// Relay bytes of a reply passed on over the air. Not in the source; only distinct.
+    /// Relay bytes of a reply passed on over the air. RELAY_RF3_SECOND_BYTE is the 0x12 that begins
+    /// every unit command and reply (12 40 ..., BacLogDataSender); the preface is only distinct.
     /// </summary>
     internal static class AirspaceProtocol
     {
-        public const byte RELAY_RF3_SECOND_BYTE = 0xFA;
+        public const byte RELAY_RF3_SECOND_BYTE = 0x12;
         public const byte MANUFACTURER_PREFACE = 0xFB;
     }
 }
