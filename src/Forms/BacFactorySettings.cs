@@ -177,6 +177,7 @@ namespace CytaDor.Forms
             // setter iterates it.
             _bacFactorySettingsFormPropertyDictionary = new Dictionary<BacProperties, BacSettingsFormProperty>();
             CreateBacFactorySettingsPropertyDictionary();
+            BindingExtensions.FollowBoundSources(nudCalibrationK, nudCalibrationM);
         }
 
         #endregion

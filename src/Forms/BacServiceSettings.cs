@@ -358,6 +358,7 @@ namespace CytaDor.Forms
             // reaches it, the handler runs twice per click, which is harmless because it only sets
             // flags.
             TapRefEnabledCheck.CheckedChanged += BacServiceSettings_ControlValueChanged;
+            BindingExtensions.FollowBoundSources(Etap50WdCheck, checkDynamicTBL, reqAckForTAPCheckBox, TapRefEnabledCheck);
         }
 
         /// <summary>

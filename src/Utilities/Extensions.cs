@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.ComponentModel;
+using System.Windows.Forms;
 
 namespace CytaDor.Utilities
 {
@@ -35,6 +37,36 @@ namespace CytaDor.Utilities
         public static bool ContainsAny<T>(this T @this, List<T> possibles)
         {
             return possibles.Contains(@this);
+        }
+    }
+
+    public static class BindingExtensions
+    {
+        /// <summary>
+        /// Mono's Binding follows a data source only through "&lt;Property&gt;Changed" events, not
+        /// INotifyPropertyChanged (as in LordaDexGroupBox), so each control's bound value is read
+        /// again when its source reports that property.
+        /// </summary>
+        public static void FollowBoundSources(params Control[] controls)
+        {
+            foreach (Control control in controls)
+            {
+                INotifyPropertyChanged source = null;
+                PropertyChangedEventHandler changed = (s, e) =>
+                {
+                    foreach (Binding binding in control.DataBindings)
+                    {
+                        if (binding.BindingMemberInfo.BindingField == e.PropertyName)
+                            Invoker.Gui(control, binding.ReadValue);
+                    }
+                };
+                control.DataBindings.CollectionChanged += (s, e) =>
+                {
+                    if (source != null) source.PropertyChanged -= changed;
+                    source = control.DataBindings.Count > 0 ? control.DataBindings[0].DataSource as INotifyPropertyChanged : null;
+                    if (source != null) source.PropertyChanged += changed;
+                };
+            }
         }
     }
 }

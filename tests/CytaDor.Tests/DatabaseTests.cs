@@ -63,12 +63,19 @@ namespace CytaDor.Tests
                 new LogEvent(21, start.AddSeconds(10), new byte[] { 0, 0 }),
                 new LogEvent(27, start.AddSeconds(20), new byte[] { 0x00, 0x08 }),
             };
-            using (var progress = new ProgressBar())
-            using (var status = new RichTextBox())
+            TestEnvironment.OnUiThread(() =>
             {
-                var interaction = new OptionsFormInteraction { ProgressBar = progress, StatusBox = status };
-                LogXmlHandler.AddLogEventListToFileAsync(events, bac.SerialNumber, bac.Name, bac, interaction).Wait();
-            }
+                using (var progress = new ProgressBar())
+                using (var status = new RichTextBox())
+                {
+                    // The Log tab's status box and progress bar, which the save reports to from its worker.
+                    var interaction = new OptionsFormInteraction { ProgressBar = progress, StatusBox = status };
+                    var save = System.Threading.Tasks.Task.Run(() =>
+                        LogXmlHandler.AddLogEventListToFileAsync(events, bac.SerialNumber, bac.Name, bac, interaction));
+                    Assert.True(TestEnvironment.WaitFor(() => save.IsCompleted, 20000));
+                    save.Wait();
+                }
+            });
         }
     }
 
@@ -119,7 +126,7 @@ namespace CytaDor.Tests
             "    <Actions>\r\n" +
             "      <Action Date=\"2019-03-04 00:00:00\" StartTime=\"08:15:00\" DeviceName=\"Team A\">\r\n" +
             "        <User><Line1>Anna</Line1><Line2>Fire</Line2><Line3>12345</Line3></User>\r\n" +
-            "        <Events><Event Time=\"2019-03-04 08:16:00\" id=\"21\" data=\"0\" /></Events>\r\n" +
+            "        <Events><Event Time=\"2019-03-04 08:15:00\" id=\"165\" /><Event Time=\"2019-03-04 08:16:00\" id=\"21\" data=\"0\" /></Events>\r\n" +
             "        <PressureLog><P t=\"0\" id=\"0\">300</P><P t=\"30\" id=\"0\">290</P></PressureLog>\r\n" +
             "      </Action>\r\n" +
             "    </Actions>\r\n" +

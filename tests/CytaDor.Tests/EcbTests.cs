@@ -50,18 +50,19 @@ namespace CytaDor.Tests
                 var ecb = Devices.AddMock<Ecb>(main, "createMockECBToolStripMenuItem_Click");
                 var settings = Devices.ShowDevice<EcbSettings>(main, ecb, "EcbSettingsControl");
 
-                Devices.Get<NumericUpDown>(settings, "nudSafetyMargin").Value = 75;
+                // The file keeps the safety margin read from the unit (60)...
                 Devices.AnswerDialog("Save", file);
                 Devices.Click(settings, "btnGenerateConfiguration");
-                Assert.True(File.Exists(file));
-                Assert.Equal(60, ecb.SafetyMargin);
+                Assert.Contains("<Message>00000302000103003C00", File.ReadAllText(file));
 
-                // File › Open; the edit made above is unsaved, which the user confirms.
+                // ...which is then changed on the unit, and File › Open puts it back.
+                Devices.Get<NumericUpDown>(settings, "nudSafetyMargin").Value = 75;
+                Devices.Click(settings, "btnSendConfiguration");
+                Assert.True(TestEnvironment.WaitFor(() => Devices.Get<Button>(settings, "btnSendConfiguration").Enabled && !ecb.EcbSettingsChanged && Devices.Get<ushort>(ecb._serialport, "safetyMargin") == 75));
                 Devices.AnswerDialog("Open", file);
-                Devices.AnswerDialog("Yes");
                 Devices.Invoke(main.ProductionOptionForm, "openToolStripMenuItem_Click", null, EventArgs.Empty);
-                Assert.True(TestEnvironment.WaitFor(() => Devices.Get<ushort>(ecb._serialport, "safetyMargin") == 75), "sent");
-                Assert.True(TestEnvironment.WaitFor(() => ecb.SafetyMargin == 75 && !ecb.IsBusy), "read back " + ecb.SafetyMargin);
+                Assert.True(TestEnvironment.WaitFor(() => Devices.Get<ushort>(ecb._serialport, "safetyMargin") == 60), "sent");
+                Assert.True(TestEnvironment.WaitFor(() => ecb.SafetyMargin == 60 && Devices.Get<NumericUpDown>(settings, "nudSafetyMargin").Value == 60), "read back " + ecb.SafetyMargin);
                 main.Close();
             });
         }

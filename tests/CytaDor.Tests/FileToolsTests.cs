@@ -37,7 +37,7 @@ namespace CytaDor.Tests
                 {
                     form.Show();
                     Generate(form, hex, "Display", display);
-                    Field<TextBox>(form, "txtDduFileName").Text = display;
+                    Field<TextBoxBase>(form, "txtDduFileName").Text = display;
                     Generate(form, hex, "BAC", package);
                 }
             });
@@ -137,7 +137,7 @@ namespace CytaDor.Tests
                 using (var options = new OptionsForm())
                 {
                     options.Show();
-                    Field<TextBox>(options, "fileNameTextBox").Text = file;
+                    Field<TextBoxBase>(options, "fileNameTextBox").Text = file;
                     Assert.Equal("0004A30000000011", GetMacFromFile(options));
                     Assert.True((bool)Call(options, "setLastUsedAddressInFile", "0004A30000000011"));
                     Assert.Equal("0004A30000000012", GetMacFromFile(options));
@@ -156,7 +156,7 @@ namespace CytaDor.Tests
                 using (var options = new OptionsForm())
                 {
                     options.Show();
-                    Field<TextBox>(options, "fileNameTextBox").Text = file;
+                    Field<TextBoxBase>(options, "fileNameTextBox").Text = file;
                     Assert.True((bool)Call(options, "setLastUsedAddressInFile", GetMacFromFile(options)));
                     shown = ShownMessages.During(() => Call(options, "getMacFFileButton_Click", options, EventArgs.Empty));
                 }
@@ -177,9 +177,9 @@ namespace CytaDor.Tests
 
         private static void Fill(HexFileCreator form, string hex, string deviceType)
         {
-            Field<TextBox>(form, "hexFileNameTextBox").Text = hex;
+            Field<TextBoxBase>(form, "hexFileNameTextBox").Text = hex;
             Field<ComboBox>(form, "deviceTypeCombo").SelectedItem = deviceType;
-            Field<TextBox>(form, "versionNumberTextBox").Text = "1.2";
+            Field<TextBoxBase>(form, "versionNumberTextBox").Text = "1.2";
         }
 
         private static void CreateRangeFile(string file, string start, string end)
@@ -187,9 +187,9 @@ namespace CytaDor.Tests
             using (var creator = new macAddressFileCreator())
             {
                 creator.Show();
-                Field<TextBox>(creator, "startTextBox").Text = start;
-                Field<TextBox>(creator, "endTextBox").Text = end;
-                Field<TextBox>(creator, "fileNameTextBox").Text = file;
+                Field<TextBoxBase>(creator, "startTextBox").Text = start;
+                Field<TextBoxBase>(creator, "endTextBox").Text = end;
+                Field<TextBoxBase>(creator, "fileNameTextBox").Text = file;
                 Field<Button>(creator, "createButton").PerformClick();
             }
         }
@@ -198,7 +198,7 @@ namespace CytaDor.Tests
         private static string GetMacFromFile(OptionsForm options)
         {
             Call(options, "getMacFFileButton_Click", options, EventArgs.Empty);
-            return string.Concat(Enumerable.Range(1, 8).Select(i => Field<TextBox>(options, "MacAddressTextBox" + i).Text));
+            return string.Concat(Enumerable.Range(1, 8).Select(i => Field<TextBoxBase>(options, "MacAddressTextBox" + i).Text));
         }
 
         /// <summary>An Intel HEX file: program bytes with a gap, then two configuration bytes at 0x300000.</summary>

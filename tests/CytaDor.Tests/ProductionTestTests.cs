@@ -76,6 +76,7 @@ namespace CytaDor.Tests
             string result = null, regulator = null;
             TestEnvironment.OnUiThread(() =>
             {
+                Console.Error.WriteLine("DBG drive start " + DateTime.Now.ToString("HH:mm:ss.fff"));
                 var main = new BacMiMDIParent();
                 try
                 {
@@ -83,6 +84,7 @@ namespace CytaDor.Tests
                     MiWiFriend bac = null;
                     Assert.True(TestEnvironment.WaitFor(() => (bac = FindBac(main)) != null, 30000), "the BAC did not join");
 
+                    Console.Error.WriteLine("DBG bac " + DateTime.Now.ToString("HH:mm:ss.fff"));
                     typeof(BacMiMDIParent).GetMethod("toolStripMenuItem1_Click", Private).Invoke(main, new object[] { null, EventArgs.Empty });
                     ProductionTest form = main.ProductionTestForm;
                     form.SetDevice(bac);
@@ -93,16 +95,19 @@ namespace CytaDor.Tests
 
                     Button run = Field<Button>(form, "btnRunTest");
                     run.PerformClick();
+                    Console.Error.WriteLine("DBG clicked " + DateTime.Now.ToString("HH:mm:ss.fff"));
                     Assert.Equal("Cancel", run.Text);
                     Assert.True(TestEnvironment.WaitFor(() => run.Text == "Start Test", 30000), "the run did not end");
                     result = Field<RichTextBox>(form, "TestResultTextBox").Text;
                     regulator = Field<RichTextBox>(form, "txtVoltageRegulator").Text;
+                    Console.Error.WriteLine("DBG done " + DateTime.Now.ToString("HH:mm:ss.fff"));
                     form.Close();
                 }
                 finally
                 {
                     main.Close();
                     TestEnvironment.Pump(200);
+                    Console.Error.WriteLine("DBG closed " + DateTime.Now.ToString("HH:mm:ss.fff"));
                 }
             }, 90000);
             verdict = result;

@@ -9,6 +9,7 @@ using CytaDor.Communication.LordaDexSerialPort;
 using CytaDor.Devices;
 using CytaDor.Forms;
 using CytaDor.Forms.OptionsFormTabs;
+using CytaDor.Utilities;
 using Xunit;
 
 namespace CytaDor.Tests
@@ -139,8 +140,8 @@ namespace CytaDor.Tests
         {
             // as "Generate Configuration" writes it: mute mic on (05.01.00.02), then save (03.00.00.00)
             string file = Path.Combine(TestEnvironment.NewFolder("configuration"), "settings.inmsp");
-            File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?><LordaDexSettingsFile>" +
-                "<Message>05010002</Message><Message>03000000</Message></LordaDexSettingsFile>");
+            File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\r\n<LordaDexSettingsFile>\r\n" +
+                "  <Message>05010002</Message>\r\n  <Message>03000000</Message>\r\n</LordaDexSettingsFile>");
 
             OnMainWindowWithMockInCom((main, dongle, unit) =>
             {
@@ -232,7 +233,8 @@ namespace CytaDor.Tests
         internal static void OnMainWindowWithMockInCom(Action<BacMiMDIParent, SpirocomDongle, MockInCom> drive)
         {
             GarraTixSettings.Default.UserCurrentyLogedIn = "spirocom-test";
-            GarraTixSettings.Default.UserAuthority = 0xFF;
+            GarraTixSettings.Default.UserAuthority = (uint)(LogInHandler.Authorities.Developer | LogInHandler.Authorities.Update | LogInHandler.Authorities.FactoryServices);
+            GarraTixSettings.Default.ShowProductionTestAtStartup = false;
             TestEnvironment.OnUiThread(() =>
             {
                 var main = new BacMiMDIParent();
@@ -248,6 +250,10 @@ namespace CytaDor.Tests
                 }
                 finally
                 {
+                    foreach (var dongle in main.PortHandler.AttachedUSBSerialDevices.ToList())
+                    {
+                        dongle.Dispose();
+                    }
                     main.Close();
                     TestEnvironment.Pump(100);
                 }

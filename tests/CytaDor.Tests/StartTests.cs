@@ -135,6 +135,13 @@ namespace CytaDor.Tests
                 }
                 finally
                 {
+                    // The mocks are stopped while the windows still take their events (the program
+                    // itself ends on closing).
+                    foreach (USBSerialDevice device in main.PortHandler.AttachedUSBSerialDevices.ToList())
+                    {
+                        device.Dispose();
+                    }
+                    TestEnvironment.Pump(500);
                     main.Close();
                     TestEnvironment.Pump(200);
                 }
@@ -146,6 +153,7 @@ namespace CytaDor.Tests
         private static void StayLoggedIn(uint authority)
         {
             LogInHandler.SetUser("start-tests", true, authority);
+            GarraTixSettings.Default.ShowProductionTestAtStartup = false;
         }
 
         private static void LogIn(object passwordControl, string user, string password)
@@ -173,7 +181,7 @@ namespace CytaDor.Tests
             closer.Start();
             try
             {
-                Console.Error.WriteLine("DBG " + item); Item(main, item).PerformClick(); Console.Error.WriteLine("DBG done " + item);
+                Item(main, item).PerformClick();
                 Assert.True(TestEnvironment.WaitFor(() => seen), item + " showed no " + formType.Name);
             }
             finally
@@ -217,7 +225,7 @@ namespace CytaDor.Tests
 
         private static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, Private).GetValue(owner);
+            return (T)owner.GetType().GetField(name, Private | BindingFlags.Public).GetValue(owner);
         }
     }
 }

@@ -13,9 +13,10 @@ namespace CytaDor.Tests
         [Fact]
         public void AddedUserIsFoundWithItsPasswordAndRefusedWithAnotherAfterRestart()
         {
+            string folder = TestEnvironment.DataFolder;
             var store = new UserContext();
             store.Initiate();
-            Assert.Equal(Path.Combine(TestEnvironment.DataFolder, UserContext.UserFileName), store.FilePath);
+            Assert.Equal(Path.Combine(folder, UserContext.UserFileName), store.FilePath);
             uint authority = (uint)(LogInHandler.Authorities.FactoryServices | LogInHandler.Authorities.Developer);
             Assert.True(store.AddUser("fitter", "s3cret", authority));
             Assert.False(store.AddUser("fitter", "other", authority));

@@ -295,12 +295,14 @@ namespace CytaDor.Devices.DeviceProperties
     }
 
     /// <summary>
-    /// Tally and PASS on/off bytes; the BAC reports PASS off as 0.
+    /// Tally and PASS bytes as the service tab writes them (BacServiceSettings.3.cs:51,55): the tab
+    /// writes Enabled for PASS off and Disabled for tally on, and the BAC reads PASS off as 0 and
+    /// tally on as 1.
     /// </summary>
     public enum DisabledHex : byte
     {
-        Disabled = 0x00,
-        Enabled = 0x01
+        Disabled = 0x01,
+        Enabled = 0x00
     }
 
     /// <summary>

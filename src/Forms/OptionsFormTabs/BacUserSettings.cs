@@ -28,6 +28,7 @@ namespace CytaDor.Forms.OptionsFormTabs
             _bacUserSettingsFormPropertyDictionary = new Dictionary<BacProperties, BacSettingsFormProperty>();
             CreateBacUserSettingsPropertyDictionary();
             RegisterControlsChanged(Controls);
+            BindingExtensions.FollowBoundSources(GetOnlyIdCheckBox, SetUserNameCheckBox);
         }
 
         public Bac SelectedBac { get { return selectedDevice != null ? selectedDevice as Bac : null; } }

@@ -34,6 +34,7 @@ namespace CytaDor.Forms.OptionsFormTabs
             _bacHudSettingsFormPropertyDictionary = new Dictionary<BacProperties, BacSettingsFormProperty>();
             CreateBacHudSettingsPropertyDictionary();
             RegisterControlsChanged(Controls);
+            BindingExtensions.FollowBoundSources(showTbInHudCheck, showWarningsInHudCheck, chkNoHudAlarm);
         }
 
         public override Device SelectedDevice
