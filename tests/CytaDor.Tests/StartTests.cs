@@ -15,6 +15,7 @@ namespace CytaDor.Tests
         [Fact]
         public void MainWindowStartsWithDeviceListAndOptionsAndCloses()
         {
+            LogInHandler.ClearUser();
             TestEnvironment.OnUiThread(() =>
             {
                 var main = new BacMiMDIParent();
@@ -72,7 +73,7 @@ namespace CytaDor.Tests
         [Fact]
         public void EveryFormTheMenusOpenOpens()
         {
-            StayLoggedIn(uint.MaxValue >> 24);
+            StayLoggedIn(EveryAuthority);
             TestEnvironment.OnUiThread(() =>
             {
                 var main = new BacMiMDIParent();
@@ -109,7 +110,7 @@ namespace CytaDor.Tests
         [Fact]
         public void DebugMenuMockDevicesJoinTheTreeAndOpenTheirTabs()
         {
-            StayLoggedIn(uint.MaxValue >> 24);
+            StayLoggedIn(EveryAuthority);
             TestEnvironment.OnUiThread(() =>
             {
                 var main = new BacMiMDIParent();
@@ -149,6 +150,7 @@ namespace CytaDor.Tests
         }
 
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        private const uint EveryAuthority = 255;
 
         private static void StayLoggedIn(uint authority)
         {

@@ -40,33 +40,54 @@ namespace CytaDor.Tests
             return path;
         }
 
+        private static Control _uiThread;
+        private static Exception _uiThreadFailure;
+
         /// <summary>
-        /// Runs <paramref name="drive"/> on a new UI thread with a message loop, then ends the loop; rethrows
-        /// what the thread or the forms threw.
+        /// Runs <paramref name="drive"/> on the UI thread (one thread with a message loop for the whole run, as
+        /// Mono's WinForms keeps one per process); rethrows what it or the forms threw.
         /// </summary>
         public static void OnUiThread(Action drive, int timeoutMs = 60000)
         {
             Exception failure = null;
-            var thread = new Thread(() =>
+            var done = new ManualResetEvent(false);
+            _uiThreadFailure = null;
+            UiThread().BeginInvoke(new Action(() =>
             {
-                Application.ThreadException += (s, e) => failure = failure ?? e.Exception;
-                var timer = new System.Windows.Forms.Timer { Interval = 1 };
-                timer.Tick += (s, e) =>
-                {
-                    timer.Stop();
-                    try { drive(); }
-                    catch (Exception ex) { failure = ex; }
-                    Application.ExitThread();
-                };
-                timer.Start();
-                Application.Run();
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            if (!thread.Join(timeoutMs))
+                try { drive(); }
+                catch (Exception ex) { failure = ex; }
+                finally { done.Set(); }
+            }));
+            if (!done.WaitOne(timeoutMs))
                 throw new TimeoutException("the UI thread did not finish");
+            failure = failure ?? _uiThreadFailure;
             if (failure != null)
                 throw new Exception("failed on the UI thread", failure);
+        }
+
+        private static Control UiThread()
+        {
+            lock (typeof(TestEnvironment))
+            {
+                if (_uiThread == null)
+                {
+                    var ready = new ManualResetEvent(false);
+                    var thread = new Thread(() =>
+                    {
+                        Application.ThreadException += (s, e) => _uiThreadFailure = _uiThreadFailure ?? e.Exception;
+                        var control = new Control();
+                        IntPtr handle = control.Handle;
+                        _uiThread = control;
+                        ready.Set();
+                        Application.Run();
+                    });
+                    thread.IsBackground = true;
+                    thread.SetApartmentState(ApartmentState.STA);
+                    thread.Start();
+                    ready.WaitOne();
+                }
+                return _uiThread;
+            }
         }
 
         /// <summary>Lets the message loop run for a while (on the UI thread).</summary>
