@@ -194,6 +194,11 @@ namespace CytaDor
                     // Loading the device in this context links each operation to it, which the
                     // operation export reads.
                     Device dbDevice = logDb.GetDeviceBySerialNr(device.SerialNr);
+                    // A device chosen before the options switched to another database is not in it.
+                    if (dbDevice == null)
+                    {
+                        return;
+                    }
                     foreach (Action action in logDb.GetActionsByDeviceId(dbDevice.Id).OrderByDescending(a => a.StartDateTime))
                     {
                         operationComboBox.Items.Add(new ListItem<Action> { Value = action, Text = action.StartDateTime.ToString("g") + "  " + action.DeviceName });

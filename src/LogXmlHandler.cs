@@ -1067,7 +1067,7 @@ namespace CytaDor
 				// BAC User
 				if (dbAction.User == null)
 				{
-					dbAction.User = _logDb.GetNoUser();
+					dbAction.User = _logDb.AddNoUser();
 				}
 
 				device.Actions.Add(dbAction);

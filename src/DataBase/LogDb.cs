@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace CytaDor.DataBase
 {
     /// <summary>
@@ -29,7 +31,7 @@ namespace CytaDor.DataBase
         /// </summary>
         public User AddNoUser()
         {
-            User noUser = GetNoUser();
+            User noUser = Users.Local.FirstOrDefault(f => f.Line1 == _NO_USER_LINE && f.Line2 == _NO_USER_LINE && f.Line3 == _NO_USER_LINE) ?? GetNoUser();
             if (noUser == null)
             {
                 noUser = new User()

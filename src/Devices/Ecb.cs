@@ -27,7 +27,7 @@ namespace CytaDor.Devices
                 uint result = 0;
                 if (EUI != null && EUI.Length == 4)
                 {
-                    result = Utility.ByteArrayToUint32(EUI.ToArray());
+                    result = NorbelorBitConverter.LittleEndianToUint32(EUI.ToArray());
                 }
                 return result;
             }

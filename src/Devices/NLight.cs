@@ -36,12 +36,11 @@ namespace CytaDor.Devices
                     return 0;
                 }
 
-                return Utility.ByteArrayToUint32(EUI.ToArray());
+                return NorbelorBitConverter.LittleEndianToUint32(EUI.ToArray());
             }
             set 
             {
-                // Stored little-endian in EUI; the getter reads it back with
-                // Utility.ByteArrayToUint32.
+                // Stored little-endian in EUI, as the getter reads it back.
                 EUI = new EUIObject(NorbelorBitConverter.GetBytesLittleEndian(value).ToArray());
                 NotifyPropertyChanged("SerialNumber");
             }

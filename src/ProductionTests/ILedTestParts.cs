@@ -43,6 +43,11 @@ namespace CytaDor.ProductionTests
         private TaskCompletionSource<bool> TestComplete;
 
         /// <summary>
+        /// Defines the unit the LED messages go to.
+        /// </summary>
+        private IMiwiUnit testDevice;
+
+        /// <summary>
         /// The Run.
         /// </summary>
         /// <param name="cancelToken">The cancelToken<see cref="CancellationToken"/>.</param>
@@ -61,6 +66,7 @@ namespace CytaDor.ProductionTests
             // Each part owns its own completion source, which can be set only once, so a part
             // instance can run one transmission only.
             this.message = CreateRadioMessage(unit, messageId, Convert.ToByte(onOff));
+            this.testDevice = unit;
             FailString = failMessage;
             TestComplete = new TaskCompletionSource<bool>();
         }
@@ -125,7 +131,9 @@ namespace CytaDor.ProductionTests
         /// <returns>The <see cref="Task{bool}"/>.</returns>
         protected async Task<bool> SendLedMessage(RadioTxMessage radioMessage, CancellationToken cancelToken)
         {
-            BacMessageListDataSender msgList = new BacMessageListDataSender(radioMessage.senderDevice, new List<Message> { radioMessage}, "", "");
+            // The sender is given the unit: it takes the dongle from it (the message's sender
+            // device is the dongle, which the sender cannot use as its target).
+            BacMessageListDataSender msgList = new BacMessageListDataSender(testDevice, new List<Message> { radioMessage}, "", "");
             // The handlers are attached before StartTransmission, so an immediate success or
             // failure still completes the task.
             msgList.MsgListSendFail += FailLedMessage;

@@ -31,8 +31,9 @@ namespace CytaDor.ProductionTests
                 try
                 {
                     // The bitmap is loaded from a symbols folder next to the executable; a missing
-                    // file counts as a test error, not a failure.
-                    leds = System.Drawing.Image.FromFile(Path.GetDirectoryName(Application.ExecutablePath) + @"\symbols\HUD LEDs.bmp");
+                    // file counts as a test error, not a failure. The path is built with the
+                    // platform's separator (the picture loader off Windows takes no "\").
+                    leds = System.Drawing.Image.FromFile(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "symbols", "HUD LEDs.bmp"));
                 }
                 catch (FileNotFoundException)
                 {

@@ -57,10 +57,12 @@ namespace CytaDor.Utilities
         public event PropertyChangedEventHandler PropertyChanged; // INotifyPropertyChanged inmplementation
 
         /// <summary>
-        /// Mono's Binding follows a data source only through "&lt;Property&gt;Changed" events, not
-        /// INotifyPropertyChanged, so the bound value is read again when the source reports it.
+        /// Mono's Binding follows a data source and a control only through "&lt;Property&gt;Changed"
+        /// events, not INotifyPropertyChanged, so the bound value is read again when the source
+        /// reports it, and written back when this box reports it (not while it is being read).
         /// </summary>
         private INotifyPropertyChanged _boundSource;
+        private bool _readingBoundValue;
 
         protected LordaDexGroupBox()
         {
@@ -78,7 +80,7 @@ namespace CytaDor.Utilities
             {
                 if (binding.BindingMemberInfo.BindingField == e.PropertyName)
                 {
-                    Invoker.Gui(this, binding.ReadValue);
+                    Invoker.Gui(this, () => { _readingBoundValue = true; binding.ReadValue(); _readingBoundValue = false; });
                 }
             }
         }
@@ -91,6 +93,15 @@ namespace CytaDor.Utilities
         {
             if (PropertyChanged != null)
                 PropertyChanged(this, new PropertyChangedEventArgs(fieldName));
+            foreach (Binding binding in DataBindings)
+            {
+                if (!_readingBoundValue && binding.PropertyName == fieldName && binding.DataSourceUpdateMode == DataSourceUpdateMode.OnPropertyChanged)
+                {
+                    // A value the source cannot take (the run time shown as "h:m") is not written,
+                    // as .NET's Binding leaves it, instead of throwing on the GUI thread.
+                    try { binding.WriteValue(); } catch (ArgumentException) { }
+                }
+            }
         }
 
     }

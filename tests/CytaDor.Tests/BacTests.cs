@@ -27,6 +27,45 @@ namespace CytaDor.Tests
         }
 
         [Fact]
+        public void BacAndHudAppearUnderTheTransceiver()
+        {
+            string[][] tree = _window.Ui(() => _window.Main.MiWiDeviceListTreeForm.MiWiDeviceTree.Nodes.Cast<TreeNode>()
+                .Select(n => new[] { n.Tag.GetType().Name }.Concat(n.Nodes.Cast<TreeNode>().Select(c => c.Tag.GetType().Name)).ToArray()).ToArray());
+            Assert.Contains(tree, n => n[0] == "ISTransiever" && n.Contains("Bac") && n.Contains("Hud"));
+        }
+
+        [Fact]
+        public void FactorySettingsAreSavedAndReadBack()
+        {
+            Bac bac = _window.Select<Bac>();
+            var tab = _window.ShowTab<Control>("FactorySettingsTab", "CtrlBacFactorySettings");
+            _window.Ui(() =>
+            {
+                StandInWindow.Field<NumericUpDown>(tab, "nudBacId").Value = 4711;
+                StandInWindow.Field<NumericUpDown>(tab, "nudPassSensitivity").Value = 7;
+                StandInWindow.Field<RadioButton>(tab, "rbtnS8").Checked = true;
+                StandInWindow.Field<RadioButton>(tab, "rbtn300Bar").Checked = true;
+                StandInWindow.Field<CheckBox>(tab, "chkLanguageEnabled").Checked = false;
+            });
+            _window.Click(tab, "btnSaveFactorySettings");
+            Assert.Equal(Text("FactorySettingsUploadCompleted"), _window.WaitForStatus(bac));
+
+            // Only the unit still has the values once the model is cleared.
+            _window.Ui(() => { bac.SerialNumber = 0; bac.PassSensitivity = 0; bac.HardwareType = BAC_HW_ID.S7; bac.MaxPressure = 200; });
+            Assert.True(_window.WaitFor(() => StandInWindow.Field<NumericUpDown>(tab, "nudPassSensitivity").Value == 0));
+            _window.Ui(() => bac.ResetSettingChanged());
+            _window.Click(tab, "btnGetFactorySettings");
+            Assert.Equal(Text("SettingsRequestCompleted"), _window.WaitForStatus(bac));
+            _window.Ui(() =>
+            {
+                Assert.Equal(4711u, bac.SerialNumber);
+                Assert.Equal(7, StandInWindow.Field<NumericUpDown>(tab, "nudPassSensitivity").Value);
+                Assert.True(StandInWindow.Field<RadioButton>(tab, "rbtnS8").Checked);
+                Assert.True(StandInWindow.Field<RadioButton>(tab, "rbtn300Bar").Checked);
+            });
+        }
+
+        [Fact]
         public void ServiceSettingsAreSavedAndReadBack()
         {
             Bac bac = _window.Select<Bac>();
@@ -107,75 +146,110 @@ namespace CytaDor.Tests
         }
 
         [Fact]
-        public void HudNameAndSerialAreSetAndReadBack()
+        public void ClockIsSetFromThePc()
         {
-            Hud hud = _window.Select<Hud>();
-            var tab = _window.ShowTab<Control>("HudSettingsTab", "CtrlHudServiceSettings");
-            _window.Ui(() =>
-            {
-                StandInWindow.Field<CheckBox>(tab, "chkDeviceName").Checked = true;
-                StandInWindow.Field<TextBox>(tab, "txtDeviceName").Text = "Hud Nr 7";
-                StandInWindow.Field<CheckBox>(tab, "chkSerialNumber").Checked = true;
-                StandInWindow.Field<NumericUpDown>(tab, "nudSerialNumber").Value = 1234;
-            });
-            _window.Click(tab, "btnSetHudName");
-            Assert.Equal(OptionManager.GetOptionFormString("SettingsUploadCompleted"), _window.WaitForStatus(hud));
-
-            _window.Ui(() => { hud.Name = ""; hud.SerialNumber = 0; });
-            Assert.True(_window.WaitFor(() => StandInWindow.Field<TextBox>(tab, "txtDeviceName").Text == ""));
-            _window.Ui(() => hud.ServiceSettingsChanged = false);
-            _window.Click(tab, "btnGetSettings");
-            Assert.Equal(Text("SettingsRequestCompleted"), _window.WaitForStatus(hud));
-            _window.Ui(() =>
-            {
-                Assert.Equal("Hud Nr 7", hud.Name.TrimEnd(' ', '\0'));
-                Assert.Equal("1234", hud.DeviceID);
-                Assert.Equal("Hud Nr 7", StandInWindow.Field<TextBox>(tab, "txtDeviceName").Text.TrimEnd(' ', '\0'));
-                Assert.Equal(1234, StandInWindow.Field<NumericUpDown>(tab, "nudSerialNumber").Value);
-            });
-        }
-
-        [Fact]
-        public void MacAddressFromTheRangeFileIsWrittenAndTheBacRejoinsUnderIt()
-        {
-            string file = Path.Combine(TestEnvironment.NewFolder("mac"), "range.txt");
-            File.WriteAllText(file, "START 00000000000A0000" + Environment.NewLine + "END 00000000000A00FF" + Environment.NewLine + "LAST USED 00000000000A0010");
             Bac bac = _window.Select<Bac>();
-            OptionsForm options = _window.ShowTab<OptionsForm>("macAddressTab", "ProductionOptionForm", _window.Main);
-            _window.ChooseMacFile(file);
-            _window.Click(options, "getMacFFileButton");
-            Assert.Equal("00000000000A0011", _window.Ui(() => string.Concat(Enumerable.Range(1, 8).Select(i => StandInWindow.Field<TextBox>(options, "MacAddressTextBox" + i).Text))));
-            _window.Click(options, "SetMacButton");
-
-            Assert.True(_window.WaitFor(() => _window.Unit<Bac>()?.EUI.ToString() == "00000000000A0011", 30000), "the BAC did not rejoin under its new address");
-            Assert.Equal("LAST USED 00000000000A0011", File.ReadAllLines(file)[2]);
-            Assert.Single(_window.Ui(() => _window.Main.MiWiDeviceListTreeForm.MiWiDeviceTree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Where(n => n.Tag is Bac).ToList()));
+            OptionsForm options = _window.ShowTab<OptionsForm>("logTab", "ProductionOptionForm", _window.Main);
+            _window.Ui(() => bac.DeviceTime = new DateTime(2001, 1, 1));
+            _window.Click(options, "setTimeButton");
+            Assert.Equal(Text("TimeWasSetToDevice"), _window.WaitForStatus(bac));
+            Assert.InRange(_window.Ui(() => bac.DeviceTime), DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
         }
 
         [Fact]
-        public void HudFirmwareFromTheHexFileCreatorIsUploaded()
+        public void LanguageIsUploadedWithTheFactorySettings()
         {
-            string bsf = _window.MakeFirmware("HUD");
-            Hud hud = _window.Select<Hud>();
-            var tab = _window.ShowTab<Control>("swUpdateTab", "swUpdateControl");
-            _window.ChooseFirmware(tab, bsf);
-            _window.Click(tab, "programDeviceButton");
-            Assert.Equal(OptionManager.GetOptionFormString("SoftwareUploadComplete"), _window.WaitForStatus(hud, 60000));
-            Assert.True(_window.WaitFor(() => StandInWindow.Field<Button>(tab, "openHexFileButton").Enabled));
+            // The BAC has 4 display strings, as many as the description file.
+            File.WriteAllText(_window.UnitFile, "bac/38 06 3B=04\n");
+            Bac bac = _window.Select<Bac>();
+            var tab = _window.ShowTab<Control>("FactorySettingsTab", "CtrlBacFactorySettings");
+            _window.Click(tab, "btnGetFactorySettings");
+            Assert.Equal(Text("SettingsRequestCompleted"), _window.WaitForStatus(bac));
+            _window.Ui(() =>
+            {
+                StandInWindow.Field<CheckBox>(tab, "chkLanguageEnabled").Checked = true;
+                StandInWindow.Field<ComboBox>(tab, "cmbLanguage").SelectedItem = "eng_us";
+            });
+            _window.Click(tab, "btnSaveFactorySettings");
+            Assert.Equal(OptionManager.GetOptionFormString("SuccessSetLanguage"), _window.WaitForStatus(bac, 30000));
+
+            _window.Ui(() => bac.LanguageName = "");
+            Assert.True(_window.WaitFor(() => StandInWindow.Field<ComboBox>(tab, "cmbLanguage").SelectedIndex == -1));
+            _window.Ui(() => bac.ResetSettingChanged());
+            _window.Click(tab, "btnGetFactorySettings");
+            Assert.Equal(Text("SettingsRequestCompleted"), _window.WaitForStatus(bac));
+            Assert.Equal("eng_us", _window.Ui(() => bac.LanguageName));
         }
 
         [Fact]
-        public void DisplayFirmwareIsRefusedForTheHud()
+        public void ExternalFlashIsInvalidatedAndRunTimeReset()
         {
-            string bsf = _window.MakeFirmware("Display");
-            _window.Select<Hud>();
-            var tab = _window.ShowTab<Control>("swUpdateTab", "swUpdateControl");
-            _window.ChooseFirmware(tab, bsf);
-            _window.TakeDialogs();
-            _window.Click(tab, "programDeviceButton");
-            Assert.True(_window.WaitFor(() => _window.Dialogs.Count > 0));
-            Assert.Contains(OptionManager.GetOptionFormString("PleaseSelectAValidSoftwareFile"), _window.TakeDialogs().Single());
-            _window.Ui(() => Assert.Equal("", StandInWindow.Field<TextBox>(tab, "hexFileTextBox").Text));
+            Bac bac = _window.Select<Bac>();
+            var tab = _window.ShowTab<Control>("FactorySettingsTab", "CtrlBacFactorySettings");
+            _window.Click(tab, "btnInvalidateExternalFlash");
+            Assert.Equal(OptionManager.GetOptionFormString("SuccessEraseExternalFlash"), _window.WaitForStatus(bac));
+
+            _window.SendToUnit(bac, new byte[] { 0x12, 0x38, 0x07, 0x0B, 0x2C, 0x01, 0, 0 });
+            _window.Ui(() => bac.RunTime = 300);
+            _window.Click(tab, "btnResetTotalRunTime");
+            Assert.Equal(Text("RuntimeWasReseted"), _window.WaitForStatus(bac));
+            Assert.True(_window.WaitFor(() => StandInWindow.Field<TextBox>(tab, "txtTotalRunTime").Text == "0:0"));
+        }
+
+        [Fact]
+        public void CalibrationStepsThroughZeroMaxAndSave()
+        {
+            _window.Select<Bac>();
+            OptionsForm options = _window.ShowTab<OptionsForm>("calibrationTab", "ProductionOptionForm", _window.Main);
+            RichTextBox prompt = StandInWindow.Field<RichTextBox>(options, "calibrationTextBox");
+            string[] prompts = { Text("SetPressureTo0Bar"), Text("SetPressureTo") + " 300 bar", Text("PressButtonToSaveCalibration"), Text("CalibrationSucceeded") };
+            _window.Ui(() => StandInWindow.Field<NumericUpDown>(options, "calibMaxPressureUpDown").Value = 300);
+            foreach (string expected in prompts)
+            {
+                _window.Click(options, "setCalibrationButton");
+                Assert.True(_window.WaitFor(() => prompt.Text == expected), "expected \"" + expected + "\", shown \"" + _window.Ui(() => prompt.Text) + "\"");
+            }
+        }
+
+        [Fact]
+        public void DeliveryTestsStartAndStopTheSounders()
+        {
+            Bac bac = _window.Select<Bac>();
+            OptionsForm options = _window.ShowTab<OptionsForm>("deliveryTestTab", "ProductionOptionForm", _window.Main);
+            _window.Ui(() =>
+            {
+                StandInWindow.Field<NumericUpDown>(options, "frequencyUpDown").Value = 2000;
+                StandInWindow.Field<CheckBox>(options, "leftSounderCheckBox").Checked = true;
+            });
+            _window.Click(options, "testSoundButton");
+            Assert.Equal("Sound was started", _window.WaitForStatus(bac));
+            _window.Click(options, "stopSoundButton");
+            Assert.Equal("Sound was stoped", _window.WaitForStatus(bac));
+            _window.Click(options, "startFullalarmButton");
+            Assert.Equal("Sound was stoped", _window.WaitForStatus(bac));
+            _window.Click(options, "startPreAlarmButton");
+            Assert.Equal("Sound was stoped", _window.WaitForStatus(bac));
+        }
+
+        [Fact]
+        public void ConfigurationFileIsSavedAndOpenedIntoTheTabs()
+        {
+            string file = Path.Combine(TestEnvironment.NewFolder("bcf"), "BacSettings.bcf");
+            Bac bac = _window.Select<Bac>();
+            var user = _window.ShowTab<Control>("UserSettingsTab", "CtrlBacUserSettings");
+            _window.Ui(() => StandInWindow.Field<TextBox>(user, "TeamTextBox").Text = "Blue Team");
+            _window.Answer("Save", file);
+            _window.Ui(() => typeof(OptionsForm).GetMethod("saveAsToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_window.Main.ProductionOptionForm, new object[] { null, EventArgs.Empty }));
+            Assert.Contains(System.Xml.Linq.XDocument.Load(file).Root.Elements("Message"), m => m.Value.StartsWith("12380727") && m.Value.Contains("426C7565205465616D"));
+
+            // An edit made after saving is unsaved: the user agrees to overwrite it with the file.
+            _window.Ui(() => StandInWindow.Field<TextBox>(user, "TeamTextBox").Text = "Red Team");
+            _window.Answer("Yes");
+            _window.Answer("Open", file);
+            _window.Ui(() => typeof(OptionsForm).GetMethod("openToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_window.Main.ProductionOptionForm, new object[] { null, EventArgs.Empty }));
+            Assert.Equal(OptionManager.GetOptionFormString("SuccesfullConfigurationLoading"), _window.WaitForStatus(bac));
+            Assert.True(_window.WaitFor(() => StandInWindow.Field<TextBox>(user, "TeamTextBox").Text.Trim() == "Blue Team"));
+            Assert.True(_window.Ui(() => bac.UserSettingsChanged));
         }
 
         // The BAC's log: a header record (2024-03-15 14:30:00) with user data, then two events 10 s
@@ -230,108 +304,116 @@ namespace CytaDor.Tests
         }
 
         [Fact]
-        public void ClockIsSetFromThePc()
+        public void MacAddressFromTheRangeFileIsWrittenAndTheBacRejoinsUnderIt()
         {
+            string file = Path.Combine(TestEnvironment.NewFolder("mac"), "range.txt");
+            File.WriteAllText(file, "START 00000000000A0000" + Environment.NewLine + "END 00000000000A00FF" + Environment.NewLine + "LAST USED 00000000000A0010");
             Bac bac = _window.Select<Bac>();
-            OptionsForm options = _window.ShowTab<OptionsForm>("logTab", "ProductionOptionForm", _window.Main);
-            _window.Ui(() => bac.DeviceTime = new DateTime(2001, 1, 1));
-            _window.Click(options, "setTimeButton");
-            Assert.Equal(Text("TimeWasSetToDevice"), _window.WaitForStatus(bac));
-            Assert.InRange(_window.Ui(() => bac.DeviceTime), DateTime.Now.AddMinutes(-1), DateTime.Now.AddMinutes(1));
+            OptionsForm options = _window.ShowTab<OptionsForm>("macAddressTab", "ProductionOptionForm", _window.Main);
+            _window.ChooseMacFile(file);
+            _window.Click(options, "getMacFFileButton");
+            Assert.Equal("00000000000A0011", _window.Ui(() => string.Concat(Enumerable.Range(1, 8).Select(i => StandInWindow.Field<TextBox>(options, "MacAddressTextBox" + i).Text))));
+            _window.Click(options, "SetMacButton");
+
+            Assert.True(_window.WaitFor(() => _window.Unit<Bac>()?.EUI.ToString() == "00000000000A0011", 30000), "the BAC did not rejoin under its new address");
+            Assert.Equal("LAST USED 00000000000A0011", File.ReadAllLines(file)[2]);
+            Assert.Single(_window.Ui(() => _window.Main.MiWiDeviceListTreeForm.MiWiDeviceTree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Where(n => n.Tag is Bac).ToList()));
         }
 
         [Fact]
-        public void CalibrationStepsThroughZeroMaxAndSave()
+        public void HudNameAndSerialAreSetAndReadBack()
         {
-            _window.Select<Bac>();
-            OptionsForm options = _window.ShowTab<OptionsForm>("calibrationTab", "ProductionOptionForm", _window.Main);
-            RichTextBox prompt = StandInWindow.Field<RichTextBox>(options, "calibrationTextBox");
-            string[] prompts = { Text("SetPressureTo0Bar"), Text("SetPressureTo") + " 300 bar", Text("PressButtonToSaveCalibration"), Text("CalibrationSucceeded") };
-            _window.Ui(() => StandInWindow.Field<NumericUpDown>(options, "calibMaxPressureUpDown").Value = 300);
-            foreach (string expected in prompts)
+            Hud hud = _window.Select<Hud>();
+            var tab = _window.ShowTab<Control>("HudSettingsTab", "CtrlHudServiceSettings");
+            _window.Ui(() =>
             {
-                _window.Click(options, "setCalibrationButton");
-                Assert.True(_window.WaitFor(() => prompt.Text == expected), "expected \"" + expected + "\", shown \"" + _window.Ui(() => prompt.Text) + "\"");
+                StandInWindow.Field<CheckBox>(tab, "chkDeviceName").Checked = true;
+                StandInWindow.Field<TextBox>(tab, "txtDeviceName").Text = "Hud Nr 7";
+                StandInWindow.Field<CheckBox>(tab, "chkSerialNumber").Checked = true;
+                StandInWindow.Field<NumericUpDown>(tab, "nudSerialNumber").Value = 1234;
+            });
+            _window.Click(tab, "btnSetHudName");
+            Assert.Equal(OptionManager.GetOptionFormString("SettingsUploadCompleted"), _window.WaitForStatus(hud));
+
+            _window.Ui(() => { hud.Name = ""; hud.SerialNumber = 0; });
+            Assert.True(_window.WaitFor(() => StandInWindow.Field<TextBox>(tab, "txtDeviceName").Text == ""));
+            _window.Ui(() => hud.ServiceSettingsChanged = false);
+            _window.Click(tab, "btnGetSettings");
+            Assert.Equal(Text("SettingsRequestCompleted"), _window.WaitForStatus(hud));
+            _window.Ui(() =>
+            {
+                Assert.Equal("Hud Nr 7", hud.Name.TrimEnd(' ', '\0'));
+                Assert.Equal("1234", hud.DeviceID);
+                Assert.Equal("Hud Nr 7", StandInWindow.Field<TextBox>(tab, "txtDeviceName").Text.TrimEnd(' ', '\0'));
+                Assert.Equal(1234, StandInWindow.Field<NumericUpDown>(tab, "nudSerialNumber").Value);
+            });
+        }
+
+        [Fact]
+        public void HudFirmwareFromTheHexFileCreatorIsUploaded()
+        {
+            string bsf = _window.MakeFirmware("HUD");
+            Hud hud = _window.Select<Hud>();
+            var tab = _window.ShowTab<Control>("swUpdateTab", "swUpdateControl");
+            _window.ChooseFirmware(tab, bsf);
+            _window.Click(tab, "programDeviceButton");
+            Assert.Equal(OptionManager.GetOptionFormString("SoftwareUploadComplete"), _window.WaitForStatus(hud, 60000));
+            Assert.True(_window.WaitFor(() => StandInWindow.Field<Button>(tab, "openHexFileButton").Enabled));
+        }
+
+        [Fact]
+        public void DisplayFirmwareIsRefusedForTheHud()
+        {
+            string bsf = _window.MakeFirmware("Display");
+            _window.Select<Hud>();
+            var tab = _window.ShowTab<Control>("swUpdateTab", "swUpdateControl");
+            _window.ChooseFirmware(tab, bsf);
+            _window.TakeDialogs();
+            _window.Click(tab, "programDeviceButton");
+            Assert.True(_window.WaitFor(() => _window.Dialogs.Count > 0));
+            Assert.Contains(OptionManager.GetOptionFormString("PleaseSelectAValidSoftwareFile"), _window.TakeDialogs().Single());
+            _window.Ui(() => Assert.Equal("", StandInWindow.Field<TextBox>(tab, "hexFileTextBox").Text));
+        }
+
+        [Fact]
+        public void DongleInfoIsShownAndItsMacIsSetFromTheRangeFile()
+        {
+            string file = Path.Combine(TestEnvironment.NewFolder("mac"), "range.txt");
+            File.WriteAllText(file, "START 00000000000B0000" + Environment.NewLine + "END 00000000000B00FF");
+            MiWiDeviceListForm list = _window.Main.MiWiDeviceListTreeForm;
+            ISTransiever dongle = _window.Ui(() =>
+            {
+                // Right-click › Dongle info on the transceiver.
+                TreeNode node = list.MiWiDeviceTree.Nodes.Cast<TreeNode>().First(n => n.Tag is ISTransiever);
+                StandInWindow.SelectNode(list, node);
+                typeof(MiWiDeviceListForm).GetMethod("SetMacAddressClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { null, EventArgs.Empty });
+                return (ISTransiever)node.Tag;
+            });
+            UpdateDongleForm form = StandInWindow.Field<UpdateDongleForm>(_window.Main, "m_updateUsbDongleForm");
+            try
+            {
+                _window.Ui(() =>
+                {
+                    Assert.Equal("1.0", StandInWindow.Field<RichTextBox>(form, "swVersionTextBox").Text);
+                    Assert.Equal(dongle.EUI.ToString(), StandInWindow.Field<RichTextBox>(form, "DongleEUICurrentTextBox").Text.Replace(" ", ""));
+                    OpenFileDialog dialog = StandInWindow.Field<OpenFileDialog>(form, "openFileForm");
+                    dialog.FileName = file;
+                    typeof(UpdateDongleForm).GetMethod("openFileForm_FileOk", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { dialog, new System.ComponentModel.CancelEventArgs() });
+                });
+                _window.Click(form, "DonglegetMacFFileButton");
+                _window.Click(form, "btnSetMacAddress");
+                Assert.True(_window.WaitFor(() => StandInWindow.Field<Label>(form, "lblMacOk").Text == OptionManager.GetOptionFormString("MacSet")), "the dongle did not confirm");
+                Assert.Equal("00000000000B0001", _window.Ui(() => dongle.EUI.ToString()));
+                Assert.Equal("LAST USED 00000000000B0001", File.ReadAllLines(file)[2]);
+
+                // The dongle reports the new address when it is read again, as on the next start.
+                _window.Ui(() => { dongle.EUI = new EUIObject(new byte[8]); dongle.ReadConfigData(); });
+                Assert.True(_window.WaitFor(() => dongle.EUI.ToString() == "00000000000B0001"));
             }
-        }
-
-        [Fact]
-        public void DeliveryTestsStartAndStopTheSounders()
-        {
-            Bac bac = _window.Select<Bac>();
-            OptionsForm options = _window.ShowTab<OptionsForm>("deliveryTestTab", "ProductionOptionForm", _window.Main);
-            _window.Ui(() =>
+            finally
             {
-                StandInWindow.Field<NumericUpDown>(options, "frequencyUpDown").Value = 2000;
-                StandInWindow.Field<CheckBox>(options, "leftSounderCheckBox").Checked = true;
-            });
-            _window.Click(options, "testSoundButton");
-            Assert.Equal("Sound was started", _window.WaitForStatus(bac));
-            _window.Click(options, "stopSoundButton");
-            Assert.Equal("Sound was stoped", _window.WaitForStatus(bac));
-            _window.Click(options, "startFullalarmButton");
-            Assert.Equal("Sound was stoped", _window.WaitForStatus(bac));
-            _window.Click(options, "startPreAlarmButton");
-            Assert.Equal("Sound was stoped", _window.WaitForStatus(bac));
-        }
-
-        [Fact]
-        public void ExternalFlashIsInvalidatedAndRunTimeReset()
-        {
-            Bac bac = _window.Select<Bac>();
-            var tab = _window.ShowTab<Control>("FactorySettingsTab", "CtrlBacFactorySettings");
-            _window.Click(tab, "btnInvalidateExternalFlash");
-            Assert.Equal(OptionManager.GetOptionFormString("SuccessEraseExternalFlash"), _window.WaitForStatus(bac));
-
-            _window.SendToUnit(bac, new byte[] { 0x12, 0x38, 0x07, 0x0B, 0x2C, 0x01, 0, 0 });
-            _window.Ui(() => bac.RunTime = 300);
-            _window.Click(tab, "btnResetTotalRunTime");
-            Assert.Equal(Text("RuntimeWasReseted"), _window.WaitForStatus(bac));
-            Assert.True(_window.WaitFor(() => StandInWindow.Field<TextBox>(tab, "txtTotalRunTime").Text == "0:0"));
-        }
-
-        [Fact]
-        public void ConfigurationFileIsSavedAndOpenedIntoTheTabs()
-        {
-            string file = Path.Combine(TestEnvironment.NewFolder("bcf"), "BacSettings.bcf");
-            Bac bac = _window.Select<Bac>();
-            var user = _window.ShowTab<Control>("UserSettingsTab", "CtrlBacUserSettings");
-            _window.Ui(() => StandInWindow.Field<TextBox>(user, "TeamTextBox").Text = "Blue Team");
-            _window.Answer("Save", file);
-            _window.Ui(() => typeof(OptionsForm).GetMethod("saveAsToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_window.Main.ProductionOptionForm, new object[] { null, EventArgs.Empty }));
-            Assert.Contains(System.Xml.Linq.XDocument.Load(file).Root.Elements("Message"), m => m.Value.StartsWith("12380727") && m.Value.Contains("426C7565205465616D"));
-
-            // An edit made after saving is unsaved: the user agrees to overwrite it with the file.
-            _window.Ui(() => StandInWindow.Field<TextBox>(user, "TeamTextBox").Text = "Red Team");
-            _window.Answer("Yes");
-            _window.Answer("Open", file);
-            _window.Ui(() => typeof(OptionsForm).GetMethod("openToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_window.Main.ProductionOptionForm, new object[] { null, EventArgs.Empty }));
-            Assert.Equal(OptionManager.GetOptionFormString("SuccesfullConfigurationLoading"), _window.WaitForStatus(bac));
-            Assert.True(_window.WaitFor(() => StandInWindow.Field<TextBox>(user, "TeamTextBox").Text.Trim() == "Blue Team"));
-            Assert.True(_window.Ui(() => bac.UserSettingsChanged));
-        }
-
-        [Fact]
-        public void LanguageIsUploadedWithTheFactorySettings()
-        {
-            // The BAC has 4 display strings, as many as the description file.
-            File.WriteAllText(_window.UnitFile, "bac/38 06 3B=04\n");
-            Bac bac = _window.Select<Bac>();
-            var tab = _window.ShowTab<Control>("FactorySettingsTab", "CtrlBacFactorySettings");
-            _window.Click(tab, "btnGetFactorySettings");
-            Assert.Equal(Text("SettingsRequestCompleted"), _window.WaitForStatus(bac));
-            _window.Ui(() =>
-            {
-                StandInWindow.Field<CheckBox>(tab, "chkLanguageEnabled").Checked = true;
-                StandInWindow.Field<ComboBox>(tab, "cmbLanguage").SelectedItem = "eng_us";
-            });
-            _window.Click(tab, "btnSaveFactorySettings");
-            Assert.Equal(OptionManager.GetOptionFormString("SuccessSetLanguage"), _window.WaitForStatus(bac, 30000));
-
-            _window.Ui(() => { bac.LanguageName = ""; bac.ResetSettingChanged(); });
-            _window.Click(tab, "btnGetFactorySettings");
-            Assert.Equal(Text("SettingsRequestCompleted"), _window.WaitForStatus(bac));
-            Assert.Equal("eng_us", _window.Ui(() => bac.LanguageName));
+                _window.Ui(() => form.Close());
+            }
         }
 
         private static List<CytaDor.DataBase.Event> ServiceEvents(Bac bac)
@@ -347,58 +429,21 @@ namespace CytaDor.Tests
         {
             return OptionManager.GetApplicationMessageString(key);
         }
-
-        [Fact]
-        public void BacAndHudAppearUnderTheTransceiver()
-        {
-            string[][] tree = _window.Ui(() => _window.Main.MiWiDeviceListTreeForm.MiWiDeviceTree.Nodes.Cast<TreeNode>()
-                .Select(n => new[] { n.Tag.GetType().Name }.Concat(n.Nodes.Cast<TreeNode>().Select(c => c.Tag.GetType().Name)).ToArray()).ToArray());
-            Assert.Contains(tree, n => n[0] == "ISTransiever" && n.Contains("Bac") && n.Contains("Hud"));
-        }
-
-        [Fact]
-        public void FactorySettingsAreSavedAndReadBack()
-        {
-            Bac bac = _window.Select<Bac>();
-            var tab = _window.ShowTab<Control>("FactorySettingsTab", "CtrlBacFactorySettings");
-            _window.Ui(() =>
-            {
-                StandInWindow.Field<NumericUpDown>(tab, "nudBacId").Value = 4711;
-                StandInWindow.Field<NumericUpDown>(tab, "nudPassSensitivity").Value = 7;
-                StandInWindow.Field<RadioButton>(tab, "rbtnS8").Checked = true;
-                StandInWindow.Field<RadioButton>(tab, "rbtn300Bar").Checked = true;
-                StandInWindow.Field<CheckBox>(tab, "chkLanguageEnabled").Checked = false;
-            });
-            _window.Click(tab, "btnSaveFactorySettings");
-            Assert.Equal(Text("FactorySettingsUploadCompleted"), _window.WaitForStatus(bac));
-
-            // Only the unit still has the values once the model is cleared.
-            _window.Ui(() => { bac.SerialNumber = 0; bac.PassSensitivity = 0; bac.HardwareType = BAC_HW_ID.S7; bac.MaxPressure = 200; });
-            Assert.True(_window.WaitFor(() => StandInWindow.Field<NumericUpDown>(tab, "nudPassSensitivity").Value == 0));
-            _window.Ui(() => bac.ResetSettingChanged());
-            _window.Click(tab, "btnGetFactorySettings");
-            Assert.Equal(Text("SettingsRequestCompleted"), _window.WaitForStatus(bac));
-            _window.Ui(() =>
-            {
-                Assert.Equal(4711u, bac.SerialNumber);
-                Assert.Equal(7, StandInWindow.Field<NumericUpDown>(tab, "nudPassSensitivity").Value);
-                Assert.True(StandInWindow.Field<RadioButton>(tab, "rbtnS8").Checked);
-                Assert.True(StandInWindow.Field<RadioButton>(tab, "rbtn300Bar").Checked);
-            });
-        }
     }
 
     /// <summary>
-    /// The main window on its own UI thread with the stand-in transceiver switched on; a user with every
+    /// The main window (on the test run's UI thread) with the stand-in transceiver switched on; a user with every
     /// authority is logged in. The BAC and the HUD have joined and read their configuration when it is made.
     /// </summary>
     public sealed class StandInWindow : IDisposable
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-        private readonly Thread _thread;
+        private System.Windows.Forms.Timer _dialogTimer;
         private readonly List<string> _dialogs = new List<string>();
         private readonly Queue<Tuple<string, string>> _answers = new Queue<Tuple<string, string>>();
         private Exception _failure;
+        private object _previousMessageBoxForm;
+        private static readonly FieldInfo MessageBoxForm = typeof(LordaDexMessageBox).GetField("_mainForm", BindingFlags.NonPublic | BindingFlags.Static);
 
         public BacMiMDIParent Main { get; private set; }
         public string UnitFile { get; }
@@ -412,24 +457,25 @@ namespace CytaDor.Tests
             LogInHandler.SetUser("bac-tests", true, 255);
             GarraTixSettings.Default.ShowProductionTestAtStartup = false;
 
-            var ready = new ManualResetEvent(false);
-            _thread = new Thread(() =>
+            // On the test run's one UI thread, as the main window runs in the program.
+            TestEnvironment.OnUiThread(() =>
             {
-                Application.ThreadException += (s, e) => _failure = _failure ?? e.Exception;
+                Application.ThreadException += OnThreadException;
                 Main = new BacMiMDIParent();
-                Main.Shown += (s, e) => ready.Set();
                 // Message boxes the program shows go to this window.
-                typeof(LordaDexMessageBox).GetField("_mainForm", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Main);
-                var dialogs = new System.Windows.Forms.Timer { Interval = 100 };
-                dialogs.Tick += (s, e) => CloseDialogs();
-                dialogs.Start();
-                Application.Run(Main);
-                dialogs.Dispose();
+                _previousMessageBoxForm = MessageBoxForm.GetValue(null);
+                MessageBoxForm.SetValue(null, Main);
+                Main.Show();
+                _dialogTimer = new System.Windows.Forms.Timer { Interval = 100 };
+                _dialogTimer.Tick += (s, e) => CloseDialogs();
+                _dialogTimer.Start();
             });
-            _thread.SetApartmentState(ApartmentState.STA);
-            _thread.Start();
-            Assert.True(ready.WaitOne(30000), "the main window did not show");
             Assert.True(WaitFor(() => Unit<Bac>() != null && Unit<Hud>() != null, 30000), "the BAC and the HUD did not join");
+        }
+
+        private void OnThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            _failure = _failure ?? e.Exception;
         }
 
         /// <summary>The user the tests run as, with every authority.</summary>
@@ -454,17 +500,22 @@ namespace CytaDor.Tests
             Ui(() =>
             {
                 MiWiDeviceListForm list = Main.MiWiDeviceListTreeForm;
-                TreeNode node = list.MiWiDeviceTree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => n.Tag == unit);
-                var guard = (TreeViewCancelEventHandler)Delegate.CreateDelegate(typeof(TreeViewCancelEventHandler), list, "MiWiDeviceTree_BeforeSelect");
-                list.MiWiDeviceTree.BeforeSelect -= guard;
-                list.MiWiDeviceTree.SelectedNode = null;
-                list.MiWiDeviceTree.SelectedNode = node;
-                list.MiWiDeviceTree.BeforeSelect += guard;
+                SelectNode(list, list.MiWiDeviceTree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => n.Tag == unit));
             });
             Assert.True(WaitFor(() => Field<Device>(Main.ProductionOptionForm, "_selectedDevice") == unit), "not selected");
             // No edits left unsaved by an earlier test.
             Ui(() => unit.ResetSettingChanged());
             return unit;
+        }
+
+        /// <summary>Selects a node as a click does (a selection from code is cancelled by the tree's BeforeSelect).</summary>
+        public static void SelectNode(MiWiDeviceListForm list, TreeNode node)
+        {
+            var guard = (TreeViewCancelEventHandler)Delegate.CreateDelegate(typeof(TreeViewCancelEventHandler), list, "MiWiDeviceTree_BeforeSelect");
+            list.MiWiDeviceTree.BeforeSelect -= guard;
+            list.MiWiDeviceTree.SelectedNode = null;
+            list.MiWiDeviceTree.SelectedNode = node;
+            list.MiWiDeviceTree.BeforeSelect += guard;
         }
 
         /// <summary>Opens the Options window's tab; returns the named control of the window (or of owner).</summary>
@@ -658,8 +709,27 @@ namespace CytaDor.Tests
 
         public void Dispose()
         {
-            try { Ui(() => Main.Close()); } catch (Exception) { }
-            _thread.Join(10000);
+            // The transceiver is first disconnected as the device tree's "Safely disconnect" does, so no unit
+            // reports to the device list once the window is gone.
+            Ui(() =>
+            {
+                MiWiDeviceListForm list = Main.MiWiDeviceListTreeForm;
+                foreach (TreeNode node in list.MiWiDeviceTree.Nodes.Cast<TreeNode>().Where(n => n.Tag is ISTransiever).ToList())
+                {
+                    foreach (TreeNode unit in node.Nodes)
+                        (unit.Tag as MiWiFriend)?.ResetSettingChanged();
+                    SelectNode(list, node);
+                    typeof(MiWiDeviceListForm).GetMethod("DisconnectUSBDevice", Private).Invoke(list, new object[] { null, EventArgs.Empty });
+                }
+            });
+            WaitFor(() => !Main.PortHandler.AttachedUSBSerialDevices.OfType<ISTransiever>().Any());
+            TestEnvironment.OnUiThread(() =>
+            {
+                _dialogTimer.Dispose();
+                Main.Close();
+                Application.ThreadException -= OnThreadException;
+                MessageBoxForm.SetValue(null, _previousMessageBoxForm);
+            });
         }
     }
 }

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using CytaDor.DataBase;
-using CytaDor.Devices;
 using CytaDor.Forms;
 using Xunit;
 
@@ -52,8 +50,9 @@ namespace CytaDor.Tests
         }
 
         /// <summary>
-        /// Stores a downloaded BAC log as the Log tab does: a pressure sample, a panic alarm 10 s later and a
-        /// full test (event 27) whose data has the leakage test failure bit (0x0800) set.
+        /// Stores a downloaded BAC log as the Log tab does: an operation with a pressure sample, a panic alarm
+        /// 10 s later and an event trigger (0x0B) that ends it, then a full test (event 27) whose data has the
+        /// leakage test failure bit (0x0800) set; no user header in either.
         /// </summary>
         public static void StoreBacLog(MiWiFriend bac, DateTime start)
         {
@@ -61,6 +60,7 @@ namespace CytaDor.Tests
             {
                 new LogEvent(0x00, start, new byte[] { 0x20, 0x4E }),
                 new LogEvent(21, start.AddSeconds(10), new byte[] { 0, 0 }),
+                new LogEvent(0x0B, start.AddSeconds(15), new byte[] { 0, 0 }),
                 new LogEvent(27, start.AddSeconds(20), new byte[] { 0x00, 0x08 }),
             };
             TestEnvironment.OnUiThread(() =>
@@ -97,6 +97,13 @@ namespace CytaDor.Tests
                 Assert.Equal(start.AddSeconds(10), Assert.Single(alarms).EventTime);
                 var failures = LogXmlHandler.GetTeststatsFromDatabase("4711", 27);
                 Assert.Equal(4, Assert.Single(failures).Event);
+                // Operations without a user header are stored under one placeholder user.
+                using (var logDb = new LogDb(LogXmlHandler.ConnectionString))
+                {
+                    Assert.Equal(2, logDb.GetActions().Count);
+                    Assert.Equal("NoUser", Assert.Single(logDb.GetUsers()).Line1);
+                    Assert.All(logDb.GetActions(), a => Assert.NotNull(a.User));
+                }
             }
         }
 
@@ -106,6 +113,7 @@ namespace CytaDor.Tests
             using (var db = new LogDatabaseFolder("service"))
             {
                 LogXmlHandler.InitiateDatabase();
+                // The service operation is named after the logged-in user.
                 GarraTixSettings.Default.UserCurrentyLogedIn = "service";
 
                 LogXmlHandler.LogServiceEvent(0x4D, LogDatabaseFolder.Bac(815, "BAC 815"));

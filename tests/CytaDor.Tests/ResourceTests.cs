@@ -35,7 +35,9 @@ namespace CytaDor.Tests
         {
             TestEnvironment.OnUiThread(() =>
             {
-                using (var main = new BacMiMDIParent())
+                var main = new BacMiMDIParent();
+                main.Show();
+                try
                 {
                     MenuStrip menu = main.MainMenuStrip ?? (MenuStrip)main.Controls.Find("menuStrip", true)[0];
                     var tools = (ToolStripMenuItem)menu.Items["toolsMenu"];
@@ -45,7 +47,11 @@ namespace CytaDor.Tests
                     Assert.Equal("Generate valid hex file", tools.DropDownItems["generateValidHexFileToolStripMenuItem"].Text);
                     Assert.Equal("Update file creator", tools.DropDownItems["generateUpdateFileToolStripMenuItem"].Text);
                     Assert.Equal("Generate MAC file", tools.DropDownItems["generateMacFileToolStripMenuItem"].Text);
+                }
+                finally
+                {
                     main.Close();
+                    TestEnvironment.Pump(200);
                 }
             });
         }

@@ -57,9 +57,13 @@ namespace CytaDor.Tests
                 Assert.True(TestEnvironment.WaitFor(() => dongle.ConnectedMiwiDevices.Count == 0), status.Text);
                 Assert.Equal("Restarting device with changed settings", status.Text);
 
-                // the unit comes back (as after its restart) and its settings are read again
+                // the unit comes back (as after its restart) with mute mic on, and "Get Settings" shows it
                 dongle.CreateMockDevice((IMockDevice)unit);
                 Assert.True(TestEnvironment.WaitFor(() => unit.MuteMicSetting == 2), "mute mic read back: " + unit.MuteMicSetting);
+                page.SelectedDevice = unit;
+                Click(page, "btnGetSettings_Click");
+                Assert.True(TestEnvironment.WaitFor(() => status.Text == "Settings received"), status.Text);
+                Assert.True(TestEnvironment.WaitFor(() => Field<RadioButton>(page, "rbtnMuteMicEnable").Checked));
             });
         }
 
@@ -150,7 +154,10 @@ namespace CytaDor.Tests
                 Field<TextBox>(page, "txtConfiguration").Text = file;
                 Click(page, "btnLoadConfiguration_Click");
                 Assert.True(TestEnvironment.WaitFor(() => statusTexts.Contains("Configuration loaded successfully")), string.Join(" / ", statusTexts));
-                Assert.Equal(2, Field<byte>(unit, "_mockMuteMic"));
+
+                // the unit comes back (as after its restart) with mute mic on
+                dongle.CreateMockDevice(unit);
+                Assert.True(TestEnvironment.WaitFor(() => unit.MuteMicSetting == 2), "mute mic read back: " + unit.MuteMicSetting);
             });
         }
 
