@@ -1,7 +1,7 @@
 // Stands in for the USB I.S. transceiver dongle (USB VID 04D8 / PID 000A) and the two radio units on its
 // MiWi network, a BAC (device type 1) and a HUD (device type 4), which cannot be had here.
 // Switched on by the environment variable CYTADOR_TRANSCEIVER=1 (read when the program first uses this
-// library; a test may call TransceiverStandIn.SwitchOn() instead). The serial-port list (System.Management
+// library; a test may call TransceiverStandIn.SwitchOn() instead, and SwitchOff() to unplug it). The serial-port list (System.Management
 // stand-in) then also shows the port "STANDIN-TRX" as USB\VID_04D8&PID_000A\STANDIN, and opening that port
 // (RJCP.IO.Ports stand-in) connects to this dongle instead of a tty.
 // The dongle answers its EUI ('U', frame 18) and version ('V', frame 22) requests, sets its EUI (0x54, frame 19),
@@ -105,11 +105,30 @@ namespace Stubs
             lock (InstanceLock)
             {
                 if (_instance != null)
-                { return; }
+                {
+                    ManagementObjectSearcher.ExtraSerialPorts[PortName] = PnpDeviceId;
+                    return;
+                }
                 _instance = new TransceiverStandIn();
                 Func<string, Stream> previous = SerialPortStream.Connector;
                 SerialPortStream.Connector = name => name == PortName ? _instance.Connect() : previous?.Invoke(name);
                 ManagementObjectSearcher.ExtraSerialPorts[PortName] = PnpDeviceId;
+            }
+        }
+
+        /// <summary>
+        /// Unplugs the dongle: its port leaves the list and an open port is closed. SwitchOn plugs it in again.
+        /// </summary>
+        public static void SwitchOff()
+        {
+            lock (InstanceLock)
+            {
+                ManagementObjectSearcher.ExtraSerialPorts.TryRemove(PortName, out _);
+                if (_instance != null)
+                {
+                    lock (_instance._lock)
+                    { _instance._pipe?.End(); }
+                }
             }
         }
 

@@ -723,6 +723,7 @@ namespace CytaDor.Tests
                 }
             });
             WaitFor(() => !Main.PortHandler.AttachedUSBSerialDevices.OfType<ISTransiever>().Any());
+            Stubs.TransceiverStandIn.SwitchOff();
             TestEnvironment.OnUiThread(() =>
             {
                 _dialogTimer.Dispose();

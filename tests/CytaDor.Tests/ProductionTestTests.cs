@@ -178,6 +178,7 @@ namespace CytaDor.Tests
                     TestEnvironment.Pump(200);
                     // The units outlive the closed window; their timeouts would report to its closed device list.
                     units.ForEach(unit => unit.MessageTimeoutTimerStop());
+                    Stubs.TransceiverStandIn.SwitchOff();
                     closer.Dispose();
                     boxOwner.SetValue(null, previousOwner);
                     // Closing the production test saves its "show at start" box.
