@@ -27,6 +27,15 @@ namespace CytaDor.Tests
             Directory.SetCurrentDirectory(programBin);
         }
 
+        /// <summary>
+        /// Runs when the test assembly is loaded, so the settings point at the test folder before any test reads
+        /// or keeps them.
+        /// </summary>
+        [ModuleInitializer]
+        internal static void Initialize()
+        {
+        }
+
         private static string SourceFolder([CallerFilePath] string path = "")
         {
             return Path.GetDirectoryName(path);
@@ -114,5 +123,14 @@ namespace CytaDor.Tests
             }
             return true;
         }
+    }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>Marks a method the runtime calls when the assembly is loaded (not in net48's library).</summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
     }
 }
