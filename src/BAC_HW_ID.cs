@@ -10,12 +10,12 @@ namespace CytaDor
         public const byte S8 = 2;
         public const byte S9 = 3;
         /// <summary>
-        /// The source gives no code for these; they follow S9, so that no two hardware types read
-        /// the same from Bac.HardwareType.
+        /// Second names for the same hardware-profile byte, in the order the code lists them: a BAC
+        /// reports only 0-3 (Bac.cs), so these take those codes.
         /// </summary>
-        public const byte GarraTix = 4;
-        public const byte ALP1 = 5;
-        public const byte ALP1TW = 6;
-        public const byte ALP2TW = 7;
+        public const byte GarraTix = 0;
+        public const byte ALP1 = 1;
+        public const byte ALP1TW = 2;
+        public const byte ALP2TW = 3;
     }
 }

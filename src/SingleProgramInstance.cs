@@ -1,15 +1,16 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using System.Threading;
 
 namespace CytaDor
 {
     /// <summary>
-    /// Guards against a second running copy of the program. The first instance owns a named
-    /// mutex for as long as this object lives; a later start finds the mutex taken and hands
-    /// control to the running instance through RaiseOtherProcess.
+    /// Guards against a second running copy of the program. The first instance holds a lock on
+    /// the first byte of a file in the temp folder for as long as this object lives (Windows'
+    /// LockFile, a POSIX record lock under Mono, so other processes see it on both); a later start
+    /// finds the lock taken and hands control to the running instance through RaiseOtherProcess.
     /// </summary>
     public class SingleProgramInstance : IDisposable
     {
@@ -25,16 +26,26 @@ namespace CytaDor
         [DllImport("user32.dll")]
         private static extern bool IsIconic(IntPtr hWnd);
 
-        private Mutex _processSync;
+        private FileStream _processSync;
         private bool _owned;
 
         public SingleProgramInstance()
         {
-            _processSync = new Mutex(true, Assembly.GetExecutingAssembly().GetName().Name + "SingleProgramInstance", out _owned);
+            string path = Path.Combine(Path.GetTempPath(), Assembly.GetExecutingAssembly().GetName().Name + "SingleProgramInstance");
+            _processSync = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+            try
+            {
+                _processSync.Lock(0, 1);
+                _owned = true;
+            }
+            catch (IOException)
+            {
+                // Another process holds the lock.
+            }
         }
 
         /// <summary>
-        /// True when this process created the mutex, so it is the only running instance.
+        /// True when this process took the lock, so it is the only running instance.
         /// </summary>
         public bool IsFirstInstance
         {
@@ -82,7 +93,7 @@ namespace CytaDor
             {
                 if (_owned)
                 {
-                    _processSync.ReleaseMutex();
+                    _processSync.Unlock(0, 1);
                     _owned = false;
                 }
                 _processSync.Close();

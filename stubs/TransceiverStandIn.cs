@@ -6,6 +6,8 @@
 // (RJCP.IO.Ports stand-in) connects to this dongle instead of a tty.
 // The dongle answers its EUI ('U', frame 18) and version ('V', frame 22) requests, sets its EUI (0x54, frame 19),
 // acks each radio message (frame 04 02) and passes it to the unit with that EUI; frame 10 02 for anything else.
+// The bootloader command (0x48) it acks with frame 13 02 ("sent"), then, 1 s later, unplugs itself as SwitchOff()
+// does, as a dongle that restarts into its HID bootloader leaves the serial-port list.
 // Each unit announces itself from 3 s after the port opens, every 2 s (CAN_WE_MATE, then WHO_ARE_YOU with
 // "SW <version>HW <hardware>") until the program has answered, then sends a keep-alive packet (payload 06) every
 // 4 s. It answers a command 0x12 <c1> <c2> <c3> … with 0x12 0x40 <c1> <c2> <c3> followed by:
@@ -212,6 +214,10 @@ namespace Stubs
                     Send(4, 2);
                     if (frame.Length > 10)
                     { FindUnit(frame, 2)?.Receive(frame.Skip(10).ToArray()); }
+                    break;
+                case 72: // restart into the bootloader
+                    Send(13, 2);
+                    ThreadPool.QueueUserWorkItem(_ => { Thread.Sleep(1000); SwitchOff(); });
                     break;
                 case 67: // drop the connection to a unit
                     FindUnit(frame, 2)?.Unmate();

@@ -84,6 +84,30 @@ namespace CytaDor.Tests
         }
 
         [Fact]
+        public void AlpHardwareGetsItsFixedLowAirWarningLevel()
+        {
+            Bac bac = _window.Select<Bac>();
+            var factory = _window.ShowTab<Control>("FactorySettingsTab", "CtrlBacFactorySettings");
+            _window.Ui(() =>
+            {
+                StandInWindow.Field<RadioButton>(factory, "rbtnS8").Checked = true; // profile 2: ALP1TW
+                StandInWindow.Field<RadioButton>(factory, "rbtn300Bar").Checked = true;
+            });
+            _window.Click(factory, "btnSaveFactorySettings");
+            Assert.Equal(Text("FactorySettingsUploadCompleted"), _window.WaitForStatus(bac));
+
+            var tab = _window.ShowTab<Control>("serviceSettingsTab", "CtrlBacServiceSettings");
+            _window.Ui(() => bac.ResetSettingChanged());
+            _window.Click(tab, "btnGetServiceSettings");
+            Assert.Equal(Text("SettingsRequestCompleted"), _window.WaitForStatus(bac));
+            _window.Ui(() => StandInWindow.Field<RadioButton>(tab, "rbtnLowAirWarningEnabledYes").Checked = true);
+            // 35 % of 300 bar, and the level can't be edited.
+            Assert.True(_window.WaitFor(() => StandInWindow.Field<NumericUpDown>(tab, "nudLowAirWarningLevel").Value == 105),
+                _window.Ui(() => StandInWindow.Field<NumericUpDown>(tab, "nudLowAirWarningLevel").Value.ToString()));
+            _window.Ui(() => Assert.False(StandInWindow.Field<GroupBox>(tab, "grpLowAirWarningLevel").Enabled));
+        }
+
+        [Fact]
         public void UserDataIsSavedAndReadBack()
         {
             Bac bac = _window.Select<Bac>();
@@ -119,17 +143,32 @@ namespace CytaDor.Tests
         [Fact]
         public void HudSettingsAreSavedToTheBacAndReadBack()
         {
+            // The display lines and turn-back are GarraTix hardware's only (profile 0), set on the factory tab.
             Bac bac = _window.Select<Bac>();
+            var factory = _window.ShowTab<Control>("FactorySettingsTab", "CtrlBacFactorySettings");
+            _window.Ui(() => StandInWindow.Field<RadioButton>(factory, "rbtnS7").Checked = true);
+            _window.Click(factory, "btnSaveFactorySettings");
+            Assert.Equal(Text("FactorySettingsUploadCompleted"), _window.WaitForStatus(bac));
+
             var tab = _window.ShowTab<Control>("hudSettingsForBacTab", "hudSettingsForBacControl");
+            _window.Click(tab, "getHudSettingsButton");
+            Assert.Equal(Text("SettingsRequestCompleted"), _window.WaitForStatus(bac));
+            Assert.True(_window.WaitFor(() => StandInWindow.Field<CheckBox>(tab, "defaultHudSettingsCheckBox").Enabled));
             _window.Ui(() =>
             {
+                StandInWindow.Field<CheckBox>(tab, "defaultHudSettingsCheckBox").Checked = false;
+                StandInWindow.Field<CheckBox>(tab, "enableHudLineCheck1").Checked = true;
+                StandInWindow.Field<NumericUpDown>(tab, "upperHudUpDown1").Value = 150;
+                StandInWindow.Field<NumericUpDown>(tab, "lowerHudUpDown1").Value = 60;
+                StandInWindow.Field<ComboBox>(tab, "redCombo1").SelectedIndex = 2;
+                StandInWindow.Field<CheckBox>(tab, "showTbInHudCheck").Checked = true;
                 StandInWindow.Field<CheckBox>(tab, "showWarningsInHudCheck").Checked = true;
                 StandInWindow.Field<CheckBox>(tab, "chkNoHudAlarm").Checked = true;
             });
             _window.Click(tab, "saveHudSettingsButton");
             Assert.Equal(Text("HUDSettingsUploadCompleted"), _window.WaitForStatus(bac));
 
-            _window.Ui(() => { bac.AlarmInHud = false; bac.NoHudAlarm = 0; });
+            _window.Ui(() => { bac.AlarmInHud = false; bac.NoHudAlarm = 0; bac.TurnBackInHud = false; bac.HudSettings = new byte[48]; });
             Assert.True(_window.WaitFor(() => !StandInWindow.Field<CheckBox>(tab, "chkNoHudAlarm").Checked));
             _window.Ui(() => bac.ResetSettingChanged());
             _window.Click(tab, "getHudSettingsButton");
@@ -138,10 +177,13 @@ namespace CytaDor.Tests
             _window.Ui(() =>
             {
                 Assert.True(StandInWindow.Field<CheckBox>(tab, "showWarningsInHudCheck").Checked);
-                // The display lines and turn-back are GarraTix hardware's only; this BAC (S7-S9) keeps the defaults.
-                Assert.True(StandInWindow.Field<CheckBox>(tab, "defaultHudSettingsCheckBox").Checked);
-                Assert.False(StandInWindow.Field<CheckBox>(tab, "showTbInHudCheck").Enabled);
-                Assert.Equal(new byte[48], bac.HudSettings);
+                Assert.True(StandInWindow.Field<CheckBox>(tab, "showTbInHudCheck").Checked);
+                Assert.False(StandInWindow.Field<CheckBox>(tab, "defaultHudSettingsCheckBox").Checked);
+                Assert.True(StandInWindow.Field<CheckBox>(tab, "enableHudLineCheck1").Checked);
+                Assert.Equal(150, StandInWindow.Field<NumericUpDown>(tab, "upperHudUpDown1").Value);
+                Assert.Equal(60, StandInWindow.Field<NumericUpDown>(tab, "lowerHudUpDown1").Value);
+                Assert.Equal("Flash", StandInWindow.Field<ComboBox>(tab, "redCombo1").Text);
+                Assert.False(StandInWindow.Field<CheckBox>(tab, "enableHudLineCheck2").Checked);
             });
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -26,6 +27,24 @@ namespace CytaDor.Tests
                 main.Close();
                 TestEnvironment.Pump(200);
             });
+        }
+
+        [Fact]
+        public void SecondStartWhileTheFirstRunsEndsWithoutAWindow()
+        {
+            using (var first = new SingleProgramInstance())
+            {
+                Assert.True(first.IsFirstInstance);
+                string exe = typeof(SingleProgramInstance).Assembly.Location;
+                bool mono = Type.GetType("Mono.Runtime") != null;
+                using (Process second = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\"" : "") { UseShellExecute = false }))
+                {
+                    bool ended = second.WaitForExit(30000);
+                    if (!ended)
+                        second.Kill();
+                    Assert.True(ended, "the second start opened its own window");
+                }
+            }
         }
 
         [Fact]
