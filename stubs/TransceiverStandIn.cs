@@ -142,7 +142,7 @@ namespace Stubs
             lock (_lock)
             {
                 _pipe?.End();
-                _pipe = new Pipe(this);
+                _pipe = new Pipe(PortName, FromProgram);
                 _received.Clear();
                 foreach (Unit unit in _units)
                 { unit.Unmate(); }
@@ -265,93 +265,96 @@ namespace Stubs
             { return null; }
             return Enumerable.Range(0, digits.Length / 2).Select(i => Convert.ToByte(digits.Substring(2 * i, 2), 16)).ToArray();
         }
+    }
+
+    /// <summary>
+    /// The open port of a stand-in device: what the program writes goes to the device, the device's frames are read back
+    /// whole.
+    /// </summary>
+    internal sealed class Pipe : Stream
+    {
+        private readonly string _portName;
+        private readonly Action<Pipe, byte[], int, int> _fromProgram;
+        private readonly Queue<byte[]> _frames = new Queue<byte[]>();
+        private bool _ended;
+
+        public Pipe(string portName, Action<Pipe, byte[], int, int> fromProgram)
+        {
+            _portName = portName;
+            _fromProgram = fromProgram;
+        }
+
+        public override bool CanRead => true;
+        public override bool CanSeek => false;
+        public override bool CanWrite => true;
+        public override long Length => throw new NotSupportedException();
+
+        public override long Position
+        {
+            get { throw new NotSupportedException(); }
+            set { throw new NotSupportedException(); }
+        }
+
+        public void Add(byte[] frame)
+        {
+            lock (_frames)
+            {
+                _frames.Enqueue(frame);
+                Monitor.PulseAll(_frames);
+            }
+        }
+
+        public void End()
+        {
+            lock (_frames)
+            {
+                _ended = true;
+                Monitor.PulseAll(_frames);
+            }
+        }
 
         /// <summary>
-        /// The open port: what the program writes goes to the dongle, the dongle's frames are read back whole.
+        /// Waits for a frame and returns it (a frame is at most 255 bytes); 0 once the port is closed.
         /// </summary>
-        private sealed class Pipe : Stream
+        public override int Read(byte[] buffer, int offset, int count)
         {
-            private readonly TransceiverStandIn _dongle;
-            private readonly Queue<byte[]> _frames = new Queue<byte[]>();
-            private bool _ended;
-
-            public Pipe(TransceiverStandIn dongle)
+            lock (_frames)
             {
-                _dongle = dongle;
-            }
-
-            public override bool CanRead => true;
-            public override bool CanSeek => false;
-            public override bool CanWrite => true;
-            public override long Length => throw new NotSupportedException();
-
-            public override long Position
-            {
-                get { throw new NotSupportedException(); }
-                set { throw new NotSupportedException(); }
-            }
-
-            public void Add(byte[] frame)
-            {
-                lock (_frames)
-                {
-                    _frames.Enqueue(frame);
-                    Monitor.PulseAll(_frames);
-                }
-            }
-
-            public void End()
-            {
-                lock (_frames)
-                {
-                    _ended = true;
-                    Monitor.PulseAll(_frames);
-                }
-            }
-
-            /// <summary>
-            /// Waits for a frame and returns it (a frame is at most 255 bytes); 0 once the port is closed.
-            /// </summary>
-            public override int Read(byte[] buffer, int offset, int count)
-            {
-                lock (_frames)
-                {
-                    while (_frames.Count == 0 && !_ended)
-                    { Monitor.Wait(_frames); }
-                    if (_ended)
-                    { return 0; }
-                    byte[] frame = _frames.Dequeue();
-                    Array.Copy(frame, 0, buffer, offset, frame.Length);
-                    return frame.Length;
-                }
-            }
-
-            public override void Write(byte[] buffer, int offset, int count)
-            {
+                while (_frames.Count == 0 && !_ended)
+                { Monitor.Wait(_frames); }
                 if (_ended)
-                { throw new IOException("The port " + PortName + " is closed."); }
-                _dongle.FromProgram(this, buffer, offset, count);
+                { return 0; }
+                byte[] frame = _frames.Dequeue();
+                Array.Copy(frame, 0, buffer, offset, frame.Length);
+                return frame.Length;
             }
+        }
 
-            public override void Flush()
-            {
-            }
+        public override void Write(byte[] buffer, int offset, int count)
+        {
+            if (_ended)
+            { throw new IOException("The port " + _portName + " is closed."); }
+            _fromProgram(this, buffer, offset, count);
+        }
 
-            public override long Seek(long offset, SeekOrigin origin)
-            {
-                throw new NotSupportedException();
-            }
+        public override void Flush()
+        {
+        }
 
-            public override void SetLength(long value)
-            {
-                throw new NotSupportedException();
-            }
+        public override long Seek(long offset, SeekOrigin origin)
+        {
+            throw new NotSupportedException();
+        }
 
-            protected override void Dispose(bool disposing)
-            {
-                End();
-                base.Dispose(disposing);
-            }
+        public override void SetLength(long value)
+        {
+            throw new NotSupportedException();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            End();
+            base.Dispose(disposing);
         }
     }
 

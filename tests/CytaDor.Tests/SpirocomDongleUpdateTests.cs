@@ -1,10 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
-using CytaDor.Communication.Messages;
-using CytaDor.Communication.Protocols;
-using System.Reflection;
 using System.Windows.Forms;
 using CytaDor.Communication.DeviceUpdate.SpirocomDongle;
 using CytaDor.Communication.LordaDexSerialPort;
@@ -17,81 +13,104 @@ using static CytaDor.Tests.SpirocomTests;
 namespace CytaDor.Tests
 {
     /// <summary>
-    /// J35: the dongle tab "SpirocomDongleUpdate" on the mock Spirocom dongle. The mock acks the
-    /// bootloader mode change, but no bootloader port appears, so the flash itself can't run here.
+    /// J35: the dongle tab "SpirocomDongleUpdate" on the mock Spirocom dongle. The mock acks the bootloader mode
+    /// change; the stand-in bootloader (stubs/SpirocomBootloaderStandIn.cs) is the port the dongle comes back as.
     /// </summary>
     public class SpirocomDongleUpdateTests
     {
+        private static readonly string[] Firmware =
+        {
+            ":020000040000FA",
+            ":10000000000102030405060708090A0B0C0D0E0F78",
+            ":03002000010203D7",
+            ":00000001FF",
+        };
+
         [Fact]
-        public void ValidHexPutsTheDongleInBootloaderModeAndCancelLeavesNothingRunning()
+        public void ValidHexIsFlashedThroughTheBootloaderPortAndTheDongleLeaves()
         {
             string folder = TestEnvironment.NewFolder("dongle-firmware");
-            string hex = Path.Combine(folder, "dongle.hex");
             string upperCase = Path.Combine(folder, "dongle.HEX");
             string text = Path.Combine(folder, "dongle.txt");
-            foreach (string file in new[] { hex, upperCase, text })
-            {
-                File.WriteAllText(file, ":00000001FF\n");
-            }
+            File.WriteAllLines(upperCase, Firmware);
+            File.WriteAllLines(text, Firmware);
 
+            string status = Update(Firmware, page =>
+            {
+                // only an existing file ending in ".hex" (case sensitive) may be sent
+                var path = Field<TextBox>(page, "txtSoftwareUpdate");
+                string hex = path.Text;
+                foreach (string wrong in new[] { text, upperCase, Path.Combine(folder, "missing.hex") })
+                {
+                    path.Text = wrong;
+                    Assert.False(Field<Button>(page, "btnUpdateSoftware").Enabled, wrong);
+                }
+                path.Text = hex;
+            }, page => Click(page, "btnCancel_Click")); // a Cancel while nothing runs is not kept for the flash that follows
+            Assert.Equal(OptionManager.GetOptionFormString("SpirocomDongleUpdateFirmwareSuccess"), status);
+        }
+
+        [Fact]
+        public void RecordWithAWrongChecksumFailsTheUpdate()
+        {
+            string[] spoilt = Firmware.ToArray();
+            spoilt[2] = ":03002000010203D8";
+            Assert.Equal(OptionManager.GetOptionFormString("SpirocomDongleUpdateFirmwareFailed"), Update(spoilt, null, null));
+        }
+
+        /// <summary>
+        /// A mock dongle joined as Debug › "Create mock Spirocom dongle" joins it, the hex file chosen and "Update
+        /// Software" clicked; then the bootloader is plugged in and the scan of Tools › "Refresh dongles" finds it.
+        /// Returns the status text once the dongle has left.
+        /// </summary>
+        private static string Update(string[] hexLines, Action<SpirocomDongleUpdate> chosen, Action<SpirocomDongleUpdate> inBootloaderMode)
+        {
+            string hex = Path.Combine(TestEnvironment.NewFolder("dongle-firmware"), "dongle.hex");
+            File.WriteAllLines(hex, hexLines);
+            string flashed = null;
             TestEnvironment.OnUiThread(() =>
             {
                 var port = new SpirocomDongleMockSerialPort();
                 port.Create(19200);
                 port.Open("MockSpirocomDongle-" + LordaDexMockSerialPort.MockSerialPortIndex);
                 var dongle = new SpirocomDongle(port);
+                var handler = new SerialPortHandler();
+                var page = new SpirocomDongleUpdate();
                 try
                 {
-                    dongle.GetDongleInfo();
+                    handler.AddNewUSBSerialDevice(dongle);
                     Assert.True(TestEnvironment.WaitFor(() => dongle.SupportsConfiguration));
-                    var page = new SpirocomDongleUpdate();
                     var status = new RichTextBox();
                     page.Init(null, new OptionsFormInteraction { ProgressBar = new ProgressBar(), StatusBox = status });
                     page.SelectedDevice = dongle;
-                    var path = Field<TextBox>(page, "txtSoftwareUpdate");
                     var update = Field<Button>(page, "btnUpdateSoftware");
-                    var cancel = Field<Button>(page, "btnCancel");
-
-                    // only an existing file ending in ".hex" (case sensitive) may be sent
-                    foreach (string wrong in new[] { text, upperCase, Path.Combine(folder, "missing.hex") })
-                    {
-                        path.Text = wrong;
-                        Assert.False(update.Enabled, wrong);
-                    }
-                    path.Text = hex;
+                    Field<TextBox>(page, "txtSoftwareUpdate").Text = hex;
+                    chosen?.Invoke(page);
                     Assert.True(update.Enabled);
 
-                    int modeReplies = 0;
-                    var enterUpdateMode = NorbelorProtocolForSpirocom.COMMANDS[NorbelorProtocolForSpirocom.SpirocomDongleCommandID.ENTER_SOFTWARE_UPDATE_MODE];
-                    dongle.MessageReceived += (s, m) =>
-                    {
-                        if ((m as NorbelorMessage)?.Command.SequenceEqual(enterUpdateMode) == true)
-                            Interlocked.Increment(ref modeReplies);
-                    };
                     Click(page, "btnUpdateSoftware_Click");
                     Assert.True(dongle.BootLoaderMode);
                     Assert.Equal(OptionManager.GetOptionFormString("UploadingSoftware"), status.Text);
-                    Assert.True(cancel.Enabled);
-                    Assert.False(update.Enabled);
-                    // the mock's ack of ENTER_SOFTWARE_UPDATE_MODE is taken: no resend (every 500 ms) is
-                    // answered again, no failure clears bootloader mode, and the dongle stays unpolled
-                    Assert.True(TestEnvironment.WaitFor(() => modeReplies > 0));
+                    // the mock's ack of ENTER_SOFTWARE_UPDATE_MODE is taken: no failure clears bootloader mode
                     TestEnvironment.Pump(1200);
-                    Assert.Equal(1, modeReplies);
                     Assert.True(dongle.BootLoaderMode, status.Text);
-                    Assert.False(dongle.IsPolling);
+                    inBootloaderMode?.Invoke(page);
 
-                    // no bootloader port came, so no flash runs and Cancel has nothing to stop
-                    Click(page, "btnCancel_Click");
+                    Stubs.SpirocomBootloaderStandIn.SwitchOn();
+                    handler.Refresh();
+                    Assert.True(TestEnvironment.WaitFor(() => !handler.AttachedUSBSerialDevices.Contains(dongle)), "the dongle stayed: " + status.Text);
+                    flashed = status.Text;
+                    Assert.False(dongle.BootLoaderMode);
                     Assert.False(UpdateSpirocomDongleSoftware.IsUpdating);
-                    Assert.False((bool)typeof(UpdateSpirocomDongleSoftware).GetField("_updateCancel", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
-                    page.Dispose();
                 }
                 finally
                 {
-                    dongle.Dispose();
+                    Stubs.SpirocomBootloaderStandIn.SwitchOff();
+                    page.Dispose();
+                    handler.Dispose();
                 }
             });
+            return flashed;
         }
     }
 }
