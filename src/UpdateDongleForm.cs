@@ -228,6 +228,7 @@ namespace CytaDor
         {
             //Unsub
             this.USBSerialDevice.RadioRxMessageReceived2 -= new RadioRxMessageEvent2(RadioRxMessageReceived);
+            this.USBSerialDevice.USBSerialDeviceRemovedEvent -= this.m_serialportHandler_USBSerialRemoveEvent;
             base.OnClosed(e);
         }
 

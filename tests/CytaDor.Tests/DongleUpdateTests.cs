@@ -10,7 +10,7 @@ namespace CytaDor.Tests
 {
     /// <summary>
     /// J30: Dongle info › "Update Software" on the stand-in transceiver: the dongle takes the bootloader command and
-    /// leaves the port list; the next scan (Tools › refresh dongles) drops it and tries to start the bootloader program.
+    /// leaves the port list; Dongle info is closed; the next scan (Tools › refresh dongles) drops it and tries to start the bootloader program.
     /// </summary>
     public class DongleUpdateTests : IClassFixture<StandInWindow>
     {
@@ -43,6 +43,8 @@ namespace CytaDor.Tests
                 Assert.True(dongle.IsWaitingForUpdateStart);
 
                 Assert.True(_window.WaitFor(() => !System.Management.ManagementObjectSearcher.ExtraSerialPorts.ContainsKey(Stubs.TransceiverStandIn.PortName)), "the dongle did not restart");
+                // A user may close Dongle info first; the closed window must not handle the dongle's removal.
+                _window.Ui(() => form.Close());
                 _window.Ui(() => StandInWindow.Field<ToolStripMenuItem>(_window.Main, "refreshDongleToolStripMenuItem").PerformClick());
                 Assert.True(_window.WaitFor(() => !list.MiWiDeviceTree.Nodes.Cast<TreeNode>().Any(n => n.Tag is ISTransiever || n.Tag is MiWiFriend)), "the dongle stayed in the tree");
                 // Disposing the dongle started the bootloader program (here: found missing), which clears the flag.
