@@ -9,9 +9,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Management;
 using System.Text;
-using RJCP.IO.Ports;
 
 namespace Stubs
 {
@@ -21,7 +19,6 @@ namespace Stubs
         private const string PnpDeviceId = @"USB\VID_FFFE&PID_000A\STANDIN";
 
         private static readonly object Lock = new object();
-        private static bool _connectable;
         private static Pipe _pipe;
 
         /// <summary>
@@ -39,16 +36,7 @@ namespace Stubs
         /// </summary>
         public static void SwitchOn()
         {
-            lock (Lock)
-            {
-                if (!_connectable)
-                {
-                    Func<string, Stream> previous = SerialPortStream.Connector;
-                    SerialPortStream.Connector = name => name == PortName ? Connect() : previous?.Invoke(name);
-                    _connectable = true;
-                }
-                ManagementObjectSearcher.ExtraSerialPorts[PortName] = PnpDeviceId;
-            }
+            Pipe.PlugIn(PortName, PnpDeviceId, Connect);
         }
 
         /// <summary>
@@ -57,10 +45,7 @@ namespace Stubs
         public static void SwitchOff()
         {
             lock (Lock)
-            {
-                ManagementObjectSearcher.ExtraSerialPorts.TryRemove(PortName, out _);
-                _pipe?.End();
-            }
+            { Pipe.Unplug(PortName, _pipe); }
         }
 
         private static Stream Connect()

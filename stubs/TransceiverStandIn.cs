@@ -284,6 +284,33 @@ namespace Stubs
             _fromProgram = fromProgram;
         }
 
+        private static readonly HashSet<string> Connectable = new HashSet<string>();
+
+        /// <summary>
+        /// Lists a stand-in's port in the serial-port list; the first time, also connects the port name to the stand-in.
+        /// </summary>
+        public static void PlugIn(string portName, string pnpDeviceId, Func<Stream> connect)
+        {
+            lock (Connectable)
+            {
+                if (Connectable.Add(portName))
+                {
+                    Func<string, Stream> previous = SerialPortStream.Connector;
+                    SerialPortStream.Connector = name => name == portName ? connect() : previous?.Invoke(name);
+                }
+                ManagementObjectSearcher.ExtraSerialPorts[portName] = pnpDeviceId;
+            }
+        }
+
+        /// <summary>
+        /// Takes the port off the list and closes it if it is open.
+        /// </summary>
+        public static void Unplug(string portName, Pipe open)
+        {
+            ManagementObjectSearcher.ExtraSerialPorts.TryRemove(portName, out _);
+            open?.End();
+        }
+
         public override bool CanRead => true;
         public override bool CanSeek => false;
         public override bool CanWrite => true;
