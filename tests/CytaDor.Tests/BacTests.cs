@@ -444,7 +444,9 @@ namespace CytaDor.Tests
                 });
                 _window.Click(form, "DonglegetMacFFileButton");
                 _window.Click(form, "btnSetMacAddress");
-                Assert.True(_window.WaitFor(() => StandInWindow.Field<Label>(form, "lblMacOk").Text == OptionManager.GetOptionFormString("MacSet")), "the dongle did not confirm");
+                // The confirmation handler turns the set button off as its last step, after the file is written.
+                Assert.True(_window.WaitFor(() => !StandInWindow.Field<Button>(form, "btnSetMacAddress").Enabled), "the dongle did not confirm");
+                Assert.Equal(OptionManager.GetOptionFormString("MacSet"), _window.Ui(() => StandInWindow.Field<Label>(form, "lblMacOk").Text));
                 Assert.Equal("00000000000B0001", _window.Ui(() => dongle.EUI.ToString()));
                 Assert.Equal("LAST USED 00000000000B0001", File.ReadAllLines(file)[2]);
 
