@@ -48,7 +48,7 @@ namespace CytaDor.Tests
                 _window.Ui(() => StandInWindow.Field<ToolStripMenuItem>(_window.Main, "refreshDongleToolStripMenuItem").PerformClick());
                 Assert.True(_window.WaitFor(() => !list.MiWiDeviceTree.Nodes.Cast<TreeNode>().Any(n => n.Tag is ISTransiever || n.Tag is MiWiFriend)), "the dongle stayed in the tree");
                 // Disposing the dongle started the bootloader program (here: found missing), which clears the flag.
-                Assert.False(dongle.IsWaitingForUpdateStart);
+                Assert.True(_window.WaitFor(() => !dongle.IsWaitingForUpdateStart), "the bootloader program was not started");
             }
             finally
             {

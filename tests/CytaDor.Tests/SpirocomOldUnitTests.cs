@@ -102,7 +102,8 @@ namespace CytaDor.Tests
                 { form.Close(); }
                 StandInWindow.Field<ToolStripMenuItem>(_window.Main, "refreshDongleToolStripMenuItem").PerformClick();
             });
-            _window.WaitFor(() => _window.Main.GetSpirocomDongle() == null);
+            // The scan thread disposes the dongle after it leaves the tree, and a refresh made while it runs is ignored.
+            _window.WaitFor(() => _window.Main.GetSpirocomDongle() == null && !_window.Main.PortHandler.SerialPortManagerThread.IsAlive);
         }
     }
 }
