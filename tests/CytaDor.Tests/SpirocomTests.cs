@@ -114,6 +114,8 @@ namespace CytaDor.Tests
                 Field<TextBox>(page, "txtSoftwareUpdate").Text = file;
                 Click(page, "btn_update_software_Click");
                 Assert.True(TestEnvironment.WaitFor(() => statusTexts.Contains("Software upload complete")), string.Join(" / ", statusTexts));
+                // the handler's last step, after it has taken the unit away, before the dongle is disposed
+                Assert.True(TestEnvironment.WaitFor(() => dongle.IsPolling), "the dongle does not poll again");
                 // 100 bytes are 4 packets of 32 bytes plus the end packet
                 Assert.Contains("Packages remaining: 5", statusTexts);
             });
@@ -154,6 +156,8 @@ namespace CytaDor.Tests
                 Field<TextBox>(page, "txtConfiguration").Text = file;
                 Click(page, "btnLoadConfiguration_Click");
                 Assert.True(TestEnvironment.WaitFor(() => statusTexts.Contains("Configuration loaded successfully")), string.Join(" / ", statusTexts));
+                // the handler's last step, after it has taken the unit away: the dongle polls again
+                Assert.True(TestEnvironment.WaitFor(() => dongle.IsPolling), "the dongle does not poll again");
 
                 // the unit comes back (as after its restart) with mute mic on
                 dongle.CreateMockDevice(unit);
