@@ -9,8 +9,8 @@ namespace CytaDor.Utilities
     public static class Invoker
     {
         /// <summary>
-        /// Runs the action on the control's GUI thread. From another thread the call blocks until
-        /// the action has run; on the GUI thread it runs directly.
+        /// Runs the action on the control's GUI thread. From another thread the action is queued
+        /// and the call returns at once, so it may run later; on the GUI thread it runs directly.
         /// </summary>
         /// <param name="target">Control whose thread runs the action</param>
         /// <param name="action">The GUI work</param>
@@ -18,7 +18,7 @@ namespace CytaDor.Utilities
         {
             if (target.InvokeRequired)
             {
-                target.Invoke(action);
+                target.BeginInvoke(action);
             }
             else
             {
