@@ -360,6 +360,10 @@ namespace CytaDor.Tests
             Assert.True(_window.WaitFor(() => _window.Unit<Bac>()?.EUI.ToString() == "00000000000A0011", 30000), "the BAC did not rejoin under its new address");
             Assert.Equal("LAST USED 00000000000A0011", File.ReadAllLines(file)[2]);
             Assert.Single(_window.Ui(() => _window.Main.MiWiDeviceListTreeForm.MiWiDeviceTree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Where(n => n.Tag is Bac).ToList()));
+            // The handler's last step takes the old unit away, and the tabs' updates it queues may come after the
+            // rejoined BAC was selected; the transceiver is clicked so that the next selection of the BAC sets them up.
+            Assert.True(_window.WaitFor(() => bac.EUI == null), "the old unit was not taken away");
+            _window.Ui(() => StandInWindow.SelectNode(_window.Main.MiWiDeviceListTreeForm, _window.Main.MiWiDeviceListTreeForm.MiWiDeviceTree.Nodes.Cast<TreeNode>().First(n => n.Tag is ISTransiever)));
         }
 
         [Fact]
@@ -766,8 +770,16 @@ namespace CytaDor.Tests
                     typeof(MiWiDeviceListForm).GetMethod("DisconnectUSBDevice", Private).Invoke(list, new object[] { null, EventArgs.Empty });
                 }
             });
-            WaitFor(() => !Main.PortHandler.AttachedUSBSerialDevices.OfType<ISTransiever>().Any());
+            Func<bool> transceiverGone = () => !Main.PortHandler.AttachedUSBSerialDevices.ToList().OfType<ISTransiever>().Any();
+            WaitFor(transceiverGone);
             Stubs.TransceiverStandIn.SwitchOff();
+            // A unit that the stand-in switched on again before the last one was shut down keeps the transceiver. Unplugged,
+            // the next scan drops it with its units, whose timeouts would otherwise report to the closed window.
+            if (!Ui(transceiverGone))
+            {
+                Ui(() => Field<ToolStripMenuItem>(Main, "refreshDongleToolStripMenuItem").PerformClick());
+                WaitFor(() => transceiverGone() && !Main.PortHandler.SerialPortManagerThread.IsAlive);
+            }
             TestEnvironment.OnUiThread(() =>
             {
                 _dialogTimer.Dispose();

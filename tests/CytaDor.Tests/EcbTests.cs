@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -261,10 +262,11 @@ namespace CytaDor.Tests
         /// <summary>
         /// Replies the device receives; listening makes them bypass the device's own handling.
         /// </summary>
-        public static List<NorbelorMessage> RecordReplies(USBSerialDevice device)
+        public static ConcurrentQueue<NorbelorMessage> RecordReplies(USBSerialDevice device)
         {
-            var replies = new List<NorbelorMessage>();
-            device.MessageReceived += (sender, message) => { lock (replies) replies.Add((NorbelorMessage)message); };
+            // Read by the test while the device's serial thread adds to it.
+            var replies = new ConcurrentQueue<NorbelorMessage>();
+            device.MessageReceived += (sender, message) => replies.Enqueue((NorbelorMessage)message);
             return replies;
         }
 

@@ -204,10 +204,11 @@ namespace CytaDor.Tests
             return Units(main).OfType<MiWiFriend>().FirstOrDefault(f => f.DeviceType == 1 && f.ConfigurationRead && !f.IsBusy);
         }
 
+        /// <summary>Copied before they are looked through, as the serial threads add dongles and units meanwhile.</summary>
         private static IEnumerable<IMiwiUnit> Units(BacMiMDIParent main)
         {
-            return main.PortHandler.AttachedUSBSerialDevices.OfType<Dongle>()
-                .SelectMany(d => d.ConnectedMiwiDevices ?? Enumerable.Empty<IMiwiUnit>());
+            return main.PortHandler.AttachedUSBSerialDevices.ToList().OfType<Dongle>()
+                .SelectMany(d => d.ConnectedMiwiDevices?.ToList() ?? new List<IMiwiUnit>());
         }
 
         private static T Field<T>(object owner, string name)
