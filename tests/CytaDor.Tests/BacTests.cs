@@ -770,7 +770,11 @@ namespace CytaDor.Tests
                     typeof(MiWiDeviceListForm).GetMethod("DisconnectUSBDevice", Private).Invoke(list, new object[] { null, EventArgs.Empty });
                 }
             });
-            Func<bool> transceiverGone = () => !Main.PortHandler.AttachedUSBSerialDevices.ToList().OfType<ISTransiever>().Any();
+            // Gone once the device list's remove handler has run to its last steps: the node out of the tree and the
+            // selection cleared, so no unit or dongle is left subscribed to the window.
+            Func<bool> transceiverGone = () => !Main.PortHandler.AttachedUSBSerialDevices.ToList().OfType<ISTransiever>().Any()
+                && !Main.MiWiDeviceListTreeForm.MiWiDeviceTree.Nodes.Cast<TreeNode>().Any(n => n.Tag is ISTransiever)
+                && Field<Device>(Main.ProductionOptionForm, "_selectedDevice") == null;
             WaitFor(transceiverGone);
             Stubs.TransceiverStandIn.SwitchOff();
             // A unit that the stand-in switched on again before the last one was shut down keeps the transceiver. Unplugged,
