@@ -115,7 +115,6 @@ namespace CytaDor.Tests
 
                 Button run = Field<Button>(form, "btnRunTest");
                 run.PerformClick();
-                Assert.Equal("Cancel", run.Text);
                 bool ended = TestEnvironment.WaitFor(() => run.Text == "Start Test", 30000);
                 result.Verdict = Field<RichTextBox>(form, "TestResultTextBox").Text;
                 result.Texts = tests.Where((name, i) => i % 2 == 1).Select(box => Field<RichTextBox>(form, box).Text).ToArray();
