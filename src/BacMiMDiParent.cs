@@ -634,6 +634,8 @@ namespace CytaDor
         private void refreshDongleToolStripMenuItem_Click(object sender, EventArgs e)
         {
             m_portHandler.SerialPortManagerThread.Abort();
+            if (m_portHandler.SerialPortManagerThread.IsAlive)
+                m_portHandler.SerialPortManagerThread.Join();
             if (!m_portHandler.SerialPortManagerThread.IsAlive)
                 m_portHandler.Refresh();
         }

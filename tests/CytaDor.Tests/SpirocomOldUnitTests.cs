@@ -102,7 +102,7 @@ namespace CytaDor.Tests
                 { form.Close(); }
                 StandInWindow.Field<ToolStripMenuItem>(_window.Main, "refreshDongleToolStripMenuItem").PerformClick();
             });
-            // The scan thread disposes the dongle after it leaves the tree, and a refresh made while it runs is ignored.
+            // The scan thread disposes the dongle after it leaves the tree.
             _window.WaitFor(() => _window.Main.GetSpirocomDongle() == null && !_window.Main.PortHandler.SerialPortManagerThread.IsAlive);
         }
     }
