@@ -41,7 +41,7 @@ namespace CytaDor
             {
                 // If it's top property is less than or equal to the bottom 
                 // property of the item being added...
-                if (checkBoxItem.Top <= ctr.Bottom)
+                if (ctr != checkBoxItem && checkBoxItem.Top <= ctr.Bottom)
                 {
                     // Put it below the existing checkbox
                     checkBoxItem.Top = ctr.Top + 10;
