@@ -60,20 +60,25 @@ namespace CytaDor.Communication.Bluetooth
         {
             Thread.Sleep(500);
 
-            // An address already in the list means this is a reconnect, so no second device object
-            // is made; the match uses the raw address bytes.
-            if (_bluetoothDevices.FirstOrDefault(f => f is CytaDor.Devices.NLight && ((CytaDor.Devices.NLight)f).BluetoothAddress.SequenceEqual(e.Device.DeviceInfo.DeviceAddress.ToByteArray())) == null)
+            // An address already in the list means this is a reconnect, so the listed device object
+            // is replaced by one on the new connection; the match uses the raw address bytes.
+            var existing = (CytaDor.Devices.NLight)_bluetoothDevices.FirstOrDefault(f => f is CytaDor.Devices.NLight && ((CytaDor.Devices.NLight)f).BluetoothAddress.SequenceEqual(e.Device.DeviceInfo.DeviceAddress.ToByteArray()));
+            if (existing != null)
             {
-                var nLightDevice = new CytaDor.Devices.NLight(new LordaDexStreamPort(e.Device.Client.GetStream()));
-                nLightDevice.BluetoothAddress = e.Device.DeviceInfo.DeviceAddress.ToByteArray();
-
-                // The device is added and hooked for removal before GetDeviceInfo, so a removal
-                // during that query still takes it out of the list.
-                _bluetoothDevices.Add(nLightDevice);
-                nLightDevice.USBSerialDeviceRemovedEvent += HandleDeviceRemoved;
-                nLightDevice.GetDeviceInfo();
+                existing.USBSerialDeviceRemovedEvent -= HandleDeviceRemoved;
+                _bluetoothDevices.Remove(existing);
+                existing.Dispose();
             }
+            var nLightDevice = new CytaDor.Devices.NLight(new LordaDexStreamPort(e.Device.Client.GetStream()));
+            nLightDevice.BluetoothAddress = e.Device.DeviceInfo.DeviceAddress.ToByteArray();
+
+            // The device is added and hooked for removal before GetDeviceInfo, so a removal
+            // during that query still takes it out of the list.
+            _bluetoothDevices.Add(nLightDevice);
+            nLightDevice.USBSerialDeviceRemovedEvent += HandleDeviceRemoved;
+            nLightDevice.GetDeviceInfo();
         }
+
 
         private void HandleDeviceRemoved(USBSerialDevice usbSerialDevice)
         {
