@@ -68,8 +68,8 @@ namespace CytaDor.Communication.DeviceUpdate
             getLogSizeSender.MsgListSendFail += GetLogSizeFailed;
             getLogSizeSender.StartTransmission();
 
-            // Completes only when one of the two handlers sets a result; a reply whose first two
-            // bytes do not match leaves this awaiting.
+            // Completes only when one of the two handlers sets a result; a reply that is not a
+            // log size reply stops the update.
             await _canStartDownload.Task;
             return _canStartDownload.Task.Result;
         }
@@ -93,9 +93,10 @@ namespace CytaDor.Communication.DeviceUpdate
         /// <param name="remainingMessagesToSend"></param>
         private void GetLogSizeSuccess(object sender, byte[] receivedData, int remainingMessagesToSend)
         {
-            // Only a log size reply is acted on; the handler reads bytes up to index 5, so the
-            // reply must hold at least six bytes.
-            if (receivedData[0] == 0x45 && receivedData[1] == 0x01)
+            // Only a log size reply of at least six bytes (the handler reads up to index 5) lets
+            // the update go on; any other reply stops it.
+
+            if (receivedData != null && receivedData.Length >= 6 && receivedData[0] == 0x45 && receivedData[1] == 0x01)
             {
                 // Log size is little-endian in bytes 2 to 5, e.g. 10 00 00 00 gives 16.
                 uint logSize = (uint)(receivedData[5] << 24 | receivedData[4] << 16 | receivedData[3] << 8 | receivedData[2]);
@@ -110,6 +111,10 @@ namespace CytaDor.Communication.DeviceUpdate
                 {
                     _canStartDownload.TrySetResult(true); // proceed with update, no log data on unit
                 }
+            }
+            else
+            {
+                _canStartDownload.TrySetResult(false);
             }
         }
     }
