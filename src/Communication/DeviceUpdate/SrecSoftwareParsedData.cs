@@ -151,6 +151,7 @@ namespace CytaDor.Communication.DeviceUpdate
             List<byte> address = new List<byte>();
 
             ushort packetNumber = 0;
+            string firstAddress = FirstAddressToWrite;
             // Left-pads the address to 8 digits so the parse loop below always reads four whole
             // bytes.
             while(FirstAddressToWrite.Length < 8)   // the S-record address is 32-bit / 8 hex digits
@@ -185,8 +186,8 @@ namespace CytaDor.Communication.DeviceUpdate
 
                     UInt32 addr32 = Convert.ToUInt32(FirstAddressToWrite, 16);
                     addr32 += (UInt32)sizeofEachPackage; 
-                    // FirstAddressToWrite is rewritten here, so calling this method a second time
-                    // starts from the advanced address.
+                    // FirstAddressToWrite is rewritten here and restored before the method
+                    // returns.
                     FirstAddressToWrite = addr32.ToString("X8");
                 }
                 else
@@ -199,6 +200,7 @@ namespace CytaDor.Communication.DeviceUpdate
                 }
             }
 
+            FirstAddressToWrite = firstAddress;
             return messageList;
         }
 
