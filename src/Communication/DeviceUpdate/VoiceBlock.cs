@@ -60,6 +60,14 @@ namespace CytaDor.Communication.DeviceUpdate
         /// </summary>
         public bool addVoiceElementBlock(string[] voiceElements)
         {
+            if (voiceElements.Length > currentVoiceElementBlock.ELEMENTS_IN_BLOCK - currentVoiceElementBlock.AddedElements)
+            {
+                foreach (string voiceElement in voiceElements)
+                {
+                    addVoiceElement(voiceElement);
+                }
+                return false;
+            }
             currentVoiceElementBlock.addElementBlock(voiceElements);
             if (isVoiceElementBlockFull(currentVoiceElementBlock))
             {
