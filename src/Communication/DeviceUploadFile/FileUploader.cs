@@ -60,6 +60,10 @@ namespace CytaDor.Communication.DeviceUploadFile
 
         protected virtual void StopSender()
         {
+            if (_sender == null)
+            {
+                return;
+            }
             _sender.MsgListSendSuccess -= HandleSenderMsgListSendSuccess;
             _sender.MsgListSendFail -= HandleSenderMsgListSendFail;
             _sender.MsgListSendReply -= HandleSenderMsgListSendReply;
