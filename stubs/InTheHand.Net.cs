@@ -78,7 +78,7 @@ namespace InTheHand.Net.Bluetooth
         public BluetoothDeviceInfo[] Devices { get; }
     }
 
-    public class BluetoothComponent
+    public class BluetoothComponent : System.ComponentModel.Component
     {
         public BluetoothComponent(BluetoothClient client)
         {

@@ -81,12 +81,11 @@ namespace CytaDor.Communication.Listeners
             {
                 if (BluetoothRadio.IsSupported)
                 {
-                    using (BluetoothClient Client = new BluetoothClient())
-                    {
-                        var Component = new BluetoothComponent(Client);
-                        Component.DiscoverDevicesAsync(DISCOVER_MAX_DEVICES, DISCOVER_AUTHENTICATED, DISCOVER_REMEMBERED, DISCOVER_UNKNOWN, DISCOVER_DISCOVERABLE_ONLY, null);
-                        Component.DiscoverDevicesComplete += HandleBluetoothComponentDiscoverDevicesComplete;
-                    }
+                    BluetoothClient Client = new BluetoothClient();
+                    var Component = new BluetoothComponent(Client);
+                    Component.DiscoverDevicesComplete += HandleBluetoothComponentDiscoverDevicesComplete;
+                    Component.DiscoverDevicesAsync(DISCOVER_MAX_DEVICES, DISCOVER_AUTHENTICATED, DISCOVER_REMEMBERED, DISCOVER_UNKNOWN, DISCOVER_DISCOVERABLE_ONLY, null);
+
                 }
                 else
                 {
@@ -146,6 +145,7 @@ namespace CytaDor.Communication.Listeners
                 }
             }
             logger.Debug("Discover complete!");
+            (sender as BluetoothComponent)?.Dispose();
             if (_isListening && _discoverTimer != null)
                 _discoverTimer.Start();
         }
