@@ -72,7 +72,7 @@ namespace CytaDor.Communication.LordaDexSerialPort
             // Throws if Create has not been called, or after a failed Open or ClosePort, since
             // both leave _serialport disposed or null.
             if (_serialport.IsOpen)
-            { ClosePort(); }
+            { int baudRate = _serialport.BaudRate; ClosePort(); Create(baudRate); }
             _serialport.PortName = a_portName;
             try
             {
