@@ -36,8 +36,8 @@ namespace CytaDor.Communication.LordaDexSerialPort
         {
             _stream = networkStream;
             _buffer = new byte[1024];
-            // Reading starts in the constructor and each callback starts the next read, so one
-            // read is always pending while open.
+            // Reading starts in the constructor and each callback that brings data starts the
+            // next read; none is pending after the remote side closes or a read fails.
             _stream.BeginRead(_buffer, 0, 1024, this.ReadCallback, _buffer);
         }
 
@@ -99,23 +99,31 @@ namespace CytaDor.Communication.LordaDexSerialPort
         }
 
         /// <summary>
-        /// Completes an asynchronous read and starts the next one.
+        /// Completes an asynchronous read and, when it brought data, starts the next one.
+
         /// </summary>
         /// <param name="result"></param>
         private void ReadCallback(IAsyncResult result)
         {
             if (IsOpen)
             {
-                _bytesToRead = _stream.EndRead(result);
-
-                // EndRead returning 0 means the remote side closed; no event is raised for it, but
-                // another read is still started.
-                if (_bytesToRead > 0)
+                try
                 {
-                    // Event args are null; listeners read via GetData and BytesToRead.
-                    DataRecieved?.Invoke(this, null);
+                    _bytesToRead = _stream.EndRead(result);
+
+                    // EndRead returning 0 means the remote side closed; no event is raised for it,
+                    // and no further read is started.
+                    if (_bytesToRead > 0)
+                    {
+                        // Event args are null; listeners read via GetData and BytesToRead.
+                        DataRecieved?.Invoke(this, null);
+                        _stream.BeginRead(_buffer, 0, _buffer.Length, this.ReadCallback, _buffer);
+                    }
                 }
-                _stream.BeginRead(_buffer, 0, _buffer.Length, this.ReadCallback, _buffer);
+                catch (Exception ex)
+                {
+                    logger.Debug("LordaDexStreamPort read exception: " + ex.Message);
+                }
             }
         }
     }
