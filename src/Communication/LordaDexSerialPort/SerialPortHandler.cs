@@ -63,8 +63,8 @@ namespace CytaDor.Communication.LordaDexSerialPort
         public void Dispose()
         {
             // Calling Remove can raise the removed event, which may change this collection. The
-            // loop relies on the handler only adding to the pending dictionary for these devices.
-            foreach (USBSerialDevice device in this._attachedUSBSerialDevices)
+            // loop runs over a copy, so the handler may remove devices from the collection.
+            foreach (USBSerialDevice device in this._attachedUSBSerialDevices.ToList())
             {
                 device.Remove();
                 device.Dispose();
