@@ -396,6 +396,8 @@ namespace CytaDor.Communication.MessageListSender
             // StoreLogData relies on.
             ReceivedLogEventsStartTime = new DateTime(1, 1, 1);
             headerEvent = null;
+            partialHeader = null;
+            userArray.Clear();
         }
 
         protected override void InvokeMsgListSendFail(object sender, int nrOfSentMessages, string failString)
@@ -428,6 +430,14 @@ namespace CytaDor.Communication.MessageListSender
             while (events.Count > 0)
             {
                 LogEvent Event;
+
+                if (events[0] >= 0x30 && events[0] <= 0x3D && events.Count < 5)
+                {
+                    logger.Debug("event is not complete, saving partialHeader");
+                    partialHeader = new List<byte>(events);
+                    events.Clear();
+                    break;
+                }
 
                 switch (events[0])
                 {
@@ -494,9 +504,8 @@ namespace CytaDor.Communication.MessageListSender
                             
                             headerEvent.Data = userArray.ToArray();
                         }
-                        // Every 5-byte record assumes at least 5 bytes remain. RemoveRange throws
-                        // if the packet ends mid-record, because these cases keep no partial
-                        // header.
+                        // A 5-byte record cut off at the end of the packet is kept as a partial
+                        // header before the switch, so at least 5 bytes remain here.
                         events.RemoveRange(0, 5);
                         break;
 
@@ -672,8 +681,7 @@ namespace CytaDor.Communication.MessageListSender
         private DateTime RecoverIncorrectDateTime(byte year, byte month, byte date, byte hours, byte minutes, byte seconds)
         {
             // Each field out of range is replaced by a fixed default so a DateTime can still be
-            // built. A day of 29–31 that does not exist in the month still makes the constructor
-            // throw.
+            // built. A day that does not exist in the month is also replaced.
             if (year > 50)
             {
                 year = 12;
@@ -682,7 +690,7 @@ namespace CytaDor.Communication.MessageListSender
             {
                 month = 1;
             }
-            if (date > 31 || date == 0)
+            if (date > DateTime.DaysInMonth(year + 2000, month) || date == 0)
             {
                 date = 1;
             }
