@@ -357,7 +357,9 @@ namespace CytaDor.Communication.MessageListSender
                     {
                         logger.Error(ex);
                         LordaDexMessageBox.Show("line timeout serialport" + Environment.NewLine + ex.Message + Environment.NewLine + ex.StackTrace, true);
+                        onMsgSendEnd(false);
                     }
+
                 }
                 objectProtector.ReleaseMutex();
             }

@@ -240,6 +240,7 @@ namespace CytaDor.Communication.MessageListSender
                     {
                         logger.Error(ee);
                         LordaDexMessageBox.Show("line timeout serialport" + Environment.NewLine + ee.Message + Environment.NewLine + ee.StackTrace, true);
+                        onMsgSendEnd(false);
                     }
                 }
                 objectProtector.ReleaseMutex();
@@ -345,6 +346,10 @@ namespace CytaDor.Communication.MessageListSender
             }
 
             //2) Set port to null
+            if (TargetDongle != null)
+            {
+                TargetDongle.MessageReceived -= port_MessageRecievedEvent;
+            }
             TargetDongle = null;
 
             //3) Remove event handle subscribers

@@ -545,7 +545,9 @@ namespace CytaDor.Communication.MessageListSender
                         LordaDexMessageBox.Show(
                             "line timeout serialport" + Environment.NewLine + ex.Message + Environment.NewLine +
                             ex.StackTrace, true);
+                        onMsgSendEnd(false);
                     }
+
                 }
                 // unlock critical section with Mutex 
                 objectProtector.ReleaseMutex();
