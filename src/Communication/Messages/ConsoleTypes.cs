@@ -55,7 +55,7 @@ namespace CytaDor.Communication.Messages
             { "SET Rapid Deployment", new ConsoleMessage(new List<byte>(NorbelorProtocolForEcb.COMMANDS[NorbelorProtocolForEcb.EcbCommandID.SET_RAPID_DEPLOYMENT]), true) },
             { "SET Rapid Deployment String", new ConsoleMessage(new List<byte>(NorbelorProtocolForEcb.COMMANDS[NorbelorProtocolForEcb.EcbCommandID.SET_RAPID_DEPLOYMENT_STRING]), true) },
             { "SET Reentry Low Cyl", new ConsoleMessage(new List<byte>(NorbelorProtocolForEcb.COMMANDS[NorbelorProtocolForEcb.EcbCommandID.SET_REENTRY_LOW_CYLINDER]), true) },
-            { "SET 50P WD ECO ACK", new ConsoleMessage(new List<byte>(NorbelorProtocolForEcb.COMMANDS[NorbelorProtocolForEcb.EcbCommandID.SET_50P_WD_ECO_ACK])) }
+            { "SET 50P WD ECO ACK", new ConsoleMessage(new List<byte>(NorbelorProtocolForEcb.COMMANDS[NorbelorProtocolForEcb.EcbCommandID.SET_50P_WD_ECO_ACK]), true) }
         };
 
         /// <summary>
