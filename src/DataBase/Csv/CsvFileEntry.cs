@@ -27,7 +27,7 @@ namespace CytaDor.DataBase.Csv
 
         public override string ToString()
         {
-            return String.Join(CsvFile.Seperator.ToString(), this.ToArray());
+            return String.Join(CsvFile.Seperator.ToString(), this.Select(v => v == null ? v : v.Replace(CsvFile.Seperator.ToString(), " ")).ToArray());
         }
 
         /// <summary>
