@@ -124,6 +124,7 @@ namespace CytaDor.DataBase.Csv
                     {
                         // no existing action, add it, don't add Id of action
                         newAction.DeviceName = String.IsNullOrEmpty(newAction.DeviceName) ? OptionManager.GetOptionFormString("NA") : newAction.DeviceName;
+                        logDb.Set<Action>().Add(newAction);
 
                         // find events related to new action
                         foreach (var e in (from eve in eventToMerge where eve.Action_Id == newAction.Id select eve))
