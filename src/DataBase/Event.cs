@@ -34,7 +34,7 @@ namespace CytaDor.DataBase
         private static NLog.Logger _logger = NLog.LogManager.GetCurrentClassLogger();
 
         /// <summary>
-        /// Value is read as milliseconds here, so Value must be non-null or this throws; e.g.
+        /// Value is read as milliseconds here, and a null Value counts as 0; e.g.
         /// DateTime 10:00:05 and Value 250 give 10:00:05.250.
         /// </summary>
         public TimeSpan Time
@@ -43,11 +43,11 @@ namespace CytaDor.DataBase
             {
                 if (DateTime.HasValue)
                 {
-                    return DateTime.Value.TimeOfDay.Add(new TimeSpan(0, 0, 0, 0, (int)Value.Value));
+                    return DateTime.Value.TimeOfDay.Add(new TimeSpan(0, 0, 0, 0, (int)Value.GetValueOrDefault()));
                 }
                 // Without a stored timestamp the time is the session start plus T seconds plus
                 // Value milliseconds, which needs Action loaded.
-                return Action.StartDateTime.TimeOfDay.Add(new TimeSpan(0, 0, 0, T, (int)Value.Value));
+                return Action.StartDateTime.TimeOfDay.Add(new TimeSpan(0, 0, 0, T, (int)Value.GetValueOrDefault()));
             }
         }
 
