@@ -1195,11 +1195,12 @@ namespace CytaDor.Devices {
                                         }
 
                                         // The network id and four repeater bytes follow the team
-                                        // field. Each must be 0..99, or all five are cleared and
-                                        // marked Uninitialized.
+                                        // field. Each must be present and 0..99, or all five are
+                                        // cleared and marked Uninitialized.
                                         indexCounter += 16;
 
-                                        if (receivedData[indexCounter] <= 99
+                                        if (receivedData.Length > indexCounter + 4
+                                            && receivedData[indexCounter] <= 99
                                             && receivedData[indexCounter + 1] <= 99
                                             && receivedData[indexCounter + 2] <= 99
                                             && receivedData[indexCounter + 3] <= 99
