@@ -15,10 +15,11 @@ namespace CytaDor.Devices.DeviceProperties
         public Enum Type { get; }
         public DevicePropertyStatus Status { get; set; }
         /// <summary>
-        /// Never assigned in this class, so it stays null unless set elsewhere; Version returns the
-        /// same shared instance for every property.
+        /// Starts empty and nothing fills it (the subclasses keep their own maps); Version
+        /// returns the same shared instance for every property.
+
         /// </summary>
-        public readonly static Dictionary<Enum, Version> DevicePropertyDictionary;
+        public readonly static Dictionary<Enum, Version> DevicePropertyDictionary = new Dictionary<Enum, Version>();
         public Dictionary<Enum, Version> Version
         {
             get { return DevicePropertyDictionary; }
