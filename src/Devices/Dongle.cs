@@ -56,13 +56,18 @@ namespace CytaDor.Devices
         {
             // Units are keyed by EUI; a second unit with an EUI already in the list is ignored,
             // gets no handlers and raises no event.
-            if (m_connectedMiwiDevices?.FirstOrDefault(f => f.EUI == device.EUI) == null)
+            var added = false;
+            lock (DongleLock)
             {
-                lock (DongleLock)
+                if (m_connectedMiwiDevices?.FirstOrDefault(f => f.EUI == device.EUI) == null)
                 {
                     m_connectedMiwiDevices?.Add(device);
+                    added = true;
                 }
+            }
 
+            if (added)
+            {
                 device.OnMessageTimeOutEvent += OnMiwiDeviceMessageTimeOut;
                 device.Removed += DeviceRemoved;
 
@@ -140,15 +145,14 @@ namespace CytaDor.Devices
             FoundNewMiwiUnit
         }
 
-        private static object _dongleLock;
+        private static object _dongleLock = new object();
 
         private static object DongleLock
         {
             get
             {
-                // Lazy creation is not itself locked; two threads arriving first may each get a
-                // different lock object.
                 if (_dongleLock == null)
+
                 {
                     _dongleLock = new object();
                 }
