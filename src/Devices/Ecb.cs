@@ -574,7 +574,7 @@ namespace CytaDor.Devices
                     // "05.00.00".
                     for (byte i = 0; i < 3; i++)
                     {
-                        byte thisByte = HardwareRevision.Length <= i ? (byte)0x00 : HardwareRevision[i];
+                        byte thisByte = HardwareRevision == null || HardwareRevision.Length <= i ? (byte)0x00 : HardwareRevision[i];
                         completeRevision.Add(thisByte);
                     }
                     value = String.Format("{0}.{1}.{2}",
