@@ -385,7 +385,7 @@ namespace CytaDor.Devices
                                     }
                                     else
                                     {
-                                        while (str[0] != 'H' && str[1] != 'W' && str[2] != ' ' && str.Length > 0)
+                                        while (str.Length > 0 && str[0] != 'H' && (str.Length < 2 || str[1] != 'W') && (str.Length < 3 || str[2] != ' '))
                                         {
                                             swVersion = swVersion + str[0];
                                             str = str.Remove(0, 1);
@@ -502,8 +502,9 @@ namespace CytaDor.Devices
                     break;
 
                 case 86: // 'V' == 86 // get software version
-                    char[] swVer = new char[RxBuffer.Count()-2];
-                    for (int i = 0; i < RxBuffer.Count() - 2; i++)
+                    int swLen = System.Math.Max(RxBuffer[1] - 2, 0);
+                    char[] swVer = new char[swLen];
+                    for (int i = 0; i < swLen; i++)
                     {
                         swVer[i] = (char)RxBuffer[i + 2];
                     }
