@@ -768,9 +768,9 @@ namespace CytaDor.Devices
                                             {
                                                 // Pads the version to three bytes and reverses it
                                                 // into display order. For example, payload 03 02 01
-                                                // gives "01.02.03". Two bytes a b become 0 a b and
-                                                // then "b.a.00". One byte a becomes a 0, then 0 a 0,
-                                                // shown as "00.a.00". With more than three bytes,
+                                                // gives "01.02.03". Two bytes a b become a b 0 and
+                                                // then "00.b.a". One byte a becomes a 0 0, shown as
+                                                // "00.00.a". With more than three bytes,
                                                 // only the first three entries after reversing are
                                                 // shown, which are the last three payload bytes.
                                                 EvaluateInput(EcbProperties.SoftwareVersion, message.Payload.ToArray());
@@ -778,14 +778,7 @@ namespace CytaDor.Devices
                                                 List<byte> blist = new List<byte>(message.Payload);
                                                 while (blist.Count < 3)
                                                 {
-                                                    if (blist.Count == 2)
-                                                    {
-                                                        blist.Insert(0, (byte)0x00);
-                                                    }
-                                                    else
-                                                    {
-                                                        blist.Add((byte)0x00);
-                                                    }
+                                                    blist.Add((byte)0x00);
                                                 }
 
                                                 blist.Reverse();
@@ -819,14 +812,7 @@ namespace CytaDor.Devices
                                                     List<byte> revBytes = new List<byte>(message.Payload);
                                                     while (revBytes.Count < 3)
                                                     {
-                                                        if (revBytes.Count == 2)
-                                                        {
-                                                            revBytes.Insert(0, (byte)0x00);
-                                                        }
-                                                        else
-                                                        {
-                                                            revBytes.Add((byte)0x00);
-                                                        }
+                                                        revBytes.Add((byte)0x00);
                                                     }
 
                                                     revBytes.Reverse();

@@ -494,23 +494,18 @@ namespace CytaDor.Devices
                                             case (byte)NorbelorProtocol.NorbelorMessageType.RESPONSE:
                                                 EvaluateInput(NLightProperties.SoftwareVersion, (byte[])msg.Payload.ToArray());
                                                 List<Byte> swVersion = new List<byte>(msg.Payload);
-                                                // Pads the payload to three parts. Two parts get a
-                                                // leading 0 and then, after the reverse below, end
-                                                // up last: [5,1] becomes [0,5,1], is reversed to
-                                                // [1,5,0] and shown as "01.05.00". One part goes [5]
-                                                // to [5,0] to [0,5,0], shown as "00.05.00". An empty
-                                                // payload becomes "00.00.00".
+                                                // Pads the payload to three parts. Zeros are added
+                                                // in the most significant slots, which end up first
+                                                // after the reverse below: [1,5] becomes [1,5,0], is
+                                                // reversed to [0,5,1] and shown as "00.05.01". One
+                                                // part goes [5] to [5,0] to [5,0,0], shown as
+                                                // "00.00.05". An empty payload becomes "00.00.00".
                                                 while (swVersion.Count < 3)
                                                 {
                                                     // always show 3 positions in sw version, e.g. "0.0.18".
-                                                    if (swVersion.Count == 2)
-                                                    { // software version 2 positions "5.1" is reported as "0.5.1"
-                                                        swVersion.Insert(0, 0);
-                                                    }
-                                                    else
-                                                    {  // software version 1 positions "5" is reported as "0.0.5"
-                                                        swVersion.Add(0);
-                                                    }
+                                                    // software version 2 positions "5.1" is reported as "0.5.1"
+                                                    // software version 1 positions "5" is reported as "0.0.5"
+                                                    swVersion.Add(0);
                                                 }
 
                                                 // Parts arrive least significant first, so a
@@ -581,14 +576,9 @@ namespace CytaDor.Devices
                                                 while (hwVersion.Count < 3)
                                                 {
                                                     // always show 3 positions in sw version, e.g. "0.0.18".
-                                                    if (hwVersion.Count == 2)
-                                                    { // software version 2 positions "5.1" is reported as "0.5.1"
-                                                        hwVersion.Insert(0, 0);
-                                                    }
-                                                    else
-                                                    {  // software version 1 positions "5" is reported as "0.0.5"
-                                                        hwVersion.Add(0);
-                                                    }
+                                                    // software version 2 positions "5.1" is reported as "0.5.1"
+                                                    // software version 1 positions "5" is reported as "0.0.5"
+                                                    hwVersion.Add(0);
                                                 }
 
                                                 hwVersion.Reverse();// the version is in revers order
