@@ -125,6 +125,7 @@ namespace CytaDor.Devices
                 && false == IsPolling)
             {
                 IsPolling = true;
+                this.m_PollTimer?.Dispose();
                 this.m_PollTimer = new System.Threading.Timer(new System.Threading.TimerCallback(this.SendPollMessage), null, 500, PollingInterval);
             }
         }
@@ -332,6 +333,8 @@ namespace CytaDor.Devices
             }
             else if (rxString.Contains(SpirocomProtocol.COMMANDS[SpirocomProtocol.SpircomMessageID.RADIO_NR].ExpectedResponse))
             {
+                if (null == _textSpirocom)
+                    return;
 
                 // Disrupts the timeout stepdown.
                 _textSpirocom.MessageTimeoutTimerReset();
@@ -356,6 +359,8 @@ namespace CytaDor.Devices
             }
             else if (rxString.Contains(SpirocomProtocol.COMMANDS[SpirocomProtocol.SpircomMessageID.PROD_ID].ExpectedResponse))
             {
+                if (null == _textSpirocom)
+                    return;
                 // Disrupts the timeout stepdown.
                 _textSpirocom.MessageTimeoutTimerReset();
                 _textSpirocom.NoConnectionCountReset();
@@ -378,7 +383,10 @@ namespace CytaDor.Devices
                 // Disrupts the timeout stepdown.
 
                 LordaDexMessageBox.Show("Got answer from spirocom dongle", false);
+                if (null == _textSpirocom)
+                    return;
                 _textSpirocom.MessageTimeoutTimerReset();
+
                 _textSpirocom.NoConnectionCountReset();
                 if (false == _textSpirocom.Enabled) _textSpirocom.Enabled = true;
             }
