@@ -897,6 +897,7 @@ namespace CytaDor.Forms
                 // above 65535, although the control allows larger values.
                 ushort CalibrationM = (ushort)(nudCalibrationM.Value);
 
+
                 // Both calibration values travel in one setting, M as a UInt16 followed by K as a
                 // float. K loses precision beyond float range, for example 1.2345678 becomes about
                 // 1.234568.
@@ -944,11 +945,12 @@ namespace CytaDor.Forms
                 //  Handle missing or misaligned translations
                 var missing = languages.GetMissingTranslations(description, chosenlanguage, defaultTranslations);
                 // The upload is refused when the description file holds fewer strings than the
-                // device expects. In that case neither IsBusy nor the buttons are reset on this
-                // path.
+                // device expects. In that case IsBusy and the buttons are reset on this path.
                 if (description.Descriptions.Count < (bac?.NumberOfLocalizedStrings ?? 0))
                 {
                     LordaDexMessageBox.Show(OptionManager.GetOptionFormString("NumberOfBacStringsMissmatch"), false);
+                    bac.IsBusy = false;
+                    GetOptionsForm()?.EnableCommunicationButtons(true);
                 }
                 else
                 {
@@ -1311,6 +1313,10 @@ namespace CytaDor.Forms
                             SendBacLanguage(selectedItem, dataSenderBac);
                         }));
                     }
+                    else
+                    {
+                        dataSenderBac.IsBusy = false;
+                    }
                 }
                 else
                 {
@@ -1530,6 +1536,7 @@ namespace CytaDor.Forms
 
         private void GetSettings()
         {
+            if (SelectedBac == null) return;
             // During a read, the normal handler is swapped for SelectedBac_ConfigurationRead,
             // which swaps it back once ConfigurationRead becomes true.
             SelectedBac.PropertyChanged -= SelectedBac_PropertyChanged;
