@@ -14,8 +14,8 @@ namespace CytaDor.Forms
     partial class BacServiceSettings
     {
         /// <summary>
-        /// Builds one Setting per device property that the selected device reports as anything
-        /// other than Uninitialized, then hands the whole array to
+        /// Builds one Setting per device property that the selected device reports as
+        /// Supported, then hands the whole array to
         /// SelectedBac.SettingsSetToRadioxTx. A property that is still Uninitialized is left out
         /// entirely rather than sent with a default value. When includeIds is false, the device
         /// name and identity are never included.
@@ -441,13 +441,13 @@ namespace CytaDor.Forms
         }
 
         /// <summary>
-        /// Returns true for both Supported and NotSupported, because only Uninitialized returns
-        /// false. GenerateConfigurationMessages relies on this, so a NotSupported property is still
-        /// included. SelectedBac must not be null when this is called.
+        /// Returns true only for Supported; both Uninitialized and NotSupported return
+        /// false. GenerateConfigurationMessages relies on this, so a NotSupported property is left
+        /// out. SelectedBac must not be null when this is called.
         /// </summary>
         private bool DeviceSupportsProperty(BacProperties property)
         {
-            if(SelectedBac.IsDevicePropertySupported(property) != DevicePropertyStatus.Uninitialized)
+            if(SelectedBac.IsDevicePropertySupported(property) == DevicePropertyStatus.Supported)
             {
                 return true;
             }
