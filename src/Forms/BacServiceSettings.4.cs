@@ -915,6 +915,7 @@ namespace CytaDor.Forms
                             {
                                 _isConfiguringGui = true;
                                 nudLowAirWarningLevel.Value = (decimal)Utility.ConvertPsiToBar((float)nudLowAirWarningLevel.Value);
+                                nudLowAirWarningLevel.Maximum = (decimal)bac.MaxPressure;
                                 _isConfiguringGui = false;
                             }
                             else
