@@ -28,18 +28,14 @@ namespace CytaDor.Forms
             if (txtTurnBackLevel.Text != OptionManager.GetOptionFormString("Dynamic"))
             {
                 ushort result;
-                try
-                {
-                    result = ushort.Parse(txtTurnBackLevel.Text);
-                }
-                catch (Exception ex)
-                {
-                    LordaDexMessageBox.Show(ex.Message + Environment.NewLine + ex.StackTrace, true);
-                    logger.Error(ex);
-                    // Any text that fails to parse (empty, letters or a number beyond the ushort
-                    // range) becomes 0, and the box is then overwritten with "0".
+                // Empty text, as left while the user clears or retypes the level, stays as it is.
+                // Other text that does not parse (letters, a sign or a number beyond the ushort
+                // range) becomes 0, and the box is then overwritten with "0".
+                if (txtTurnBackLevel.Text.Length == 0)
+                    return;
+                if (!ushort.TryParse(txtTurnBackLevel.Text, out result))
                     result = 0;
-                }
+
                 if (result > 100)
                     result = 100;
                 txtTurnBackLevel.Text = result.ToString();
