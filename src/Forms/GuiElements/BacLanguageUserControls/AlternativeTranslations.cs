@@ -44,6 +44,7 @@ namespace CytaDor.Forms.GuiElements.BacLanguageUserControls
             Invoker.Gui(pnlMain, () =>
             {
                 grpGui = new GroupboxTranslationAlternative(translation);
+                grpGui.SelectedIndexChanged += GroupboxTranslationAlternative_SelectedIndexChanged;
                 pnlMain.Controls.Add(grpGui);
             });
 
@@ -104,13 +105,13 @@ namespace CytaDor.Forms.GuiElements.BacLanguageUserControls
 
                     if (grp != null)
                     {
-                        // The relay handler is attached only here, so a box forwards changes only
-                        // after a pending selection has been applied to it, and each application
-                        // attaches it again.
+                        // The relay handler is attached in Add; it is detached here only while
+                        // the pending selection is applied.
                         Invoker.Gui(grp, () =>
                         {
-                            // Selecting happens before the handler is attached, so the applied
+                            // Selecting happens while the handler is detached, so the applied
                             // selection itself is not passed on to listeners.
+                            grp.SelectedIndexChanged -= GroupboxTranslationAlternative_SelectedIndexChanged;
                             grp.SelectItem(translation.Text);
                             grp.SelectedIndexChanged += GroupboxTranslationAlternative_SelectedIndexChanged;
                         });
