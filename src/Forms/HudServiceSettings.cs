@@ -268,6 +268,8 @@ namespace CytaDor.Forms
         // ------------------ BUTTON EVENTS / USER INTERACTION ------------------ // 
         private void btnSetHudName_Click(object sender, EventArgs e)
         {
+            if (SelectedHud == null)
+                return;
             List<Message> messages = GenerateConfigurationMessages(true);
 
             // If no check box is ticked, nothing is sent and the buttons keep their state.
@@ -332,10 +334,13 @@ namespace CytaDor.Forms
 
         private void GetSettings()
         {
+            if (SelectedHud == null)
+                return;
             // The change handlers stay detached while the read is in progress, so values arriving
             // from the unit are not flagged as user edits. SelectedHud_ConfigurationRead attaches
             // them again.
             UnregisterControlsChanged();
+
             // This handler unsubscribes itself the first time ConfigurationRead changes, so each
             // request gets a single status update.
             SelectedHud.PropertyChanged += SelectedHud_ConfigurationRead;
