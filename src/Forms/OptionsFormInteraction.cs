@@ -184,15 +184,13 @@ namespace CytaDor.Forms
                     {
                         ProgressBar.Invoke((MethodInvoker)delegate
                         {
-                            ProgressBar.Value = value;
+                            UpdateProgressbar(value);
                         });
                     }
                     catch (Exception)
                     {
-                        // Runs on the calling background thread after Invoke threw, so this
-                        // fallback touches the bar off the interface thread.
-                        ProgressBar.Maximum = value;
-                        ProgressBar.Value = value;
+                        // Runs on the calling background thread after Invoke threw, so the bar
+                        // is not touched from here.
                     }
 
                     return;
