@@ -730,7 +730,7 @@ namespace CytaDor.Forms
             else
             {
                 // When SelectedBac is null the question is still shown with no list of affected
-                // tabs. Confirming then fails inside GetSettings.
+                // tabs. Confirming then does nothing.
                 if (LordaDexMessageBox.Show(OptionManager.GetOptionFormString("WarningUnsavedChanges") + SelectedBac?.GetMessageForAffectedTabsChanged(),
                                           OptionManager.GetOptionFormString("GetSettings"),
                                           MessageBoxButtons.YesNo,
@@ -752,7 +752,10 @@ namespace CytaDor.Forms
         /// </summary>
         private void GetSettings()
         {
+            if (SelectedBac == null)
+                return;
             SelectedBac.PropertyChanged -= new PropertyChangedEventHandler(SelectedBac_PropertyChanged);
+
             txtTurnBackLevel.TextChanged -= new EventHandler(TxtTurnBackLevel_TextChanged);
 
             SelectedBac.PropertyChanged += new PropertyChangedEventHandler(SelectedBac_ConfigurationRead);

@@ -472,7 +472,10 @@ namespace CytaDor.Forms.OptionsFormTabs
 
         private void saveUserButton_Click(object sender, EventArgs e)
         {
-            var messages = GenerateConfigurationMessages(true);
+            if (SelectedBac == null)
+                return;
+            var messages
+ = GenerateConfigurationMessages(true);
             var settingsDataSender = new BacMessageListDataSender(selectedDevice, messages, "Failed to set user", "User was stored to device");
             settingsDataSender.MsgListSendFail += SettingsDataSender_MsgListSendFail;
             settingsDataSender.MsgListSendSuccess += SettingsDataSender_MsgListSendSuccess;
@@ -505,6 +508,8 @@ namespace CytaDor.Forms.OptionsFormTabs
 
         private void GetSettings()
         {
+            if (SelectedBac == null)
+                return;
             // Values arriving from the read must not mark the settings as changed. The flag is
             // cleared in SelectedBac_ConfigurationRead.
             _isConfiguringGui = true;

@@ -888,6 +888,8 @@ namespace CytaDor.Forms.OptionsFormTabs
 
         private void GetSettings()
         {
+            if (SelectedBac == null)
+                return;
             // This stays true until SelectedBac_ConfigurationRead sees ConfigurationRead become
             // true. The incoming values are then not flagged as user changes.
             _isConfiguringGui = true;
@@ -956,7 +958,10 @@ namespace CytaDor.Forms.OptionsFormTabs
 
         private void saveHudSettingsButton_Click(object sender, EventArgs e)
         {
-            var settingsMessages = GenerateConfigurationMessages();
+            if (SelectedBac == null)
+                return;
+            var settingsMessages
+ = GenerateConfigurationMessages();
             (selectedDevice as Bac).UpdateSettings(settingsMessages);
             var settingsSender = new Communication.MessageListSender.BacMessageListDataSender(selectedDevice, settingsMessages, OptionManager.GetApplicationMessageString("FailedToUploadHUDSettings"), OptionManager.GetApplicationMessageString("HUDSettingsUploadCompleted"));
             settingsSender.MsgListSendFail += SettingsDataSender_MsgListSendFail;
