@@ -206,6 +206,7 @@ namespace CytaDor.Forms.OptionsFormTabs
                                 // A property whose support is not yet known stays enabled but is
                                 // shown in crimson.
                                 _bacHudSettingsFormPropertyDictionary[property].GroupBoxName.ForeColor = System.Drawing.Color.Crimson;
+                                _bacHudSettingsFormPropertyDictionary[property].GroupBoxName.Enabled = true;
                                 break;
                             case DevicePropertyStatus.NotSupported:
                                 _bacHudSettingsFormPropertyDictionary[property].GroupBoxName.ForeColor = System.Drawing.Color.DarkGray;
