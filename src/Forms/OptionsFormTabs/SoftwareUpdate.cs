@@ -265,7 +265,7 @@ namespace CytaDor.Forms.OptionsFormTabs {
 
 		private void openHexFileButton_Click(object sender, EventArgs e) {
 			//with inm files, the user must select an inm file, for the beep the user must select a bsf file which includes at least the software for the DDU
-		    if (SelectedMiwiFriend.IsBac() && SelectedMiwiFriend.SwVersion >= new Version(2, 0, 0))
+		    if (SelectedMiwiFriend != null && SelectedMiwiFriend.IsBac() && SelectedMiwiFriend.SwVersion >= new Version(2, 0, 0))
 		        openHexFileDialog.Filter = "LordaDex Update Package|*.inm*|BSF files|*.bsf";
 		    else
 		        openHexFileDialog.Filter = "BSF files|*.bsf";
