@@ -56,11 +56,15 @@ namespace CytaDor.Forms.OptionsFormTabs.SpirocomTabs
                     return;
                 }
                 btnBrowseSoftware.Enabled = enable;
-                // Update is only ever switched on here, never off. A disable with no update
-                // running therefore leaves its current state to the TextChanged handler.
+                // Update is switched on only when communication is enabled and a valid file is
+                // loaded, and switched off otherwise.
                 if (enable && !string.IsNullOrEmpty(txtSoftwareUpdate.Text) && File.Exists(txtSoftwareUpdate.Text) && UpdateSpirocomDongleSoftware.ValidateFirmware(txtSoftwareUpdate.Text))
                 {
                     btnUpdateSoftware.Enabled = enable;
+                }
+                else
+                {
+                    btnUpdateSoftware.Enabled = false;
                 }
                 btnCancel.Enabled = false;
             };
@@ -134,9 +138,12 @@ namespace CytaDor.Forms.OptionsFormTabs.SpirocomTabs
                 dongle.SetupPolling();
             }
             GetOptionsForm()?.EnableCommunicationButtons(true);
-            // This reads the current selection, not the failing sender, and it would throw if no
-            // dongle were selected by the time the failure arrives.
-            SelectedSpirocomDongle.BootLoaderMode = false;
+            // This clears bootloader mode on the dongle that sent the failure, not the current
+            // selection.
+            if (dongle != null)
+            {
+                dongle.BootLoaderMode = false;
+            }
         }
         /// <summary>
         /// Controls the firmware update button greying out depending on if the text entered is a valid firmware file.
