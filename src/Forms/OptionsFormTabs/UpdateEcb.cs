@@ -411,6 +411,7 @@ namespace CytaDor.Forms.OptionsFormTabs
                     // arrive without a subscriber.
                     this.EnableDisableButtons(false);
                     this.btnCancelUpdate.Enabled = true;
+                    this.btnBrowseUpdate.Enabled = false;
                     Interaction.SetProgressBarStartValues(this._updater.NextStepNumberOfPackets);
                     this._updater.CurrentSenderSuccess += this.update_OnCurrentSenderSuccess;
                     this._updater.UpdateReply += this.update_OnUpdateReply;
@@ -418,7 +419,7 @@ namespace CytaDor.Forms.OptionsFormTabs
                     this._updater.UpdateFailure += this.update_OnUpdateFailure;
                     // The unit is marked busy for the whole transfer; every path that ends the
                     // update (success, failure, cancel) sets IsBusy back to false.
-                    this.SelectedEcb.IsBusy = true;
+                    this._updater.DeviceToUpdate.IsBusy = true;
                     this._updater.StartUpdate();
                 }
                 else
@@ -536,7 +537,9 @@ namespace CytaDor.Forms.OptionsFormTabs
         /// </summary>
         private void btn_browse_update_Click(object sender, EventArgs e)
         {
-            this.CreateUpdater();
+            if (this.SelectedEcb != null)
+                this.CreateUpdater();
+
         }
 
         private void btn_update_device_Click(object sender, EventArgs e)
