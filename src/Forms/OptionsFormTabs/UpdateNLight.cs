@@ -250,6 +250,7 @@ namespace CytaDor.Forms.OptionsFormTabs
                 {
                     EnableDisableButtons(false);
                     btnCancelUpdate.Enabled = true;
+                    btnBrowseUpdate.Enabled = false;
 
                     // The progress bar range is the packet count; HandleUpdateReply later reports
                     // how many are left.
@@ -263,7 +264,7 @@ namespace CytaDor.Forms.OptionsFormTabs
                     _uploader.UploadFailure += HandleUpdateFailure;
                     // The device is marked busy for the duration; success, failure and cancel each
                     // clear it.
-                    SelectedNLight.IsBusy = true;
+                    _uploader.Device.IsBusy = true;
                     _uploader.StartUpload();
                 }
                 else
@@ -371,7 +372,8 @@ namespace CytaDor.Forms.OptionsFormTabs
 
 		private void btnBrowseUpdate_Click(object sender, EventArgs e)
 		{
-			CreateUploader();
+			if (SelectedNLight != null)
+				CreateUploader();
 		}
 
 		private void btnUpdateDevice_Click(object sender, EventArgs e)
