@@ -993,7 +993,7 @@ namespace CytaDor.Forms
                     List<Message> msgs = this.SelectedSpiroDevice.GetDeviceInfoMessages();
 
                     MessageListSender.SpiroMessageListDataSender messageListSender = new MessageListSender.SpiroMessageListDataSender(
-                        this.SelectedSpiroDevice, msgs, OptionManager.GetOptionFormString("GetSettingsSuccess"), OptionManager.GetOptionFormString("GetSettingsSuccess"), OptionManager.GetOptionFormString("ConfigNotSupported"));
+                        this.SelectedSpiroDevice, msgs, OptionManager.GetOptionFormString("GetSettingsFailed"), OptionManager.GetOptionFormString("GetSettingsSuccess"), OptionManager.GetOptionFormString("ConfigNotSupported"));
                     messageListSender.MsgListSendFail += (new MessageListSender.OnMessageListSendFail(this.getSettings_MsgListSendFail));
                     messageListSender.MsgListSendSuccess += (new MessageListSender.OnMessageListSendSuccess(this.getSettings_MsgListSendSuccess));
 
