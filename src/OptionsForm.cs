@@ -1942,7 +1942,7 @@ namespace CytaDor
                             }
                             continue;
                         }
-                        if (reader.Name == "Message")
+                        while (reader.Name == "Message")
                         {
                             string str2 = reader.ReadInnerXml();
                             RadioTxMessage item = new RadioTxMessage();

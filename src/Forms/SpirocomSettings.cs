@@ -85,25 +85,29 @@ namespace CytaDor.Forms
                         this.BindSpirocomData();
                     }
 
-                    int comparisonResult = 0;
+                    int comparisonResult = -1;
                     // The software version is split at its first dot. For a string like "471.3.9"
                     // the prefix is "471", and only for the prefixes "471" and "311" is the rest
                     // ("3.9") compared as a version. Any other string is parsed whole, so it must
                     // be a valid System.Version, or the Version constructor throws while the
-                    // device is being selected. A version with no dot makes IndexOf return -1, and
-                    // Substring(0, -1) throws.
-                    string buildVersionString = this.SelectedSpiroDevice.SoftwareVersion.Substring(0, this.SelectedSpiroDevice.SoftwareVersion.IndexOf("."));
-                    if (buildVersionString == "471" || buildVersionString == "311")
+                    // device is being selected. A version that is empty or has no dot is not
+                    // compared, and the unit is not taken to be at PrymeBlueAsRadioTypeVersion.
+
+                    if (!string.IsNullOrEmpty(this.SelectedSpiroDevice.SoftwareVersion) && this.SelectedSpiroDevice.SoftwareVersion.Contains("."))
                     {
-                        // Everything after the first dot is compared, so a version of "471.3.9" is
-                        // compared as 3.9 against PrymeBlueAsRadioTypeVersion.
-                        Version softwareVersion = new Version(this.SelectedSpiroDevice.SoftwareVersion.Substring(this.SelectedSpiroDevice.SoftwareVersion.IndexOf(".")+1));
-                        comparisonResult = softwareVersion.CompareTo(this.SelectedSpiroDevice.PrymeBlueAsRadioTypeVersion);
-                    }
-                    else
-                    {
-                        Version softwareVersion = new Version(this.SelectedSpiroDevice.SoftwareVersion);
-                        comparisonResult = softwareVersion.CompareTo(this.SelectedSpiroDevice.PrymeBlueAsRadioTypeVersion);
+                        string buildVersionString = this.SelectedSpiroDevice.SoftwareVersion.Substring(0, this.SelectedSpiroDevice.SoftwareVersion.IndexOf("."));
+                        if (buildVersionString == "471" || buildVersionString == "311")
+                        {
+                            // Everything after the first dot is compared, so a version of "471.3.9" is
+                            // compared as 3.9 against PrymeBlueAsRadioTypeVersion.
+                            Version softwareVersion = new Version(this.SelectedSpiroDevice.SoftwareVersion.Substring(this.SelectedSpiroDevice.SoftwareVersion.IndexOf(".")+1));
+                            comparisonResult = softwareVersion.CompareTo(this.SelectedSpiroDevice.PrymeBlueAsRadioTypeVersion);
+                        }
+                        else
+                        {
+                            Version softwareVersion = new Version(this.SelectedSpiroDevice.SoftwareVersion);
+                            comparisonResult = softwareVersion.CompareTo(this.SelectedSpiroDevice.PrymeBlueAsRadioTypeVersion);
+                        }
                     }
 
                     // This flag, set once per device selection, drives VersionSettings and

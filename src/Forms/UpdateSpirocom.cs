@@ -41,12 +41,11 @@ namespace CytaDor.Forms
                 base.SelectedDevice = value;
 
                 //This is a fix for removing Bluetooth type setting for a specific project from devices with fw-version so higher or equal to the version they started using it as a radioType
-                if (SelectedSpiroDevice != null)
+                if (SelectedSpiroDevice != null && !string.IsNullOrEmpty(SelectedSpiroDevice.SoftwareVersion) && SelectedSpiroDevice.SoftwareVersion.Contains("."))
                 {
                     var versionComparison = 0;
-                    // The text before the first dot is the device-specific prefix. A version with
-                    // no dot makes IndexOf return -1 and Substring throw, so SoftwareVersion must
-                    // hold at least one dot when a SpiroUnit is selected.
+                    // The text before the first dot is the device-specific prefix. A version that
+                    // is empty or has no dot skips this check and leaves the row as it is.
                     var secondPartOfSoftwareIdentifier = SelectedSpiroDevice.SoftwareVersion.Substring(0, SelectedSpiroDevice.SoftwareVersion.IndexOf("."));
                     if (secondPartOfSoftwareIdentifier == "471" || secondPartOfSoftwareIdentifier == "311")
                     {
@@ -926,7 +925,7 @@ namespace CytaDor.Forms
                 reader.XmlResolver = null;
                 while (reader.Read())
                 {
-                    if (reader.Name == "Message")
+                    while (reader.Name == "Message")
                     {
                         // Convert from Hex string to byte array
                         byte[] outArray = Utility.convertHexStringToByteArray(reader.ReadInnerXml());

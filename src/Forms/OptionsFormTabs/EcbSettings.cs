@@ -900,7 +900,7 @@ namespace CytaDor.Forms.OptionsFormTabs
                 {
                     // Only elements named Message are read. The root element and any other
                     // elements are ignored.
-                    if (reader.Name == "Message")
+                    while (reader.Name == "Message")
                     {
                         string messageHex = reader.ReadInnerXml();
                         byte[] messageBytes = Utility.convertHexStringToByteArray(messageHex);
