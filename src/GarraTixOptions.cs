@@ -17,6 +17,7 @@ namespace CytaDor
     public partial class GarraTixOptions : Form
     {
         private static Logger logger = NLog.LogManager.GetCurrentClassLogger();
+        private BacMiMDIParent importParent;
 
         public GarraTixOptions()
         {
@@ -288,21 +289,25 @@ namespace CytaDor
             openLogFileDialog.InitialDirectory = logFolderTextBox.Text;
             if (openLogFileDialog.ShowDialog() == DialogResult.OK)
             {
-                ((BacMiMDIParent)MdiParent).EnableLogBookMenu(false);
+                importParent = (BacMiMDIParent)MdiParent;
+                importParent.EnableLogBookMenu(false);
                 string fileName = openLogFileDialog.FileName;
                 OptionManager.SetLogFileName(Path.GetFileName(fileName));
                 OptionManager.SetLogFileDirectory(Path.GetDirectoryName(fileName));
 
-                LogXmlHandler.ImportXMLThreaded();
-                // The handler is added after the import has started, and it is added again on
-                // every import. Each extra import adds one more call per LogEventDone event.
+                // The handler is added once, before the import starts, and removes itself when
+                // the LogEventDone event arrives.
+                LogXmlHandler.LogEventDone -= LogeventDone1;
                 LogXmlHandler.LogEventDone += LogeventDone1;
+                LogXmlHandler.ImportXMLThreaded();
             }
         }
 
         private void LogeventDone1(bool sucess)
         {
-            ((BacMiMDIParent)MdiParent).EnableLogBookMenu(sucess);
+            LogXmlHandler.LogEventDone -= LogeventDone1;
+            importParent.EnableLogBookMenu(sucess);
         }
     }
+
 }
