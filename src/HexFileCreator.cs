@@ -332,6 +332,7 @@ namespace CytaDor
             // Bytes are consumed in pairs, so i advances by 2 and each Address is a byte offset.
             // For example, bytes 0x12, 0x34 at i=0 with start 0 give Address "0" and text "1234".
             // A trailing odd byte is written as two hex digits.
+            bool progressUpdateFailed = false;
             for (int i = 0; i < programData.Count<byte>();)
             {
                 XmlElement eachInstuctionElement = xmlDoc.CreateElement("Instruction");
@@ -352,10 +353,11 @@ namespace CytaDor
                 eachInstuctionElement.AppendChild(instructionString);
                 programDataElement.AppendChild(eachInstuctionElement);
 
+                if (!progressUpdateFailed)
                 try
                 {
                     // Each Invoke blocks the worker until the UI thread has updated the status. A
-                    // failure is shown and logged, and the loop keeps going.
+                    // failure is shown and logged once, and the loop keeps going without updates.
                     Invoke((MethodInvoker)(() =>
                     {
                         toolStripProgressBar1.Value = i;
@@ -364,7 +366,7 @@ namespace CytaDor
                 }
                 catch (Exception e)
                 {
-
+                    progressUpdateFailed = true;
                     LordaDexMessageBox.Show(e.Message + Environment.NewLine + e.StackTrace, true);
                     logger.Error(e);
                 }
