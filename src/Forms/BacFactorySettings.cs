@@ -1490,7 +1490,8 @@ namespace CytaDor.Forms
 
                 if ((Bac) miwiUnit == SelectedBac)
                 {
-                    GetOptionsForm().EnableCommunicationButtons(true);
+                    GetOptionsForm()?.EnableCommunicationButtons(true);
+
                 }
             }
 

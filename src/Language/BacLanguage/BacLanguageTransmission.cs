@@ -243,6 +243,12 @@ namespace CytaDor.Language.BacLanguage
         /// </summary>
         private static void NoReplyTimerCallback(object state)
         {
+            if (!_isRunning)
+            {
+                Transferfailed?.Invoke(_miwiUnit, 0, null);
+                return;
+            }
+
             _no_reply_count++;
             if (_no_reply_count < _no_reply_opurtunities)
                 SendResumeTranslation();
