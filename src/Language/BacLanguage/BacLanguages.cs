@@ -111,7 +111,9 @@ namespace CytaDor.Language.BacLanguage
                     _languageFileInfo.Remove(language);
                     _translations.Remove(language);
                 }
-                _languageFileInfo.Add(language, new FileInfo(path));
+                FileInfo languageFileInfo = new FileInfo(path);
+                languageFileInfo.Refresh();
+                _languageFileInfo.Add(language, languageFileInfo);
                 // A failed read still stores null here, paired with the file's timestamp.
                 _translations.Add(language, languageTranslation);
 
@@ -149,6 +151,8 @@ namespace CytaDor.Language.BacLanguage
                     // The FileInfo is recorded before opening, so the cache timestamp is set even
                     // when the read fails.
                     _descriptionInfo = new FileInfo(path);
+                    _descriptionInfo.Refresh();
+
 
                     using (FileStream fs = File.OpenRead(path))
                     {
@@ -314,6 +318,11 @@ namespace CytaDor.Language.BacLanguage
                 // An I/O error occurred while opening the language file 
                 logger.Error(e, "An I/O error occurred while opening the language file ");
                 LordaDexMessageBox.Show(OptionManager.GetOptionFormString("fileInUse"), false);
+            }
+            else
+            {
+                // The language file could not be read, for example because its content is not valid
+                logger.Error(e, "The language file could not be read");
             }
         }
         #endregion
