@@ -154,6 +154,8 @@ namespace CytaDor
 						var procentdone = actionCounter * 100 / logActionCount;
 						_backgroundWorker.ReportProgress(procentdone);
 						var logAction = GetLogActionFromDevice(device, action);
+						if (logAction == null)
+							continue;
 						AddLogActionToDatabase(device, logAction, logAction.HudName, null);
 						try
 						{
@@ -1156,14 +1158,14 @@ namespace CytaDor
 							logActionList.Add(selectedAction);
 						}
 
-						// Assumes two more events follow 0x0A. Their first three data bytes are
+						// When two more events follow 0x0A, their first three data bytes are
 						// taken as year, month and day (0x2B) and hour, minute and second (0x2A),
-						// in that order. A short list or invalid values throw.
-						if (timeSortedEvents[i + 1].Event == 0x2B && timeSortedEvents[i + 2].Event == 0x2A)
+						// in that order. Invalid values throw.
+						if (i + 2 < timeSortedEvents.Count && timeSortedEvents[i + 1].Event == 0x2B && timeSortedEvents[i + 2].Event == 0x2A)
 						{
 
 							selectedAction = new LogAction(
-									new DateTime(timeSortedEvents[i + 1].Data[0],
+									new DateTime(timeSortedEvents[i + 1].Data[0] + 2000,
 												 timeSortedEvents[i + 1].Data[1],
 												 timeSortedEvents[i + 1].Data[2],
 												 timeSortedEvents[i + 2].Data[0],
@@ -1346,7 +1348,7 @@ namespace CytaDor
 			var serviceTimeEventTimeSpanToConsider = System.DateTime.Now.AddHours(-combineServiceLogIfOverHour);
 
 			List<Event> serviceEventList = _logDb.GetEvents(997, serviceTimeEventTimeSpanToConsider);
-			var action = serviceEventList?.FirstOrDefault()?.Action;
+			var action = serviceEventList?.FirstOrDefault(e => e.Action?.Device == device)?.Action;
 
 			if (action?.DeviceName != GarraTixSettings.Default.UserCurrentyLogedIn)
 				action = null;
@@ -1498,7 +1500,7 @@ namespace CytaDor
 					{
 						var thresholdSinceStart = InterpolateTimeSinceStart(currentPressure, prevousPressure, percentile75Pressure, pressureEvents[i].T, pressureEvents[i - 1].T);
 						var thresholdTime = pressureEvents[i - 1].DateTime.Value.AddSeconds(thresholdSinceStart);
-						thresholdPressureEvents.Add(new Event { Type = 999, SubType = 0x2D, Value = (decimal)percentile75Pressure, Description = OptionManager.GetLogEventString("75PercentPressure"), DateTime= thresholdTime, T = thresholdSinceStart });
+						thresholdPressureEvents.Add(new Event { Type = 999, SubType = 0x2D, Value = (decimal)percentile75Pressure, Description = OptionManager.GetLogEventString("75PercentPressure"), DateTime= thresholdTime, T = pressureEvents[i - 1].T + thresholdSinceStart });
 					}
 
 					if (PressureEqual(currentPressure, percentile50Pressure, pressureHysteresis) && !PressureEqual(prevousPressure, percentile50Pressure, pressureHysteresis))
@@ -1509,7 +1511,7 @@ namespace CytaDor
 					{
 						var thresholdSinceStart = InterpolateTimeSinceStart(currentPressure, prevousPressure, percentile50Pressure, pressureEvents[i].T, pressureEvents[i - 1].T);
 						var thresholdTime = pressureEvents[i - 1].DateTime.Value.AddSeconds(thresholdSinceStart);
-						thresholdPressureEvents.Add(new Event { Type = 999, SubType = 0x5A, Value = (decimal)percentile50Pressure, Description = OptionManager.GetLogEventString("50PercentPressure"), DateTime = thresholdTime, T = thresholdSinceStart });
+						thresholdPressureEvents.Add(new Event { Type = 999, SubType = 0x5A, Value = (decimal)percentile50Pressure, Description = OptionManager.GetLogEventString("50PercentPressure"), DateTime = thresholdTime, T = pressureEvents[i - 1].T + thresholdSinceStart });
 					}
 
 					if (PressureEqual(currentPressure, percentile35Pressure, pressureHysteresis) && !PressureEqual(prevousPressure, percentile35Pressure, pressureHysteresis))
@@ -1520,7 +1522,7 @@ namespace CytaDor
 					{
 						var thresholdSinceStart = InterpolateTimeSinceStart(currentPressure, prevousPressure, percentile35Pressure, pressureEvents[i].T, pressureEvents[i - 1].T);
 						var thresholdTime = pressureEvents[i - 1].DateTime.Value.AddSeconds(thresholdSinceStart);
-						thresholdPressureEvents.Add(new Event { Type = 999, SubType = 0x5B, Value = (decimal)percentile35Pressure, Description = OptionManager.GetLogEventString("35PercentPressure"), DateTime = thresholdTime, T = thresholdSinceStart });
+						thresholdPressureEvents.Add(new Event { Type = 999, SubType = 0x5B, Value = (decimal)percentile35Pressure, Description = OptionManager.GetLogEventString("35PercentPressure"), DateTime = thresholdTime, T = pressureEvents[i - 1].T + thresholdSinceStart });
 					}
 				}
 			}
