@@ -170,8 +170,9 @@ namespace CytaDor
                         TreeNode Friendnode = basenode.Nodes[i];
                         if (Friendnode != null)
                         {
-                            RemoveMiWiDevice(Friendnode.Tag as IMiwiUnit);
-                            m_parent.ProductionOptionForm.ClearDevice(Friendnode.Tag as IMiwiUnit);
+                            IMiwiUnit friendUnit = Friendnode.Tag as IMiwiUnit;
+                            RemoveMiWiDevice(friendUnit);
+                            m_parent.ProductionOptionForm.ClearDevice(friendUnit);
                         }
                     }
                     // The node leaves the lookup list before it leaves the tree, so later GetNode
