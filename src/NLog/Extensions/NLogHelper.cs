@@ -137,9 +137,9 @@ namespace NLog.Extensions
                 // resource yields a null stream and lands in the catch.
                 using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("CytaDor.Resources." + rule.name))
                 {
-                    // OpenWrite does not truncate, so a shorter resource leaves trailing bytes of
-                    // the previous file behind.
-                    using (var fileStream = File.OpenWrite(programLocation))
+                    // Create truncates, so a shorter resource leaves no trailing bytes of the
+                    // previous file behind.
+                    using (var fileStream = File.Create(programLocation))
                     {
                         stream.CopyTo(fileStream);
                     }
@@ -172,7 +172,7 @@ namespace NLog.Extensions
             logEvent.Properties["level"] = "RADIORX";
             logEvent.Properties["title"] = "Recieved data";
             logEvent.Properties["colorLevel"] = "RadioRx";
-            logger.Log(LogLevel.Trace, logEvent);
+            logger.Log(logEvent);
         }
 
         /// <summary>
@@ -187,7 +187,7 @@ namespace NLog.Extensions
             logEvent.Properties["level"] = "RADIOTX";
             logEvent.Properties["title"] = "Sent data";
             logEvent.Properties["colorLevel"] = "RadioTx";
-            logger.Log(LogLevel.Trace, logEvent);
+            logger.Log(logEvent);
         }
 
         /// <summary>
