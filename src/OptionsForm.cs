@@ -1248,7 +1248,7 @@ namespace CytaDor
         /// Reads an address file whose first line is "START &lt;hex&gt;", second "END &lt;hex&gt;"
         /// and optional third "LAST USED &lt;hex&gt;". Returns the next free address as 16 hex
         /// digits, null when no address can be handed out, and an empty string on some parse or
-        /// read failures (callers treat empty as a valid result).
+        /// read failures (callers treat empty like null).
         /// </summary>
         public string getMacAddressFromFile()
         {
@@ -1284,7 +1284,7 @@ namespace CytaDor
                 // address is computed from START.
                 if ((input.Length + str4.Length) + 2L < stream.Length)
                 {
-                    str5 = reader.ReadLine();
+                    str5 = reader.ReadLine() ?? "";
                 }
                 else
                 {
@@ -1332,8 +1332,8 @@ namespace CytaDor
                 else
                 {
                     LordaDexMessageBox.Show(OptionManager.GetApplicationMessageString("InvalideFile"), false);
-                    // Returns empty rather than null here, so getMacFFileButton_Click still
-                    // switches to MacFromFile and prints nothing.
+                    // Returns empty rather than null here; getMacFFileButton_Click treats it like
+                    // null.
                     return "";
                 }
                 // The END address is inclusive: with LAST USED equal to END - 1 the returned
@@ -1359,7 +1359,8 @@ namespace CytaDor
         private void getMacFFileButton_Click(object sender, EventArgs e)
         {
             string macAddressFromFile = this.getMacAddressFromFile();
-            if (macAddressFromFile != null)
+            if (!string.IsNullOrEmpty(macAddressFromFile))
+
             {
                 this.MacTabState = CytaDor.MacTabState.MacFromFile;
                 this.printMacAddress(macAddressFromFile);
@@ -1391,7 +1392,7 @@ namespace CytaDor
             // hand out; otherwise the file is left unchanged so that no address is marked used out
             // of order.
             str3 = this.getMacAddressFromFile();
-            if (str3 != null)
+            if (!string.IsNullOrEmpty(str3))
             {
                 long num = long.Parse(str3, NumberStyles.AllowHexSpecifier);
                 long num2 = long.Parse(eui, NumberStyles.AllowHexSpecifier);
@@ -2233,7 +2234,7 @@ namespace CytaDor
                         this.configSettingsStatusTxtBox.BackColor = red;
                     }
                 }
-                this.SelectedMiwiFriend.PropertyChanged -= new PropertyChangedEventHandler(this.OnConfigurationRead_SelectDevice);
+                ((MiWiFriend) sender).PropertyChanged -= new PropertyChangedEventHandler(this.OnConfigurationRead_SelectDevice);
                 this.EnableCommunicationButtons(true);
             }
         }
