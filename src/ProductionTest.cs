@@ -292,8 +292,16 @@ namespace CytaDor
             });
 
             UpdateGuiControls(TestingInProgress);
-            TestFixtureDaqController.WriteDigitalIO(DigitalIoBits.ICD3Enabled);
+            try
+            {
+                TestFixtureDaqController.WriteDigitalIO(DigitalIoBits.ICD3Enabled);
+            }
+            catch (Exception ex)
+            {
+                logger.Error(ex);
+            }
         }
+
 
         /// <summary>
         /// Collects the checked tests and adds them to a list
@@ -407,6 +415,7 @@ namespace CytaDor
         {
 
             ProductionTestLog.Clear();
+            var token = cancelationToken.Token;
 
             foreach (var test in productionTests)
             {
@@ -417,9 +426,14 @@ namespace CytaDor
                     // A test may end a cancel in either of two ways: by throwing
                     // OperationCanceledException or by returning TEST_CANCELED. Both stop the
                     // loop.
-                    res = await test.Run(cancelationToken.Token);
+                    res = await test.Run(token);
                 }
                 catch (OperationCanceledException)
+                {
+                    break;
+                }
+
+                if (IsDisposed)
                 {
                     break;
                 }
@@ -473,6 +487,11 @@ namespace CytaDor
                 {
                     Thread.Sleep(TestConstants.SleepBetweenTests);
                 }
+            }
+
+            if (IsDisposed)
+            {
+                return;
             }
 
             ShowFinalResult(productionTests);
@@ -550,7 +569,14 @@ namespace CytaDor
             TestingInProgress = false;
             // Puts the fixture back into the same output state the constructor and CancelTest set,
             // so that state holds between runs.
-            TestFixtureDaqController.WriteDigitalIO(DigitalIoBits.ICD3Enabled);
+            try
+            {
+                TestFixtureDaqController.WriteDigitalIO(DigitalIoBits.ICD3Enabled);
+            }
+            catch (Exception ex)
+            {
+                logger.Error(ex);
+            }
             UpdateGuiControls(TestingInProgress);
 
             foreach (var test in productionTests)
