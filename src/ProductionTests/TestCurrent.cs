@@ -130,7 +130,7 @@ namespace CytaDor.ProductionTests
             // Waits 500 ms, or less if cancelled, before switching the fixture.
             cancelToken.WaitHandle.WaitOne(TimeSpan.FromMilliseconds(500));
 
-            // If the read throws, Current stays 0 and the limit check passes.
+            // If the read throws, Current is set to NaN and the limit check fails.
             double Current = 0;
             try
             {
@@ -153,6 +153,7 @@ namespace CytaDor.ProductionTests
             }
             catch (Exception e)
             {
+                Current = double.NaN;
                 LordaDexMessageBox.Show(e.Message + Environment.NewLine + e.StackTrace, true);
                 logger.Error(e.Message + Environment.NewLine + e.StackTrace);
             }
