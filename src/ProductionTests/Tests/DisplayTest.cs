@@ -51,8 +51,15 @@ namespace CytaDor.ProductionTests.Tests
         private void OnMagnetTimerTimeout(object o)
         {
             // Stops the timer first so the callback runs once rather than every second.
-            magnetTimeoutTimer.Change(Timeout.Infinite, Timeout.Infinite);
-            _testFixtureDaqController.WriteDigitalIO(DigitalIoBits.ExternalDisplayPowerOff);
+            try
+            {
+                magnetTimeoutTimer.Change(Timeout.Infinite, Timeout.Infinite);
+                _testFixtureDaqController.WriteDigitalIO(DigitalIoBits.ExternalDisplayPowerOff);
+            }
+            catch (Exception e)
+            {
+                logger.Error(e);
+            }
         }
 
         private bool PreDisplayTest(ITest t, ProductionTestInfo test, CancellationToken token)
@@ -90,8 +97,16 @@ namespace CytaDor.ProductionTests.Tests
         private bool DisplayPostTest(ITest test, ProductionTestInfo info, CancellationToken ct)
         {
             magnetTimeoutTimer.Change(Timeout.Infinite, Timeout.Infinite);
-            TestFixtureDaqController.WriteDigitalIO(DigitalIoBits.ExternalDisplayPowerOff);
+            try
+            {
+                TestFixtureDaqController.WriteDigitalIO(DigitalIoBits.ExternalDisplayPowerOff);
+            }
+            catch (Exception e)
+            {
+                logger.Error(e);
+            }
             return true;
+
         }
 
 
