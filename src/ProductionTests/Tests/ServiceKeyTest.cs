@@ -91,7 +91,11 @@ namespace CytaDor.ProductionTests.Tests
         /// </summary>
         private void OnMagnetTimerTimeout(object o) {
             magnetTimeoutTimer.Change(Timeout.Infinite, Timeout.Infinite);
-            TestFixtureDaqController.WriteDigitalIO(DigitalIoBits.ExternalDisplayPowerOff);
+            try {
+                TestFixtureDaqController.WriteDigitalIO(DigitalIoBits.ExternalDisplayPowerOff);
+            } catch (Exception e) {
+                logger.Error(e);
+            }
         }
     }
 }
