@@ -395,9 +395,8 @@ namespace CytaDor
         private void txtTextChanged(Object sender, EventArgs e)
         {
             
-            // offset counts positions in the original text, not the text after removals, so when
-            // two or more invalid characters occur the later removals index past the characters
-            // already taken out.
+            // offset counts positions in the original text; only the first invalid character is
+            // removed here, because setting Text raises this handler again for the rest.
             byte offset = 0;
             TextBox tempBox = (TextBox)sender;
             String tempVal = ((TextBox)sender).Text;
@@ -407,6 +406,7 @@ namespace CytaDor
                 {
                     ((TextBox)sender).Text = ((TextBox)sender).Text.Remove(offset, 1);
                     ((TextBox)sender).Select(((TextBox)sender).Text.Length, 0);
+                    break;
                 }
                 offset++;
             }
@@ -431,11 +431,17 @@ namespace CytaDor
             if ((this.setManualMac == true) || this.getMacFromFile == true)
             {
                 string eui = "" + this.txtMac1.Text + this.txtMac2.Text + this.txtMac3.Text + this.txtMac4.Text + this.txtMac5.Text + this.txtMac6.Text + this.txtMac7.Text + this.txtMac8.Text;
+                if (eui.Length != 16)
+                {
+                    this.lblMacOk.Text = OptionManager.GetOptionFormString("MacCouldNotSet");
+                    this.lblMacOk.ForeColor = Color.Red;
+                    return;
+                }
                 byte[] data = new byte[10];
                 data[0] = 0x54;
                 data[1] = 0x0A;
-                // Each box must hold exactly two hex digits; a box with one digit makes the joined
-                // string shorter than 16 characters, and fewer than 8 bytes would then be copied.
+                // The length check above ensures 16 hex digits, so exactly 8 bytes are copied.
+
                 Array.Copy(Utility.convertHexStringToByteArray(eui), 0, data, 2, 8);
                 USBSerialDevice.TransferFailed += new RadioRxMessageEvent(this.TxFailed);
                 USBSerialDevice.TransferSucceded += new RadioRxMessageEvent(this.Txsuccess);
@@ -745,9 +751,8 @@ namespace CytaDor
             String newEUI = "";
             
 
-            // An empty string also passes this test, and printMacAddress then leaves the boxes as
-            // they were.
-            if ((newEUI = this.getMacAddressFromFile())!=null)
+            // An empty string, returned on some parse failures, is treated like null.
+            if (!String.IsNullOrEmpty(newEUI = this.getMacAddressFromFile()))
             {
                 this.EnableEUIWindows(false);
                 this.getMacFromFile = true;
@@ -834,7 +839,7 @@ namespace CytaDor
             // Reading the next address again here, rather than trusting the value shown earlier,
             // catches edits made to the boxes or to the file since the address was fetched.
             currentUsedAddress = this.getMacAddressFromFile();
-            if (currentUsedAddress != null)
+            if (!String.IsNullOrEmpty(currentUsedAddress))
             {
                 // Both sides are parsed as hex numbers, so a difference in leading zeros or letter
                 // case does not count as a mismatch.
@@ -946,7 +951,7 @@ namespace CytaDor
                     // not settle whether line three exists.
                     if ((partOneOfFile.Length+partTwoOfFile.Length+2) < fsA.Length)
                     {
-                        partThreeOfFile = sr.ReadLine();
+                        partThreeOfFile = sr.ReadLine() ?? "";
                     }
                     else
                     {
