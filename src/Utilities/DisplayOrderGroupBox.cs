@@ -225,6 +225,9 @@ namespace CytaDor.Utilities
         /// </summary>
         void UpdateOrderArray()
         {
+            if (_selected == null)
+                return;
+
             foreach (var rbtn in _radioButtons)
             {
                 rbtn.CheckedChanged -= new System.EventHandler(this.rbtn_CheckedChanged);
