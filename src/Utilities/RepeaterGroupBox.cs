@@ -77,10 +77,10 @@ namespace CytaDor.Utilities
             foreach (NumericUpDown nud in _numericUpDowns)
             {
                 int i = 0;
-                if (int.TryParse(nud.Name.Last().ToString(), out i))
+                if (int.TryParse(nud.Name.Last().ToString(), out i) && i - 1 < _selected.Length)
                 {
-                        // Unlike SetRepeaterValues, this has no length check, so a digit past the
-                        // array length throws. The cast to byte truncates the decimal.
+                        // As in SetRepeaterValues, a digit past the array length is skipped.
+                        // The cast to byte truncates the decimal.
                         _selected[i - 1] = (byte)nud.Value;
                 }
             }
