@@ -286,6 +286,10 @@ namespace CytaDor
                 value = value.Substring(1);
                 is2sComplement = true;
             }
+            if (value.Length % 2 == 1)
+            {
+                value = "0" + value;
+            }
             //create a byte array that has the length of the numBytes of the hex sting pluss 1
             // if it is an odd hex string
             int numBytes = value.Length / 2 + value.Length % 2;
@@ -295,8 +299,8 @@ namespace CytaDor
             // for each byte in the returnarray
             for (int byteIndex = numBytes - 1; byteIndex >= 0; byteIndex--)
             {
-                // The characters are read in order from the front, so with an odd length the
-                // leftover single character goes into index 0: "ABC" gives {0x0C,0xAB}.
+                // The characters are read in order from the front; an odd length is padded with a
+                // leading zero, so "ABC" gives {0xBC,0x0A}.
                 for (int i = 0; i < 2; valueIndex++, i++)
                 {
                     // if it is a odd hex sting this will be true if it is reached again
@@ -356,10 +360,13 @@ namespace CytaDor
                 }
                 if (is2sComplement)
                 {
-                    // A leading '-' turns each byte into 256 minus its value, byte by byte; a zero
-                    // byte becomes 256, which casts back to 0.
-                    returnArray[byteIndex] = (byte)(256 - returnArray[byteIndex]);
+                    // A leading '-' inverts each byte; one is added over the whole array below.
+                    returnArray[byteIndex] = (byte)~returnArray[byteIndex];
                 }
+            }
+            if (is2sComplement)
+            {
+                for (int i = 0; i < numBytes && ++returnArray[i] == 0; i++) { }
             }
             return returnArray;
         }
