@@ -295,7 +295,7 @@ namespace CytaDor.Devices.DeviceProperties
     }
 
     /// <summary>
-    /// Tally and PASS bytes as the service tab writes them (BacServiceSettings.3.cs:51,55): the tab
+    /// Tally and PASS bytes as the service tab writes them (BacServiceSettings.Configuration.cs:51,55): the tab
     /// writes Enabled for PASS off and Disabled for tally on, and the BAC reads PASS off as 0 and
     /// tally on as 1.
     /// </summary>
