@@ -312,21 +312,12 @@ namespace CytaDor
         #region  Settings list
 
         /// <summary>
-        /// Two get-setting requests: setting 0 for the name and 9 for the serial; replies are
+        /// Two get-setting requests: setting 0 for the serial and 9 for the name; replies are
         /// matched in NameIdReplied.
         /// </summary>
         public List<Message> AskForNameAndSerialMiWiDeviceMessage()
         {
             List<Message> settingcommands = new List<Message>();
-
-            // Ask for name
-
-            RadioTxMessage radioxMessageName = new RadioTxMessage(this);
-            radioxMessageName.AddByte((byte)(0x12));
-            radioxMessageName.AddByte((byte)(0x38));
-            radioxMessageName.AddByte((byte)(0x06)); // get setting
-            radioxMessageName.AddByte((byte)(0)); // Device name
-            settingcommands.Add(radioxMessageName);
 
             // Ask for serial number
 
@@ -334,8 +325,18 @@ namespace CytaDor
             radioxMessageSerial.AddByte((byte)(0x12));
             radioxMessageSerial.AddByte((byte)(0x38));
             radioxMessageSerial.AddByte((byte)(0x06)); // get setting
-            radioxMessageSerial.AddByte((byte)(9)); // Serial ID
+            radioxMessageSerial.AddByte((byte)(0)); // Serial ID
             settingcommands.Add(radioxMessageSerial);
+
+            // Ask for name
+
+            RadioTxMessage radioxMessageName = new RadioTxMessage(this);
+            radioxMessageName.AddByte((byte)(0x12));
+            radioxMessageName.AddByte((byte)(0x38));
+            radioxMessageName.AddByte((byte)(0x06)); // get setting
+            radioxMessageName.AddByte((byte)(9)); // Device name
+            settingcommands.Add(radioxMessageName);
+
 
             return settingcommands;
         }
