@@ -1498,9 +1498,9 @@ namespace CytaDor
 					}
 					else if ((currentPressure < percentile75Pressure - pressureHysteresis) && (prevousPressure > percentile75Pressure + pressureHysteresis))
 					{
-						var thresholdSinceStart = InterpolateTimeSinceStart(currentPressure, prevousPressure, percentile75Pressure, pressureEvents[i].T, pressureEvents[i - 1].T);
-						var thresholdTime = pressureEvents[i - 1].DateTime.Value.AddSeconds(thresholdSinceStart);
-						thresholdPressureEvents.Add(new Event { Type = 999, SubType = 0x2D, Value = (decimal)percentile75Pressure, Description = OptionManager.GetLogEventString("75PercentPressure"), DateTime= thresholdTime, T = pressureEvents[i - 1].T + thresholdSinceStart });
+						var thresholdSincePrevious = InterpolateTimeSincePrevious(currentPressure, prevousPressure, percentile75Pressure, pressureEvents[i].T, pressureEvents[i - 1].T);
+						var thresholdTime = pressureEvents[i - 1].DateTime.Value.AddSeconds(thresholdSincePrevious);
+						thresholdPressureEvents.Add(new Event { Type = 999, SubType = 0x2D, Value = (decimal)percentile75Pressure, Description = OptionManager.GetLogEventString("75PercentPressure"), DateTime= thresholdTime, T = pressureEvents[i - 1].T + thresholdSincePrevious });
 					}
 
 					if (PressureEqual(currentPressure, percentile50Pressure, pressureHysteresis) && !PressureEqual(prevousPressure, percentile50Pressure, pressureHysteresis))
@@ -1509,9 +1509,9 @@ namespace CytaDor
 					}
 					else if ((currentPressure < percentile50Pressure - pressureHysteresis) && (prevousPressure > percentile50Pressure + pressureHysteresis))
 					{
-						var thresholdSinceStart = InterpolateTimeSinceStart(currentPressure, prevousPressure, percentile50Pressure, pressureEvents[i].T, pressureEvents[i - 1].T);
-						var thresholdTime = pressureEvents[i - 1].DateTime.Value.AddSeconds(thresholdSinceStart);
-						thresholdPressureEvents.Add(new Event { Type = 999, SubType = 0x5A, Value = (decimal)percentile50Pressure, Description = OptionManager.GetLogEventString("50PercentPressure"), DateTime = thresholdTime, T = pressureEvents[i - 1].T + thresholdSinceStart });
+						var thresholdSincePrevious = InterpolateTimeSincePrevious(currentPressure, prevousPressure, percentile50Pressure, pressureEvents[i].T, pressureEvents[i - 1].T);
+						var thresholdTime = pressureEvents[i - 1].DateTime.Value.AddSeconds(thresholdSincePrevious);
+						thresholdPressureEvents.Add(new Event { Type = 999, SubType = 0x5A, Value = (decimal)percentile50Pressure, Description = OptionManager.GetLogEventString("50PercentPressure"), DateTime = thresholdTime, T = pressureEvents[i - 1].T + thresholdSincePrevious });
 					}
 
 					if (PressureEqual(currentPressure, percentile35Pressure, pressureHysteresis) && !PressureEqual(prevousPressure, percentile35Pressure, pressureHysteresis))
@@ -1520,9 +1520,9 @@ namespace CytaDor
 					}
 					else if ((currentPressure < percentile35Pressure - pressureHysteresis) && (prevousPressure > percentile35Pressure + pressureHysteresis))
 					{
-						var thresholdSinceStart = InterpolateTimeSinceStart(currentPressure, prevousPressure, percentile35Pressure, pressureEvents[i].T, pressureEvents[i - 1].T);
-						var thresholdTime = pressureEvents[i - 1].DateTime.Value.AddSeconds(thresholdSinceStart);
-						thresholdPressureEvents.Add(new Event { Type = 999, SubType = 0x5B, Value = (decimal)percentile35Pressure, Description = OptionManager.GetLogEventString("35PercentPressure"), DateTime = thresholdTime, T = pressureEvents[i - 1].T + thresholdSinceStart });
+						var thresholdSincePrevious = InterpolateTimeSincePrevious(currentPressure, prevousPressure, percentile35Pressure, pressureEvents[i].T, pressureEvents[i - 1].T);
+						var thresholdTime = pressureEvents[i - 1].DateTime.Value.AddSeconds(thresholdSincePrevious);
+						thresholdPressureEvents.Add(new Event { Type = 999, SubType = 0x5B, Value = (decimal)percentile35Pressure, Description = OptionManager.GetLogEventString("35PercentPressure"), DateTime = thresholdTime, T = pressureEvents[i - 1].T + thresholdSincePrevious });
 					}
 				}
 			}
@@ -1545,7 +1545,7 @@ namespace CytaDor
 		/// calculates the time, when int the action a pressure threshold was reached
 		/// </summary>
 		/// <returns>time in seconds after the previous event, when the pressure threshold was reached</returns>
-		private static int InterpolateTimeSinceStart(float currentPressure, float PreviousPressure, float thresholdPressure, int currentTimeSinceStartAction, int prevoiusTimeSinceStartAction)
+		private static int InterpolateTimeSincePrevious(float currentPressure, float PreviousPressure, float thresholdPressure, int currentTimeSinceStartAction, int prevoiusTimeSinceStartAction)
 		{
 			// Linear interpolation between two samples. The factor is how far along the fall from
 			// the previous pressure to the current one the threshold lies. For example, with
