@@ -346,6 +346,18 @@ namespace CytaDor.Tests
         }
 
         [Fact]
+        public void LogWithARecordCutBetweenTwoPacketsIsDownloaded()
+        {
+            // The same log, with the packets split inside the 5-byte record 31 05 00 01 02.
+            File.WriteAllText(_window.UnitFile, "bac/log=0A 00 00 00 00 00 18 03 0F 00 00 0E 1E 00 00 31 05\n" +
+                "bac/log=00 01 02 41 0A 00 03 04 46 14 00 05 06\n");
+            Bac bac = _window.Select<Bac>();
+            OptionsForm options = _window.ShowTab<OptionsForm>("logTab", "ProductionOptionForm", _window.Main);
+            _window.Click(options, "downLoadLogButton");
+            Assert.Equal(OptionManager.GetOptionFormString("LogSaveDone"), _window.WaitForStatus(bac));
+        }
+
+        [Fact]
         public void MacAddressFromTheRangeFileIsWrittenAndTheBacRejoinsUnderIt()
         {
             string file = Path.Combine(TestEnvironment.NewFolder("mac"), "range.txt");
@@ -364,6 +376,19 @@ namespace CytaDor.Tests
             // rejoined BAC was selected; the transceiver is clicked so that the next selection of the BAC sets them up.
             Assert.True(_window.WaitFor(() => bac.EUI == null), "the old unit was not taken away");
             _window.Ui(() => StandInWindow.SelectNode(_window.Main.MiWiDeviceListTreeForm, _window.Main.MiWiDeviceListTreeForm.MiWiDeviceTree.Nodes.Cast<TreeNode>().First(n => n.Tag is ISTransiever)));
+        }
+
+        [Fact]
+        public void RangeFileWithCrLfLineBreaksAndNoLastUsedLineGivesTheAddressAfterStart()
+        {
+            // As a new range file written on Windows: CRLF line breaks, the last line ended too, no LAST USED line yet.
+            string file = Path.Combine(TestEnvironment.NewFolder("mac"), "range.txt");
+            File.WriteAllText(file, "START 00000000000C0000\r\nEND 00000000000C00FF\r\n");
+            _window.Select<Bac>();
+            OptionsForm options = _window.ShowTab<OptionsForm>("macAddressTab", "ProductionOptionForm", _window.Main);
+            _window.ChooseMacFile(file);
+            _window.Click(options, "getMacFFileButton");
+            Assert.Equal("00000000000C0001", _window.Ui(() => string.Concat(Enumerable.Range(1, 8).Select(i => StandInWindow.Field<TextBox>(options, "MacAddressTextBox" + i).Text))));
         }
 
         [Fact]
@@ -457,6 +482,37 @@ namespace CytaDor.Tests
                 // The dongle reports the new address when it is read again, as on the next start.
                 _window.Ui(() => { dongle.EUI = new EUIObject(new byte[8]); dongle.ReadConfigData(); });
                 Assert.True(_window.WaitFor(() => dongle.EUI.ToString() == "00000000000B0001"));
+            }
+            finally
+            {
+                _window.Ui(() => form.Close());
+            }
+        }
+
+        [Fact]
+        public void DongleRangeFileWithCrLfLineBreaksAndNoLastUsedLineGivesTheAddressAfterStart()
+        {
+            // As a new range file written on Windows: CRLF line breaks, the last line ended too, no LAST USED line yet.
+            string file = Path.Combine(TestEnvironment.NewFolder("mac"), "range.txt");
+            File.WriteAllText(file, "START 00000000000D0000\r\nEND 00000000000D00FF\r\n");
+            MiWiDeviceListForm list = _window.Main.MiWiDeviceListTreeForm;
+            _window.Ui(() =>
+            {
+                // Right-click › Dongle info on the transceiver.
+                StandInWindow.SelectNode(list, list.MiWiDeviceTree.Nodes.Cast<TreeNode>().First(n => n.Tag is ISTransiever));
+                typeof(MiWiDeviceListForm).GetMethod("SetMacAddressClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { null, EventArgs.Empty });
+            });
+            UpdateDongleForm form = StandInWindow.Field<UpdateDongleForm>(_window.Main, "m_updateUsbDongleForm");
+            try
+            {
+                _window.Ui(() =>
+                {
+                    OpenFileDialog dialog = StandInWindow.Field<OpenFileDialog>(form, "openFileForm");
+                    dialog.FileName = file;
+                    typeof(UpdateDongleForm).GetMethod("openFileForm_FileOk", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { dialog, new System.ComponentModel.CancelEventArgs() });
+                });
+                _window.Click(form, "DonglegetMacFFileButton");
+                Assert.Equal("00000000000D0001", _window.Ui(() => string.Concat(Enumerable.Range(1, 8).Select(i => StandInWindow.Field<TextBox>(form, "txtMac" + i).Text))));
             }
             finally
             {

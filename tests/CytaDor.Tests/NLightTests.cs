@@ -49,6 +49,17 @@ namespace CytaDor.Tests
         }
 
         [Fact]
+        public void CancelWithNoFileLoadedStopsNothing()
+        {
+            // As UpdateNLight's Cancel stops an uploader whose file was refused, so it has no sender.
+            var nlight = new NLight(new NLightMockSerialPort());
+            var uploader = new NorbelorFileUploader(nlight, nlight.ConfigurationAddress);
+            Assert.False(uploader.LoadFileToUpload(Path.Combine(TestEnvironment.NewFolder("nlight"), "missing.srec")));
+            uploader.StopUpload();
+            Assert.False(uploader.Uploading);
+        }
+
+        [Fact]
         public void ResetAndShutDownFromTheDeviceTreeAreAckedByTheMockNLight()
         {
             Devices.WithMainWindow(LogInHandler.Authorities.Update, main =>

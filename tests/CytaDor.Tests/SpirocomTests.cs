@@ -166,6 +166,28 @@ namespace CytaDor.Tests
         }
 
         [Fact]
+        public void ConfigurationFileWithoutLineBreaksIsLoadedWhole()
+        {
+            // mute mic on (05.01.00.02), then save (03.00.00.00), with the Message elements back to back
+            string file = Path.Combine(TestEnvironment.NewFolder("configuration"), "packed.inmsp");
+            File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"UTF-8\"?><LordaDexSettingsFile>" +
+                "<Message>05010002</Message><Message>03000000</Message></LordaDexSettingsFile>");
+
+            OnMainWindowWithMockInCom((main, dongle, unit) =>
+            {
+                var page = Field<UpdateSpirocom>(main.ProductionOptionForm, "updateSpirocomControl");
+                var statusTexts = StatusTexts(main);
+                Field<TextBox>(page, "txtConfiguration").Text = file;
+                Click(page, "btnLoadConfiguration_Click");
+                Assert.True(TestEnvironment.WaitFor(() => statusTexts.Contains("Configuration loaded successfully")), string.Join(" / ", statusTexts));
+                Assert.True(TestEnvironment.WaitFor(() => dongle.IsPolling), "the dongle does not poll again");
+
+                dongle.CreateMockDevice(unit);
+                Assert.True(TestEnvironment.WaitFor(() => unit.MuteMicSetting == 2), "mute mic read back: " + unit.MuteMicSetting);
+            });
+        }
+
+        [Fact]
         public void ProtocolChoiceChangesWhatTheDonglePolls()
         {
             OnMainWindowWithMockInCom((main, dongle, unit) =>

@@ -42,6 +42,25 @@ namespace CytaDor.Tests
             Assert.Equal(new byte[] { 0x00, 0x00, 0x00, 0x10, 0x00, 0x00 }.Concat(Encoding.ASCII.GetBytes("123456789")), messages[8].Payload);
         }
 
+        [Fact]
+        public void EcbUpdateMessagesMadeTwiceFromOneFileAreTheSame()
+        {
+            // An image of several data packets, so the address moves on from packet to packet.
+            string file = SrecFile.Write(TestEnvironment.NewFolder("srec"), "twice.srec", 0x05,
+                new byte[] { 0x03, 0x0B, 0x01 }, Enumerable.Range(0, 200).Select(i => (byte)i).ToArray());
+            var parser = new SrecHexParser();
+            parser.LoadFile(file);
+            var parsed = new SrecSoftwareParsedData(file, Ecb.ConfigurationAddress);
+            Assert.True(parsed.FillMemoryList(parser));
+            var ecb = new Ecb(new ECBMockSerialPort());
+            var first = parsed.CreateMessagesList(ecb).Cast<NorbelorMessage>().Select(m => m.Payload).ToList();
+            var second = parsed.CreateMessagesList(ecb).Cast<NorbelorMessage>().Select(m => m.Payload).ToList();
+
+            // The first data packet of the second list is again written at 0x1000.
+            Assert.Equal(new byte[] { 0x00, 0x00, 0x00, 0x10, 0x00, 0x00 }, second[8].Take(6));
+            Assert.Equal(first, second);
+        }
+
         [Theory]
         [InlineData("S1231000000102030405060708090A0B0C0D0E0F101112131415161718191A1B1C1D1E1FDD")]   // checksum off by one
         [InlineData("S1221000000102030405060708090A0B0C0D0E0F101112131415161718191A1B1C1D1E1FDC")]   // byte count one short
