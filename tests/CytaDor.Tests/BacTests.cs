@@ -13,7 +13,7 @@ using Xunit;
 namespace CytaDor.Tests
 {
     /// <summary>
-    /// The BAC and HUD jobs (J13-J29) from the Options window, over the stand-in transceiver: its BAC and HUD
+    /// The BAC and HUD jobs from the Options window, over the stand-in transceiver: its BAC and HUD
     /// join the device tree under the dongle, and each job runs from its tab's own buttons.
     /// </summary>
     public class BacTests : IClassFixture<StandInWindow>

@@ -9,7 +9,7 @@ using Xunit;
 namespace CytaDor.Tests
 {
     /// <summary>
-    /// J30: Dongle info › "Update Software" on the stand-in transceiver: the dongle takes the bootloader command and
+    /// Dongle info › "Update Software" on the stand-in transceiver: the dongle takes the bootloader command and
     /// leaves the port list; Dongle info is closed; the next scan (Tools › refresh dongles) drops it and tries to start the bootloader program.
     /// </summary>
     public class DongleUpdateTests : IClassFixture<StandInWindow>

@@ -139,7 +139,7 @@ namespace CytaDor.Tests
     }
 
     /// <summary>
-    /// ECB update packages as the update file creator (J43) makes them: info.xml with the two
+    /// ECB update packages as the update file creator makes them: info.xml with the two
     /// software files and the configuration file, and the files themselves.
     /// </summary>
     internal static class EcbFiles

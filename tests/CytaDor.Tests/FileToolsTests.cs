@@ -19,8 +19,8 @@ using Xunit;
 namespace CytaDor.Tests
 {
     /// <summary>
-    /// The file tools of the Tools menu: the hex file creator (J42), the update file creator (J43) and the MAC
-    /// range file (J44), each read back by the code that consumes its file.
+    /// The file tools of the Tools menu: the hex file creator, the update file creator and the MAC
+    /// range file, each read back by the code that consumes its file.
     /// </summary>
     public class FileToolsTests
     {

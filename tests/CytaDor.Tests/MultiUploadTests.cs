@@ -10,7 +10,7 @@ using Xunit;
 namespace CytaDor.Tests
 {
     /// <summary>
-    /// J27: Tools › multi-device upload, over the stand-in transceiver: a unit checked in the device tree gets a
+    /// Tools › multi-device upload, over the stand-in transceiver: a unit checked in the device tree gets a
     /// row, and "Start Upload" sends the chosen firmware file to it.
     /// </summary>
     public class MultiUploadTests : IClassFixture<StandInWindow>

@@ -12,7 +12,7 @@ using Xunit;
 namespace CytaDor.Tests
 {
     /// <summary>
-    /// J41: Tools › Production test of a BAC, from the main window, over the stand-in transceiver (the unit's
+    /// Tools › Production test of a BAC, from the main window, over the stand-in transceiver (the unit's
     /// answers) and the stand-in DAQ card (the test fixture's readings).
     /// </summary>
     public class ProductionTestTests

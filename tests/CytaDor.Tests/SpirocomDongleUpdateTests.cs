@@ -13,7 +13,7 @@ using static CytaDor.Tests.SpirocomTests;
 namespace CytaDor.Tests
 {
     /// <summary>
-    /// J35: the dongle tab "SpirocomDongleUpdate" on the mock Spirocom dongle. The mock acks the bootloader mode
+    /// The dongle tab "SpirocomDongleUpdate" on the mock Spirocom dongle. The mock acks the bootloader mode
     /// change; the stand-in bootloader (stubs/SpirocomBootloaderStandIn.cs) is the port the dongle comes back as.
     /// </summary>
     public class SpirocomDongleUpdateTests

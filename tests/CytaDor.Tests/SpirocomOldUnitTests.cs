@@ -11,7 +11,7 @@ using Xunit;
 namespace CytaDor.Tests
 {
     /// <summary>
-    /// J33: the old "1a" Spirocom unit behind the stand-in Spirocom dongle (stubs/SpirocomDongleStandIn.cs), which only
+    /// The old "1a" Spirocom unit behind the stand-in Spirocom dongle (stubs/SpirocomDongleStandIn.cs), which only
     /// the string protocol reaches. The dongle is found by the program's port scan and double-clicked while empty.
     /// </summary>
     public class SpirocomOldUnitTests : IClassFixture<StandInWindow>, IDisposable

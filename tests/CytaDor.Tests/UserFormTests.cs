@@ -10,7 +10,7 @@ using Authorities = CytaDor.Utilities.LogInHandler.Authorities;
 namespace CytaDor.Tests
 {
     /// <summary>
-    /// J5: Tools › Handle users opens the user form, whose every change goes to the user store (users.xml).
+    /// Tools › Handle users opens the user form, whose every change goes to the user store (users.xml).
     /// </summary>
     public class UserFormTests : IClassFixture<StandInWindow>
     {
