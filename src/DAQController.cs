@@ -50,7 +50,7 @@ namespace CytaDor
             {   
                 // The first ten characters of the channel name are used as the device part, so
                 // this relies on that prefix being exactly ten characters long.
-                dioDeviceName = digitalChannel[1].Substring(0, 10);
+                dioDeviceName = digitalChannel[0].Substring(0, 10);
                 try
                 {
                     using (Task taskForI2c = new Task())
@@ -91,7 +91,7 @@ namespace CytaDor
             DaqSystem.Local.GetPhysicalChannels(PhysicalChannelTypes.DOLine, PhysicalChannelAccess.External);
             if (digitalChannel.Length > 0)
             {
-                dioDeviceName = digitalChannel[1].Substring(0, 10);
+                dioDeviceName = digitalChannel[0].Substring(0, 10);
                 try
                 {
                     using (Task taskForI2c = new Task())
@@ -148,11 +148,10 @@ namespace CytaDor
         
         public double GetCurrentConsumption(double MaxCurrentConsumption, int resistorValue)
         {
+            DaqProtector.WaitOne();
             try
             {
                 string[] analogChannel = DaqSystem.Local.GetPhysicalChannels(PhysicalChannelTypes.AI, PhysicalChannelAccess.External);
-                // Channel enumeration happens before the mutex is taken, unlike the other methods.
-                DaqProtector.WaitOne();
                 if (analogChannel.Length > 0)
                 {
                     string channelLineX = analogChannel[0];

@@ -103,7 +103,10 @@ namespace CytaDor
         private void CreateBacPackage(string outputFilename)
         {
             var bacSwFilePath = "622bb1bc61067007ba170aced24a9e7d";
-            createXmlFile(bacSwFilePath);
+            if (!createXmlFile(bacSwFilePath))
+            {
+                return;
+            }
 
             if (File.Exists(outputFilename))
             {
@@ -230,7 +233,7 @@ namespace CytaDor
             return versionNumberToFormat;
         }
 
-        private void createXmlFile(string outputFilename)
+        private bool createXmlFile(string outputFilename)
         {
             string outputFileName = outputFilename;
 
@@ -289,6 +292,12 @@ namespace CytaDor
             // uint.Parse(null) throws.
             uint startAddress = (flashStart == null) ? 0 : uint.Parse(flashStart);
             Inhex32Parser parser = new Inhex32Parser(hexFileName, uint.Parse(flashSize), startAddress, deviceId);
+            if (!parser.isParsedToEnd())
+            {
+                LordaDexMessageBox.Show("Choose a valid Hex file", false);
+                Invoke((MethodInvoker)(() => { generateFileButton.Enabled = File.Exists(hexFileNameTextBox.Text); }));
+                return false;
+            }
 
             XmlElement programDataElement = xmlDoc.CreateElement("ProgramData");
 
@@ -393,6 +402,7 @@ namespace CytaDor
                 LordaDexMessageBox.Show(e.Message + Environment.NewLine + e.StackTrace, true);
                 logger.Error(e);
             }
+            return true;
         }
 
         private void deviceTypeCombo_SelectedIndexChanged(object sender, EventArgs e)

@@ -31,6 +31,7 @@ namespace CytaDor
         public List<string> configByteList;
 
         private UInt16 CRC;
+        private bool ParsedToEnd;
 
         public Inhex32Parser(string fileName, UInt32 mcuFlashSize, UInt32 flashStart, string deviceId)
         {
@@ -61,9 +62,9 @@ namespace CytaDor
             hexFileStream.Close();
             hexFileReader.Close();
 
-            // The return value is ignored, so a malformed line or missing end record still leaves
-            // a partial image that gets its CRC.
-            createMCUMemoryCopy();
+            // A malformed line or missing end record still leaves a partial image that gets its
+            // CRC; isParsedToEnd tells the caller so.
+            ParsedToEnd = createMCUMemoryCopy();
 
             /* crc calculation */
             this.CRC = 0;
@@ -85,6 +86,11 @@ namespace CytaDor
         public UInt16 getCRC()
         {
             return this.CRC;
+        }
+
+        public bool isParsedToEnd()
+        {
+            return ParsedToEnd;
         }
 
         /// <summary>
@@ -188,8 +194,7 @@ namespace CytaDor
         {
             string fileLine = FileList[lineNumberInList];
 
-            // An empty line throws here rather than returning null.
-            if (fileLine[0] != ':')
+            if (!fileLine.StartsWith(":"))
             {
                 return null;
             }

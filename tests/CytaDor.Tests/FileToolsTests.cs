@@ -75,6 +75,33 @@ namespace CytaDor.Tests
         }
 
         [Fact]
+        public void HexFileWithoutEndRecordIsRefused()
+        {
+            string folder = TestEnvironment.NewFolder("hex-noend");
+            string hex = WriteHex(folder);
+            File.WriteAllLines(hex, File.ReadAllLines(hex).Where(line => line != ":00000001FF"));
+            string output = Path.Combine(folder, "Display 1_2.bsf");
+            List<string> shown = null;
+            TestEnvironment.OnUiThread(() =>
+            {
+                using (var form = new HexFileCreator())
+                {
+                    form.Show();
+                    Fill(form, hex, "Display");
+                    Field<SaveFileDialog>(form, "saveFileDialog1").FileName = output;
+                    shown = ShownMessages.During(() =>
+                    {
+                        Call(form, "saveFileDialog1_FileOk", form, new CancelEventArgs());
+                        Assert.True(TestEnvironment.WaitFor(() => !Field<Thread>(form, "t").IsAlive));
+                    });
+                }
+            });
+
+            Assert.Equal(new[] { "Choose a valid Hex file" }, shown);
+            Assert.False(File.Exists(output));
+        }
+
+        [Fact]
         public void SrecAndConfigurationBecomeZipThatTheEcbUpdaterLoads()
         {
             string folder = TestEnvironment.NewFolder("update");

@@ -214,12 +214,11 @@ namespace CytaDor.Communication.MessageListSender
                             SendNextMessage();
                         } else if (sentMessage?.Command[1] == NorbelorProtocol.UploadFileStartDataTransfer)
                         {
-                            // Gives the device the longer start timeout; SendNextMessage also
-                            // reschedules the timer, so the timeout that takes effect is the one
-                            // set last.
-                            msgSendFailTimeOutTimer.Change(UPLOAD_FILE_DATA_TRANSFER_START_TIMEOUT, Timeout.Infinite);
                             _currentState = UploadFileState.Starting;
                             SendNextMessage();
+                            // Gives the device the longer start timeout; set after SendNextMessage,
+                            // which arms the timer with ReSendTime, so this one takes effect.
+                            msgSendFailTimeOutTimer.Change(UPLOAD_FILE_DATA_TRANSFER_START_TIMEOUT, Timeout.Infinite);
                         }
                         else
                         {

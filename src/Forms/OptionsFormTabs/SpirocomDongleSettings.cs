@@ -234,17 +234,18 @@ namespace CytaDor.Forms.OptionsFormTabs
                 {
                     switch (SelectedSpirocomDongle.IsDevicePropertySupported(property))
                     {
-                        // Uninitialized needs a choice just as Supported does. One unchecked group
-                        // box of either kind blocks the whole send.
+                        // Uninitialized and Error need a choice just as Supported does, since
+                        // SendConfiguration sends all three. One unchecked group box of any of
+                        // them blocks the whole send.
                         case DevicePropertyStatus.Uninitialized:
                         case DevicePropertyStatus.Supported:
+                        case DevicePropertyStatus.Error:
                             if (_SpirocomDongleSettingFormPropertyDictionary[property].IsGroupBoxRadioButtonUnchecked())
                             {
                                 return false;
                             }
                             break;
                         case DevicePropertyStatus.NotSupported:
-                        case DevicePropertyStatus.Error:
                             break;
                     }
                 }
