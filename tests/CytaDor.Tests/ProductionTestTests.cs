@@ -136,7 +136,11 @@ namespace CytaDor.Tests
             string unitFile = Path.Combine(folder, "units.txt");
             if (readings != null)
                 File.WriteAllText(daqFile, readings);
-            File.WriteAllText(unitFile, UnitAnswers);
+            // The BAC's clock (setting 36) reads the PC's time, as that of a unit set from the PC: the service
+            // settings warn of a clock that is off when the unit is selected.
+            DateTime now = DateTime.Now;
+            File.WriteAllText(unitFile, UnitAnswers + string.Format("bac/38 06 24={0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2}\n",
+                now.Year - 2000, now.Month, now.Day, (int)now.DayOfWeek, now.Hour, now.Minute, now.Second));
             Environment.SetEnvironmentVariable("CYTADOR_DAQ_FILE", daqFile);
             Environment.SetEnvironmentVariable("CYTADOR_TRANSCEIVER_FILE", unitFile);
             Stubs.TransceiverStandIn.SwitchOn();
